@@ -232,7 +232,7 @@ namespace MidevelBitmapPanel
 			}
 		}
 
-		public Boolean GetZoneSize(Int32 _ZoneId_i, out Size _pSize_X)
+		public Boolean GetZoneSize(Int32 _ZoneId_i, ref Size _pSize_X)
 		{
 			Boolean B_B = false;
 
