@@ -125,9 +125,8 @@ namespace CsMidevel.MidevelCircularBuffer
         // destructor
         ~MidevelCircularBuffer()
         {
-            // The finalizer and an explicit Delete both run this path, so calling Delete and then
-            // letting the object be finalized deletes the critical section and frees the memory
-            // twice.
+            // The finalizer and an explicit Delete both run this path; Delete clears the data
+            // pointer, so the memory is freed once.
             Delete();
         }
         //
@@ -140,6 +139,7 @@ namespace CsMidevel.MidevelCircularBuffer
             if (mDataPreAllocated_B == false)
             {   // free mem only if data was locally allocated 
             	Marshal.FreeHGlobal((IntPtr)mpData_T);
+            	mpData_T = null;
             }
         }
 	

@@ -74,7 +74,7 @@ namespace CsMidevel.MidevelFile
             {
                 if(_pIndex_i<_NbMaxFile_i)
                 {
-                    Int32 Idx_i     = FileInfo_E.FullName.LastIndexOf('\\');
+                    Int32 Idx_i     = FileInfo_E.FullName.LastIndexOf(Path.DirectorySeparatorChar);
                     Int32 DirLen_i  = Idx_i-this.mpDir_c.Length;
                     if((DirLen_i>0) && (Idx_i>0) &&
                        (String.Compare(mpDir_c,0,FileInfo_E.FullName,0,mpDir_c.Length,true)==0))
