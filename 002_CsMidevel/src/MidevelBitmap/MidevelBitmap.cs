@@ -31,7 +31,7 @@ namespace CsMidevel.MidevelBitmap
                 {
                     using (Bitmap File_O = new Bitmap(_pFn_c))
                     {
-                        mBitmap_O = File_O.Clone(new Rectangle(0, 0, File_O.Width, File_O.Height), PixelFormat.Format32bppArgb);
+                        mBitmap_O = new Bitmap(File_O);           // 32-bit ARGB copy, also of a palette file
                     }
                     mWidth_i = mBitmap_O.Width / Math.Max(mNbSubBitmap_i, 1);
                     mHeight_i = mBitmap_O.Height;
