@@ -38,7 +38,19 @@ namespace SNMPDll
 
         public SNMPObject(string _OID_s)
         {
-            throw new NotImplementedException();
+            mOID_s = _OID_s.Trim().Trim('.');
+
+            // A malformed OID leaves null here; the agent then reports it as an error
+            string[] parts = mOID_s.Split('.');
+            if (parts.Length >= 2 && Array.TrueForAll(parts, x => uint.TryParse(x, out uint v)))
+            {
+                mOID_U32 = Array.ConvertAll(parts, x => uint.Parse(x));
+            }
+        }
+
+        internal uint[] OID_U32
+        {
+            get { return mOID_U32; }
         }
 
         public override string ToString()
