@@ -91,7 +91,7 @@ namespace LinXConsole
 					// The window and the buffer are both set to 80x25, so the raw 2000-cell screen
 					// copy fills the window exactly without scrolling.
 					Console.SetWindowSize(LINX_CONSOLE_WIDTH, LINX_CONSOLE_HEIGHT);
-					Console.SetBufferSize(LINX_CONSOLE_WIDTH, LINX_CONSOLE_HEIGHT);
+					try { Console.SetBufferSize(LINX_CONSOLE_WIDTH, LINX_CONSOLE_HEIGHT); } catch (NotImplementedException) { }	// Mono on Linux: a terminal has no separate buffer
 					Console.SetWindowPosition(0, 0);
 					Console.CursorVisible = false;
 					Console.Title = "[LinXConsole] Press ALT-C for CTRL-C and CTRL-TAB for ALT-TAB";
@@ -166,15 +166,15 @@ namespace LinXConsole
 			StringBuilder SFrom_s = new StringBuilder(128, 128);
 			StringBuilder STo_s = new StringBuilder(128, 128);
 
-			LINX_SetIpAddress(ref IpFrom_X, mpLocalIp_U8[0], mpLocalIp_U8[1], mpLocalIp_U8[2], mpLocalIp_U8[3], 0);
+			LINX_SetIpAddress(out IpFrom_X, mpLocalIp_U8[0], mpLocalIp_U8[1], mpLocalIp_U8[2], mpLocalIp_U8[3], 0);
 			Size_U32 = (UInt32)SFrom_s.Capacity;
 			LINX_IpAdressToString(ref IpFrom_X, ref Size_U32, SFrom_s);
 
-			LINX_SetIpAddress(ref IpTo_X, mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], (ushort)50000);
+			LINX_SetIpAddress(out IpTo_X, mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], (ushort)50000);
 			Size_U32 = (UInt32)STo_s.Capacity;
 			LINX_IpAdressToString(ref IpTo_X, ref Size_U32, STo_s);
 			String s = String.Format("TCP Connect {0} to {1} using the Avsp protocol\r\n", SFrom_s, STo_s);
-			Sts_U32 = LINX_IpConnect(TIMEOUTCONNECT, ref IpFrom_X, ref IpTo_X, TIMEOUTTCP, ref mConnectionId_h);
+			Sts_U32 = LINX_IpConnect(TIMEOUTCONNECT, ref IpFrom_X, ref IpTo_X, TIMEOUTTCP, out mConnectionId_h);
 			s = String.Format("LINX_IpConnect  Sts 0x{0:X8}\r\n", Sts_U32);
 			if (Sts_U32 == 0)
 			{
@@ -184,12 +184,12 @@ namespace LinXConsole
 				AvspMode_U32 = ConnectionModeTcpAvsp_U32;
 				OpenBackMode_U32 = OpenBackModeTcpAvsp_U32;
 
-				LINX_SetIpAddress(ref IpTo_X, mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], (ushort)50100);
+				LINX_SetIpAddress(out IpTo_X, mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], (ushort)50100);
 				Size_U32 = (UInt32)STo_s.Capacity;
 				LINX_IpAdressToString(ref IpTo_X, ref Size_U32, STo_s);
 				s = String.Format("UDP Connect {0} to {1} using the Avsp protocol\r\n", SFrom_s, STo_s);
 
-				Sts_U32 = LINX_ConnectDspPort(TIMEOUTCONNECT, ref IpFrom_X, ref IpTo_X, AvspMode_U32, ref mDspChannelId_h);
+				Sts_U32 = LINX_ConnectDspPort(TIMEOUTCONNECT, ref IpFrom_X, ref IpTo_X, AvspMode_U32, out mDspChannelId_h);
 
 				s = String.Format("LINX_ConnectDspPort 0x{0:X8}->0x{1:X8} Sts 0x{2:X8}\r\n", AvspMode_U32, mDspChannelId_h, Sts_U32);
 
@@ -237,7 +237,7 @@ namespace LinXConsole
 							Array.Clear(pDataAvsp, 0, pDataAvsp.Length);
 							DataSize_U32 = (uint)pDataAvsp.Length;
 							Sts_U32 = LINX_AVSP_MakeAvspTransaction(mDspChannelId_h, TIMEOUTCONNECT, 0, TORBETOR_DATABASE, TORBETOR_LINX_MISC, Size_U32,
-								Avsp_pX_U8, mDspChannelId_h, ref DataSize_U32, pDataAvsp);
+								Avsp_pX_U8, mDspChannelId_h, out DataSize_U32, pDataAvsp);
 
 							s = String.Format("[{0:d6}] TORBETOR_LINX_MISC_ECHO: {1:d4} Cpt {2:d4} Data 0x{3:X2} 0x{4:X2} 0x{5:X2} 0x{6:X2} Sts 0x{7:X8}\r\n"
 									, GetTickCount() - StartMs
@@ -270,11 +270,11 @@ namespace LinXConsole
 			Boolean Loop;
 
 			// Init IP structure
-			LINX_SetIpAddress(ref IpFrom_X, mpLocalIp_U8[0], mpLocalIp_U8[1], mpLocalIp_U8[2], mpLocalIp_U8[3], 0);
+			LINX_SetIpAddress(out IpFrom_X, mpLocalIp_U8[0], mpLocalIp_U8[1], mpLocalIp_U8[2], mpLocalIp_U8[3], 0);
 			Size_U32 = (UInt32)SFrom_s.Capacity;
 			LINX_IpAdressToString(ref IpFrom_X, ref Size_U32, SFrom_s);
 			// XT ip
-			LINX_SetIpAddress(ref IpTo_X, mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], (ushort)50000);
+			LINX_SetIpAddress(out IpTo_X, mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], (ushort)50000);
 			Size_U32 = (UInt32)STo_s.Capacity;
 			LINX_IpAdressToString(ref IpTo_X, ref Size_U32, STo_s);
 
@@ -330,7 +330,7 @@ namespace LinXConsole
 			{	Left = 2;
 				Line= 4;
 				Cpt++;
-				Sts_U32 = LINX_IpConnect(TIMEOUTCONNECT, ref IpFrom_X, ref IpTo_X, TIMEOUTTCP, ref mConnectionId_h);
+				Sts_U32 = LINX_IpConnect(TIMEOUTCONNECT, ref IpFrom_X, ref IpTo_X, TIMEOUTTCP, out mConnectionId_h);
 				Console.ForegroundColor = ConsoleColor.Gray;
 				s = String.Format("[{0:d4}] Press <F11> to cancel process (0x{1:X8})", Cpt, Sts_U32);
 				Console.SetCursorPosition(2, 5); Console.Write(s);
@@ -554,14 +554,14 @@ namespace LinXConsole
 						{
 							// The queued key bytes travel with the read request and are then
 							// dropped locally, whatever the send status.
-							Sts_U32 = LINX_SendCommand(mConnectionId_h, LINX_CMDID.LINX_CMD_READ, 0x00, pList_U32, mNbKeyData_U32, mpKeyboardData_U8);
+							Sts_U32 = LINX_SendCommand(mConnectionId_h, LINX_CMDID.LINX_CMD_CONSOLEDATA, 0x00, pList_U32, mNbKeyData_U32, mpKeyboardData_U8);
 							mNbKeyData_U32 = 0;
 							Now = DateTime.Now;
 							ReadSent = true;
 
 						}
 					}
-					Sts_U32 = LINX_GetCommand(mConnectionId_h, 10, ref Cmd_E, pList_U32, ref DataSize_i, Data_pU8);
+					Sts_U32 = LINX_GetCommand(mConnectionId_h, 10, out Cmd_E, pList_U32, out DataSize_i, Data_pU8);
 					// A timeout counts as a lost link only once four polling periods have passed
 					// since the last read request. At the default 250 ms that is 1000 ms, so short
 					// gaps in replies are tolerated.
@@ -572,7 +572,7 @@ namespace LinXConsole
 					if (Sts_U32 == 0)
 					{ // Receive one response
 						ReadSent = false;
-						if (Cmd_E == LINX_CMDID.LINX_CMD_READ)
+						if (Cmd_E == LINX_CMDID.LINX_CMD_CONSOLEDATA)
 						{
 							// Each screen cell is two bytes, character then attribute. The count
 							// is clamped to the receive buffer and then to the 80x25 screen. For
