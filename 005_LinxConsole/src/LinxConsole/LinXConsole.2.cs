@@ -486,6 +486,9 @@ namespace LinXConsole
 										case 0x18:                  // CTRL-X
 											Key_U16 = 0x2058;
 											break;
+										case 0x0A:                  // ENTER read as LF (Mono on Linux)
+											Key_U16 = 0x0D;
+											break;
 										case 0x09: // TAB
 										case 0x0D: // ENTER
 										case 0x1B: // ESC

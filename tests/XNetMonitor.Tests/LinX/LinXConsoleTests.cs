@@ -33,6 +33,16 @@ namespace XNetMonitor.Tests.LinX
             return Screen_s;
         }
 
+        // One key per write, as typed: Mono's Console.KeyAvailable does not see the rest of a burst it has already read
+        static void Type(params string[] _pKey_s)
+        {
+            foreach (string Key_s in _pKey_s)
+            {
+                Tmux("send-keys -t linx " + Key_s);
+                Thread.Sleep(50);
+            }
+        }
+
         [Fact]
         public void TypedKeysComeBackOnTheXtScreenAndF11Quits()
         {
@@ -43,8 +53,8 @@ namespace XNetMonitor.Tests.LinX
             try
             {
                 Assert.Contains("XT server stand-in", WaitScreen("XT server stand-in"));
-                Tmux("send-keys -t linx -l " + Word_s);
-                Tmux("send-keys -t linx F1 Enter");
+                foreach (char Key_c in Word_s) Type(Key_c.ToString());
+                Type("F1", "Enter");
                 Assert.Contains("XT> " + Word_s + "<F1>", WaitScreen("XT> " + Word_s + "<F1>"));
                 Tmux("send-keys -t linx F11");
                 for (int i = 0; (i < 50) && (Tmux("has-session -t linx") != null); i++) Thread.Sleep(100);
