@@ -11,7 +11,9 @@
  * Console: the client sends CONSOLEDATA whose payload is the typed keys (u16 each, low byte first);
  * the XT answers CONSOLEDATA with the 80x25 screen, 2000 x {CP437 char, Win32 attribute}.
  *
- * Other .c files (linxdsp.c) may use the handle struct and the helpers below. Handles of any kind
+ * Exports follow 006's argument lists; a binding that declares other argument lists for a name
+ * must bind another entry point (EntryPoint=...), defined in its own .c file.
+ * Other .c files (linxdsp.c: add it here, the build picks it up) may use the handle struct and the helpers below. Handles of any kind
  * are LINX_CONNECTION* and are closed by LINX_IpDisconnect / LINX_DisconnectDspPort (linxapi.c),
  * which accept NULL. Strings returned to managed code (LINX_GetResCodeString) must be malloc'd:
  * Mono frees them.

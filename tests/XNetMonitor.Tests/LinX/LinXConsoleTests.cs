@@ -53,6 +53,7 @@ namespace XNetMonitor.Tests.LinX
             try
             {
                 Assert.Contains("XT server stand-in", WaitScreen("XT server stand-in"));
+                Type("Enter");                                  // a fresh prompt line
                 foreach (char Key_c in Word_s) Type(Key_c.ToString());
                 Type("F1", "Enter");
                 Assert.Contains("XT> " + Word_s + "<F1>", WaitScreen("XT> " + Word_s + "<F1>"));
