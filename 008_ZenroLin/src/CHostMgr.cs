@@ -6,7 +6,6 @@ using System.Net;
 using System.Threading;
 using ZenroLin.DataBase;
 using ZenroLin.Host;
-using ZenroLin.Manage;
 
 using SNMPDll;
 using ZenroLin.TorbetorXserver;

@@ -69,7 +69,7 @@ namespace ZenroLin.Host
 
             local_UpdateParams_X.htPollingParams_O  = _htParams;
             local_UpdateParams_X.htTrapResults_O    = _htTrapData;
-            local_UpdateParams_X.PollingOption_e    = _MinorUpdate_b ? PollingOption.MinorUpdate : PollingOption.FullUpdate;
+            local_UpdateParams_X.PollingOption_e    = _MinorUpdate_b ? PollingOption.Minor : PollingOption.All;
 
             if (local_UpdateParams_X.htTrapResults_O == null)
             {

@@ -443,7 +443,7 @@ namespace ZenroLin.Host
                 OID_s += OID_part_U32 + ".";		// Concat OID and Column index if required
             }
 
-            if (_OIDType_e == OIDType.Value)
+            if (_OIDType_e == OIDType.Scalar)
             {
                 OID_s += "0";	// Add last 0 id OID is a value OID
             }

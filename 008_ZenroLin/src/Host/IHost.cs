@@ -3,12 +3,8 @@ using System.Collections;
 using System.Net;
 using System.Net.NetworkInformation;
 using SNMPDll;
-using ZenroLin.XNetAppDebug;
 using ZenroLin.TorbetorXserver;
 using ZenroLin.TorbetorCommon;
-using ZenroLin.Util;
-using ZenroLin.TorbetorInstaller;
-using ZenroLin.SNMP;
 
 namespace ZenroLin.Host
 {
@@ -28,6 +24,9 @@ namespace ZenroLin.Host
     internal enum HostBaseType   // Derived Host classes in order to distinguish
     {
         XServerDeprecatedMib,  // or TORBETOR Server before 2014
+        XServer = XServerDeprecatedMib,
+        Xserver = XServerDeprecatedMib,
+        TorbetorXserverV1 = XServerDeprecatedMib,
         TorbetorMachine,
         PC,
         Unknown
@@ -39,6 +38,8 @@ namespace ZenroLin.Host
     public enum HostType
     {
         Server,  //Server TORBETOR the previously named XServer
+        AXS = Server,
+        El_Torbetor_Agent = Server,
         PC,
         Unknown
     }
@@ -55,6 +56,15 @@ namespace ZenroLin.Host
         Unknown,
         Supported,
         NotSupported
+    }
+
+    /// <summary>
+    /// ifType of the interfaces table (IANAifType-MIB values).
+    /// </summary>
+    internal enum IfType
+    {
+        other = 1,
+        softwareLoopback = 24
     }
 
     internal struct IF_ENTRY

@@ -4,9 +4,6 @@ namespace ZenroLin.TorbetorCommon
 	using System.Collections;
 	using System.Net;
 	using SNMPDll;
-	using ZenroLin.TorbetorXcitation;
-	using ZenroLin.TorbetorXClock;
-	using ZenroLin.TorbetorXControl;
 	using ZenroLin.TorbetorXserver;
 	using ZenroLin.Host;
 

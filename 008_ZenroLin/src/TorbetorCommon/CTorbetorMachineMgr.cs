@@ -144,7 +144,7 @@ namespace ZenroLin.TorbetorCommon
 						// Registers this machine as trap target once, only for a resolved address,
 						// and sets the flag only when both steps succeed so a failure is retried
 						// next cycle.
-						if (!this.TrapTargetSet && !ipAddress.Equals(IPAddress.None) && UpdateTrapTarget(_Params_X.htPollingParams_O) == UpdateResult.UpdateOK && ConfigureTrapTarget(_Params_X.htPollingParams_O, CUtility.S_getBestLocalIpAddress(ipAddress), TrapTargetOperation.Add) == UpdateResult.UpdateOK)
+						if (!this.TrapTargetSet && !ipAddress.Equals(IPAddress.None) && UpdateTrapTarget(_Params_X.htPollingParams_O) == HostErrorStatus.Success && ConfigureTrapTarget(_Params_X.htPollingParams_O, CUtility.S_getBestLocalIpAddress(ipAddress), TrapTargetOperation.Add) == HostErrorStatus.Success)
 						{
 							this.TrapTargetSet = true;
 						}

@@ -10,6 +10,10 @@ namespace ZenroLin.TorbetorCommon
 
 		Success = 0,
 
+		NoError = Success,
+
+		OK = Success,
+
 		BadArgument = 2,
 
 		ICMPError = 3,

@@ -50,7 +50,8 @@ namespace ZenroLin.TorbetorCommon
         NotInService, 
         NotPresent,
         NoFreeEntry,
-        NotReady
+        NotReady,
+        InsufficientRights
     }
     public enum TrapTargetOperation
     {

@@ -1,7 +1,6 @@
 namespace ZenroLin.TorbetorXFile
 {
 	using ZenroLin.TorbetorCommon;
-	using ZenroLin.TorbetorXControl;
 	using ZenroLin.Host;
 
 	/// <summary>

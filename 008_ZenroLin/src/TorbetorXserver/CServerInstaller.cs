@@ -11,6 +11,28 @@ using ZenroLin.Host;
 
 namespace ZenroLin.TorbetorXserver
 {
+	/// <summary>
+	/// Result of Install, returned as an int: 0 is success (the caller tests for 0).
+	/// </summary>
+	public enum ExitCode
+	{
+		Success = 0,
+		UserCancel,
+		WrongStatus,
+		FileFormatError,
+		InstalledSuccess
+	}
+
+	/// <summary>
+	/// Disk number asked for the free space: the UCD-MIB dskTable index from agent 2.30 on;
+	/// older agents only know disk 1.
+	/// </summary>
+	public enum SmbLocal
+	{
+		DosFolder = 1,
+		PackagesFolder = 2
+	}
+
 	// ! HARDCODED MAXMIMUM NUMBER OF MULTICAM VERSIONS !
 	// It is possible to store 5 "1xxxxx" XNet Monitor Multicam versions in the flash of Nucleus
 	// Vela and Dolphin Xservers.
@@ -1042,7 +1064,7 @@ namespace ZenroLin.TorbetorXserver
 					_Progress_X.ProgressInPercentage_b = false;
 					_Progress_X.PercentComplete_i = 0; 
 					_Progress_X.pStatus_c = FailedMessage;
-					_Progress_X.ProgressStatus_e = HaltVersion ? ProgressStatus.MaxNumberOfVersions : ProgressStatus.InstallationError;
+					_Progress_X.ProgressStatus_e = HaltVersion ? ProgressStatus.tooManyVersions : ProgressStatus.VersionUploadError;
 					// report progress
 					ReportProgress(_PercentComplete, _Progress_X);
 

@@ -3,7 +3,6 @@ using System.Collections;
 using SNMPDll;
 using ZenroLin.TorbetorCommon;
 using ZenroLin.Host;
-using ZenroLin.TorbetorClip;
 
 namespace ZenroLin.TorbetorXserver
 {
@@ -907,7 +906,7 @@ namespace ZenroLin.TorbetorXserver
                 m_pChnEntry_X[u32].CtrlMode_e = XsrvAvChnCtrlMode.Unknown;
                 m_pChnEntry_X[u32].OsdCtrl_e = XsrvAvChnOsdCtrl.Unknown;
                 m_pChnEntry_X[u32].RecShare_U32 = 0;
-                m_pChnEntry_X[u32].IntraCodec_e = Host.Codec.Unknown;
+                m_pChnEntry_X[u32].IntraCodec_e = Codec.Unknown;
                 m_pChnEntry_X[u32].IntraBitRate_U32 = 0;
 
                 m_pChnEntry_X[u32].ChnType_e = XsrvAvChnType.Unknown;
@@ -2499,9 +2498,9 @@ namespace ZenroLin.TorbetorXserver
         {
             for (UInt32 u32 = 0; u32 < S_MaxChn; u32++)
             {
-                m_pChnEntry_X[u32].LongGopCodec_e = Host.Codec.NotApplicable;
+                m_pChnEntry_X[u32].LongGopCodec_e = Codec.NotApplicable;
                 m_pChnEntry_X[u32].LongGopBitRate_U32 = 0;
-                m_pChnEntry_X[u32].LowResCodec_e = Host.Codec.NotApplicable;
+                m_pChnEntry_X[u32].LowResCodec_e = Codec.NotApplicable;
                 m_pChnEntry_X[u32].LowResBitRate_U32 = 0;
             }
         }

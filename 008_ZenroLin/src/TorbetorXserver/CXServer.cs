@@ -6,7 +6,6 @@ using System.Net;
 using ZenroLin.TorbetorCommon;
 using ZenroLin.TorbetorXserver;
 using ZenroLin.Host;
-using ZenroLin.LogTrace;
 
 
 

@@ -1,4 +1,3 @@
-using SNMP;
 using System;
 using System.Collections;
 using System.Net;
@@ -159,7 +158,7 @@ namespace ZenroLin.TorbetorXserver
                 }
                 // A trap already carries the changed values, so no regular poll is needed.
                 // Otherwise a partial poll is done.
-                _Params_X.PollingOption_e = (_Params_X.htTrapResults_O != null) ? PollingOption.None : PollingOption.Partial;
+                _Params_X.PollingOption_e = (_Params_X.htTrapResults_O != null) ? PollingOption.None : PollingOption.Status;
                 // A full data fetch is forced when the previous state was Unknown, as on the first
                 // poll, or when the device has just moved into Running. When a trap triggered the
                 // poll, only the configuration data is fetched.
@@ -202,7 +201,7 @@ namespace ZenroLin.TorbetorXserver
                     {
                         UInt32 NbClipTreshold_U32 = (UInt32)_Params_X.htPollingParams_O[AppSettings.Key_NumberOfClipThreshold_s];
                         UInt32 RemCapTreshold_U32 = (UInt32)_Params_X.htPollingParams_O[AppSettings.Key_RemCapThresholdInPercentage_s];
-                        if (SnmpErrorType.NoError == m_TorbetorXtMib_O.SetLocalClipThreshold(_Params_X.htPollingParams_O, NbClipTreshold_U32, RemCapTreshold_U32))
+                        if (HostErrorStatus.Success == m_TorbetorXtMib_O.SetLocalClipThreshold(_Params_X.htPollingParams_O, NbClipTreshold_U32, RemCapTreshold_U32))
                         {
                             m_TresholdsConfigured_B = true;
                         }

@@ -205,7 +205,7 @@ namespace ZenroLin.TorbetorXserver
 
 				// get PDU data from the agent through the SNMP protocol
 				_Results_X.SnmpErrorType_e = m_TorbetorServerXServerMib_O.GetValues(_Params_X.htPollingParams_O, _Params_X.PollingOption_e);
-				if (_Results_X.SnmpErrorType_e == HostErrorStatus.NoError)
+				if (_Results_X.SnmpErrorType_e == SnmpErrorType.NoError)
 				{
 					mFirstPolling_B = false;
 				}
@@ -1879,10 +1879,10 @@ namespace ZenroLin.TorbetorXserver
 		{
 			string l_VideoStandard_c = VideoStd_s.ToString();
 
-			// Standards from HD720 to HD2K are taken to be named with a two-letter prefix that is
+			// Standards from HD720 to HD1080 are taken to be named with a two-letter prefix that is
 			// cut off, so only the text after the first two characters is shown; the prefix check
 			// decides whether the HD frequency wording is used later.
-			if (VideoStd_s >= XsrvVideoStd.HD720 && VideoStd_s <= XsrvVideoStd.HD2K)
+			if (VideoStd_s >= XsrvVideoStd.HD720 && VideoStd_s <= XsrvVideoStd.HD1080)
 			{
 				if (VideoStd_s.ToString().Substring(0, 2).ToUpper().Equals("HD"))
 				{
@@ -2188,7 +2188,7 @@ namespace ZenroLin.TorbetorXserver
 					{
 						var data = new LSM_REMOTE();
 						data.PortNumber_U32 = controllers[i].Index_U32;
-						data.ConnectionType_e = (controllers[i].ConType_e == ControllerConType.Ethernet) ? LsmRemoteConnectionType.Network : LsmRemoteConnectionType.Rs422;
+						data.ConnectionType_e = (controllers[i].ConType_e == ControllerConType.Ethernet) ? LsmRemoteConnectionType.Ethernet : LsmRemoteConnectionType.RS422;
 						ret.Add(data);
 					}
 				}

@@ -9,6 +9,15 @@ using ZenroLin.TorbetorCommon;
 
 namespace ZenroLin.TorbetorXserver
 {
+    /// <summary>
+    /// Result of CKwdInstaller.Install, returned as an int; Ok is 0.
+    /// </summary>
+    public enum InstallErrorCode
+    {
+        Ok = 0,
+        UserAbort,
+        InstallFailed
+    }
 
     /////////////////////////////////////////////////////////////////////////////////
     /// <summary>
@@ -117,7 +126,7 @@ namespace ZenroLin.TorbetorXserver
                 int progress_nbr_i = (int)((float)(100 * (num_i + 1)) / (float)HostInstallList_O.Count);
                 CKwdHostInstall HostInstall_O = (CKwdHostInstall)HostInstallList_O[num_i];
                 IHost host_O = HostInstall_O.Host_O;
-                ITorbetorXServer SW_O = host_O.TorbetorXServer_O;
+                IXServer SW_O = host_O.TorbetorXServer_O;
 
                 InstallProgress_X.pServerName_c = host_O.Name_s;
                 InstallProgress_X.Server_O = host_O;
