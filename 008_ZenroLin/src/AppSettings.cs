@@ -259,7 +259,8 @@ namespace ZenroLin
 						{
 							if (m_NetConfigFileName_s == string.Empty)
 							{
-								m_NetConfigFileName_s = node2.FirstChild.Value;
+								// InnerText, as the element is empty when no network file was chosen.
+								m_NetConfigFileName_s = node2.InnerText;
 							}
 						}
 						// <PollingSettings>

@@ -84,7 +84,7 @@ namespace ZenroLin
                 int v_Year_i = DateTime.Today.Year;
                 // The file name has no zero padding: 5 March 2024 gives Alerts_5_3_2024.txt.
                 // Readers must build the same name.
-                string v_Path_s = m_LogDirectory_s + "\\Alerts_" + v_Day_i.ToString() + "_" + v_Month_i.ToString() + "_" + v_Year_i.ToString() + ".txt";
+                string v_Path_s = Path.Combine(m_LogDirectory_s, "Alerts_" + v_Day_i.ToString() + "_" + v_Month_i.ToString() + "_" + v_Year_i.ToString() + ".txt");
 
                 using (StreamWriter v_FileLog_O = new StreamWriter(v_Path_s, true))
                 {
@@ -122,7 +122,7 @@ namespace ZenroLin
                 int v_Day_i = v_date_X.Day;
                 int v_Month_i = v_date_X.Month;
                 int v_Year_i = v_date_X.Year;
-                string v_Path_s = m_LogDirectory_s + "\\Alerts_" + v_Day_i.ToString() + "_" + v_Month_i.ToString() + "_" + v_Year_i.ToString() + ".txt";
+                string v_Path_s = Path.Combine(m_LogDirectory_s, "Alerts_" + v_Day_i.ToString() + "_" + v_Month_i.ToString() + "_" + v_Year_i.ToString() + ".txt");
 
 
                 if (File.Exists(v_Path_s) == true)
@@ -252,7 +252,7 @@ namespace ZenroLin
                     int v_Day_i = v_date_X.Day;
                     int v_Month_i = v_date_X.Month;
                     int v_Year_i = v_date_X.Year;
-                    string v_Path_s = m_LogDirectory_s + "\\Alerts_" + v_Day_i.ToString() + "_" + v_Month_i.ToString() + "_" + v_Year_i.ToString() + ".txt";
+                    string v_Path_s = Path.Combine(m_LogDirectory_s, "Alerts_" + v_Day_i.ToString() + "_" + v_Month_i.ToString() + "_" + v_Year_i.ToString() + ".txt");
 
                     if (File.Exists(v_Path_s) == true)
                     {

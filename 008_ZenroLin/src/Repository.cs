@@ -129,8 +129,9 @@ namespace ZenroLin
             get
             {
                 // This folder is a fixed absolute path and does not depend on the user profile or
-                // on Init.
-                string directoryPath = "C:\\TORBETORLogs\\XNet Monitor\\Alerts database";
+                // on Init. Elsewhere than on Windows the separators become '/' (a path relative to
+                // the working directory), as Mono creates folders with backslashes in their names.
+                string directoryPath = "C:\\TORBETORLogs\\XNet Monitor\\Alerts database".Replace('\\', Path.DirectorySeparatorChar);
 
                 if (Directory.Exists(directoryPath) == false)
                 {
@@ -153,7 +154,7 @@ namespace ZenroLin
         {
             get
             {
-                string directoryPath = "C:\\TORBETORLogs\\XNet Monitor";
+                string directoryPath = "C:\\TORBETORLogs\\XNet Monitor".Replace('\\', Path.DirectorySeparatorChar);
                 if (Directory.Exists(directoryPath) == false)
                 {
                     Directory.CreateDirectory(directoryPath);

@@ -131,7 +131,7 @@ namespace ZenroLin.Host
                         bUpdateStateAndIP_b = true;
                     }
 
-                    if (_UpdateResults_X.SnmpErrorType_e == SnmpErrorType.InvalidAddress)
+                    else if (_UpdateResults_X.SnmpErrorType_e == SnmpErrorType.InvalidAddress)
                     {
                         if (m_GlobalState_e != AlertState.NotResponding)
                         {

@@ -179,10 +179,11 @@ namespace ZenroLin.Host
 						// En se basant sur le premier caractere on suppose que ce sont soit 
 						// C: D: E(DVD,CDROM) 
 						string letter_c = StgEntry.Descr_s.Substring( 0, 1 );
-						// Descr_s must be at least two characters long, as index 1 is read next.
+						// Index 1 is read only once "Label:" is found past the start, so short names
+						// such as Linux's "/" keep their description.
 						int iLabelIdx	= StgEntry.Descr_s.IndexOf( "Label:" );
 						// Cas particulier du Cdrom 
-						if ( StgEntry.Descr_s[1] == ':' && iLabelIdx > 0 )
+						if ( iLabelIdx > 0 && StgEntry.Descr_s[1] == ':' )
 						{
 							// Skips the six characters of "Label:"; IndexOf then returns -1 when
 							// no space follows, and Substring throws.

@@ -219,7 +219,7 @@ namespace ZenroLin.Host
         {
             if (CUtility.LogsEnabled_b)
             {
-                CUtility.S_ToLogFile(Repository.SNMPLogsDirectory + "\\" + mHostNameOrAddress + ".log", _Data_s);
+                CUtility.S_ToLogFile(System.IO.Path.Combine(Repository.SNMPLogsDirectory, mHostNameOrAddress + ".log"), _Data_s);
             }
         }
 
