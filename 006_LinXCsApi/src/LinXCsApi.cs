@@ -960,6 +960,42 @@ namespace LinXCsApi
     [DllImport("LinXApi.Dll")]
     public extern static uint LINX_DisconnectDspPort(IntPtr _pConnectionId);  // LINX_CONNECTIONID _pConnectionId
 
+    /* Remote panel DSP port (LinXDevice) */
+
+    public enum LINX_SPIPPORT : uint
+    {
+        LINX_SPIPPORT_0 = 0,
+        LINX_SPIPPORT_1 = 1,
+        LINX_SPIPPORT_2 = 2,
+        LINX_SPIPPORT_3 = 3,
+        LINX_SPIPPORT_4 = 4,
+        LINX_SPIPPORT_5 = 5,
+        LINX_SPIPPORT_6 = 6,
+        LINX_SPIPPORT_7 = 7,
+    }
+
+    public enum LINX_SPIPPROTOCOL : uint
+    {
+        LINX_SPIP_PROTOCOL_EVSREMOTE = 0,
+        LINX_SPIP_PROTOCOL_XSENSEREMOTE = 1,
+        LINX_SPIP_PROTOCOL_XTNANOREMOTE = 2,
+        LINX_SPIP_PROTOCOL_EVSGOREMOTE = 3,
+    }
+
+    /// <summary>
+    /// Opens remote-panel port _DspPort_E of the XT linked by _pConnectionId with remote protocol
+    /// _Protocol_E; 0xC0090109 when the remote on that port speaks another protocol. Same export
+    /// as the LINX_ConnectDspPort above, in the form the device calls.
+    /// </summary>
+    [DllImport("LinXApi.Dll")]
+    public extern static uint LINX_ConnectDspPort(IntPtr _pConnectionId, ref LINX_IPADDRESS _pTargetIp_X, LINX_SPIPPORT _DspPort_E, LINX_SPIPPROTOCOL _Protocol_E, ref IntPtr _ppDspConnectionId);  // LINX_CONNECTIONID _pConnectionId, LINX_IPADDRESS* _pTargetIp_X, uint32 _DspPort_E, uint32 _Protocol_E, LINX_CONNECTIONID* _ppDspConnectionId
+
+    [DllImport("LinXApi.Dll")]
+    public extern static uint LINX_KeepAlive(IntPtr _pConnectionId);  // LINX_CONNECTIONID _pConnectionId
+
+    [DllImport("LinXApi.Dll", CharSet = CharSet.Ansi)]
+    public extern static string LINX_GetResCodeString(uint _ResCode_U32);  // uint32 _ResCode_U32
+
     /* XT Server configuration */
 
     [DllImport("LinXApi.Dll")]

@@ -93,9 +93,9 @@ namespace LinxDevice
 		    new BOFBITMAPPANELZONE((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_V4,			true,	Color.FromArgb(255, 52, 255),	S_mpPanelBitmap_X[2],	((Int32)PanelEnum.PANELLIGHTSTATE.PANEL_LIGHT_OFF) + ((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_V4 - 15) * (Int32)PanelEnum.PANELLIGHTSTATE.PANEL_LIGHT_MAX * 2),
 		    new BOFBITMAPPANELZONE((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_V5,			true,	Color.FromArgb(255, 53, 255),	S_mpPanelBitmap_X[2],	((Int32)PanelEnum.PANELLIGHTSTATE.PANEL_LIGHT_OFF) + ((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_V5 - 15) * (Int32)PanelEnum.PANELLIGHTSTATE.PANEL_LIGHT_MAX * 2),
 
-		    new BOFBITMAPPANELZONE((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_LEVER,		true,	Color.FromArgb(255, 60, 255),	S_mpPanelBitmap_X[3]	),
-		    new BOFBITMAPPANELZONE((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_DIAL,		true,	Color.FromArgb(255, 70, 255),	S_mpPanelBitmap_X[4]	),
-		    new BOFBITMAPPANELZONE((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_MAX,			true,	Color.FromArgb(255, 255, 255),	S_mpPanelBitmap_X[5]	),
+		    new BOFBITMAPPANELZONE((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_LEVER,		true,	Color.FromArgb(255, 60, 255),	S_mpPanelBitmap_X[3],	0	),
+		    new BOFBITMAPPANELZONE((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_DIAL,		true,	Color.FromArgb(255, 70, 255),	S_mpPanelBitmap_X[4],	0	),
+		    new BOFBITMAPPANELZONE((Int32)PanelEnum.PANELZONEID.PANEL_ZONE_MAX,			true,	Color.FromArgb(255, 255, 255),	S_mpPanelBitmap_X[5],	0	),
 	    };
 
         #endregion		************  Private static bitmap/zone members  ************
@@ -173,8 +173,7 @@ namespace LinxDevice
             {
                 LinxCsApi.LinxCsApi.LINX_INITIALIZE_PARAM LinxInitParam_X = new LinxCsApi.LinxCsApi.LINX_INITIALIZE_PARAM(0);
 
-                LinxInitParam_X.pLocalMtpcIpAddress_U8 = mpLocalIp_U8;
-                LinxInitParam_X.IoTimeout_U32 = LINX_DSP_TIMEOUT;
+                // The local IP and the I/O timeout are arguments of LINX_IpConnect and LINX_ReadDspPort in this binding.
 
                 UInt32 Error_U32 = LinxCsApi.LinxCsApi.LINX_Initialize(ref LinxInitParam_X);
 
@@ -238,7 +237,7 @@ namespace LinxDevice
             m_Finish = true;
             // Gives the dial thread one 80 ms tick or more to see the flag before the joins.
             System.Threading.Thread.Sleep(500);
-            if (mThread_O != null)
+            if ((mThread_O != null) && mThread_O.IsAlive)
             {
                 if (!mThread_O.Join(250))
                 {
@@ -246,7 +245,7 @@ namespace LinxDevice
                 }
             }
 
-            if (mBlinkThread_O != null)
+            if ((mBlinkThread_O != null) && mBlinkThread_O.IsAlive)
             {
                 if (!mBlinkThread_O.Join(250))
                 {
@@ -332,7 +331,7 @@ namespace LinxDevice
                         fRead_U32 = (UInt32)ReadBuffer_U8.Length;
                         // The first byte is preset to the refresh command before each read.
                         ReadBuffer_U8[(Int32)0] = (byte)LINX_DEVICE_PROTOCOL_CMD_REFRESH0;
-                        Error_U32 = LinxCsApi.LinxCsApi.LINX_ReadDspPort(mDspChannelId_h, ref fRead_U32, ReadBuffer_U8);
+                        Error_U32 = LinxCsApi.LinxCsApi.LINX_ReadDspPort(mDspChannelId_h, LINX_DSP_TIMEOUT, ref fRead_U32, ReadBuffer_U8);
                         if (Error_U32 == LinxCsApi.LinxCsApi.LINX_SUCCESS)
                         {
                             nbByteToSend_U32 = 0;
@@ -624,9 +623,12 @@ namespace LinxDevice
             const UInt32 BUF_SIZE = 4 * 1024;
             byte[] WriteByffer_U8 = new byte[BUF_SIZE];
             LinxCsApi.LinxCsApi.LINX_IPADDRESS LocalIP_X = new LinxCsApi.LinxCsApi.LINX_IPADDRESS(0);
+            StringBuilder StrIp_O = new StringBuilder(32);
+            UInt32 NbChar_U32;
 
-            LinxCsApi.LinxCsApi.LINX_SetIpAddress(mpLocalIp_U8[0], mpLocalIp_U8[1], mpLocalIp_U8[2], mpLocalIp_U8[3], 0, ref LocalIP_X);
-            LinxCsApi.LinxCsApi.LINX_IpAdressToString(ref LocalIP_X, out StrLocalIP_c);
+            LinxCsApi.LinxCsApi.LINX_SetIpAddress(out LocalIP_X, mpLocalIp_U8[0], mpLocalIp_U8[1], mpLocalIp_U8[2], mpLocalIp_U8[3], 0);
+            NbChar_U32 = (UInt32)StrIp_O.Capacity; LinxCsApi.LinxCsApi.LINX_IpAdressToString(ref LocalIP_X, ref NbChar_U32, StrIp_O);
+            StrLocalIP_c = StrIp_O.ToString();
 
             Finish_B = false;
             Count_U32 = 0;
@@ -635,23 +637,25 @@ namespace LinxDevice
             do
             {
                 RemoteIP_X = new LinxCsApi.LinxCsApi.LINX_IPADDRESS(0);
-                LinxCsApi.LinxCsApi.LINX_SetIpAddress(mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], 0, ref RemoteIP_X);
-                LinxCsApi.LinxCsApi.LINX_IpAdressToString(ref RemoteIP_X, out StrRemoteIp_c);
+                LinxCsApi.LinxCsApi.LINX_SetIpAddress(out RemoteIP_X, mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], LinxCsApi.LinxCsApi.LINX_TCP_CMD_PORT);
+                NbChar_U32 = (UInt32)StrIp_O.Capacity; LinxCsApi.LinxCsApi.LINX_IpAdressToString(ref RemoteIP_X, ref NbChar_U32, StrIp_O);
+                StrRemoteIp_c = StrIp_O.ToString();
                 string _Txt_c = string.Format("TCP Connect {0} to {1} using the Linx protocol\r\n", StrLocalIP_c, StrRemoteIp_c);
 
                 Application.DoEvents();
                 Thread.Sleep(100);
 
                 Count_U32++;
-                Error_U32 = LinxCsApi.LinxCsApi.LINX_IpConnect(ref RemoteIP_X, ref mConnectionId_h);
+                Error_U32 = LinxCsApi.LinxCsApi.LINX_IpConnect(TIMEOUTCONNECT, ref LocalIP_X, ref RemoteIP_X, TIMEOUTTCP, out mConnectionId_h);
                 string szTxt_c = string.Format("LINX_IpConnect  Sts 0x{0:X8}\r\n", Error_U32);
 
                 if (Error_U32 == LinxCsApi.LinxCsApi.LINX_SUCCESS)
                 {
                     // UPDate remote IP / port
                     DeviceDsp_E = mDeviceDsp_E;
-                    LinxCsApi.LinxCsApi.LINX_SetIpAddress(mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], 0, ref RemoteIP_X);
-                    LinxCsApi.LinxCsApi.LINX_IpAdressToString(ref RemoteIP_X, out StrRemoteIp_c);
+                    LinxCsApi.LinxCsApi.LINX_SetIpAddress(out RemoteIP_X, mpXtIp_U8[0], mpXtIp_U8[1], mpXtIp_U8[2], mpXtIp_U8[3], 0);
+                    NbChar_U32 = (UInt32)StrIp_O.Capacity; LinxCsApi.LinxCsApi.LINX_IpAdressToString(ref RemoteIP_X, ref NbChar_U32, StrIp_O);
+                    StrRemoteIp_c = StrIp_O.ToString();
                     _Txt_c = string.Format("UDP Connect {0} to {1} using the Linx protocol\r\n", StrLocalIP_c, StrRemoteIp_c);
 
                     //
@@ -690,7 +694,7 @@ namespace LinxDevice
                         if (Error_U32 == LinxCsApi.LinxCsApi.LINX_SUCCESS)
                         {
                             fRead_U32 = (UInt32)WriteByffer_U8.Length;
-                            Error_U32 = LinxCsApi.LinxCsApi.LINX_ReadDspPort(mDspChannelId_h, ref fRead_U32, WriteByffer_U8);
+                            Error_U32 = LinxCsApi.LinxCsApi.LINX_ReadDspPort(mDspChannelId_h, LINX_DSP_TIMEOUT, ref fRead_U32, WriteByffer_U8);
                             if ((Error_U32 == LinxCsApi.LinxCsApi.LINX_SUCCESS) && (fRead_U32 == 0))
                             {
                                 Error_U32 = LINX_ERROR_NOANSWER;
@@ -722,8 +726,11 @@ namespace LinxDevice
             } while (Finish_B == false);
 
 
-            // The network thread starts even when the loop ended on Escape without a connection.
-            mThread_O.Start();
+            // The network thread starts only once the link is up (not when the loop ended on Escape).
+            if (Error_U32 == LinxCsApi.LinxCsApi.LINX_SUCCESS)
+            {
+                mThread_O.Start();
+            }
 
             return Error_U32;
         }
@@ -1310,7 +1317,7 @@ namespace LinxDevice
 												 mRemoteProtocolState_X.pRect_X[i].Line_U8 * (Int32)mMidevelFont_O.CharCellHeight,
 											mRemoteProtocolState_X.pRect_X[i].Length_U8 * (Int32)mMidevelFont_O.CharCellWidth,
 											mMidevelFont_O.CharCellHeight,
-											mMidevelFont_O.ForeColor, 1);
+											mMidevelFont_O.ForeColor, 1, Color.Transparent);
 						mustRefresh_B = true;
 						break;
 

@@ -21,7 +21,7 @@ namespace LinxDevice
             // wherever the tool was launched from.
             Directory.SetCurrentDirectory(l_CurrentDirectory_c);
             // Command-line arguments are handed straight to the main device window.
-            Application.Run(new frmDevice(_pArg_c));
+            Application.Run(new FrmDevice(_pArg_c));
         }
     }
 }
