@@ -1555,6 +1555,8 @@ namespace LinxDevice
 			// FrmDevice
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			// The panel is the size of its background: no scaling to another default font (as Mono's), which would resize it in its first paint.
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.ClientSize = new System.Drawing.Size(985, 364);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "FrmDevice";
