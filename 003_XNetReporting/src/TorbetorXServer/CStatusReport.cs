@@ -74,25 +74,25 @@ namespace XNetReporting.TorbetorXServer
             mReport_O.OpenTable(new string[] { "General", "" });
             // Type
             lStateVarC_O = lXServer_O.GetStateVar(CTorbetorPrdtProperty.S_Type_s);
-            // GetAlertList gives the two-cell row a Header state for the label and the given state
-            // for the value. NotApplicable means the value cell carries no alert.
-            mReport_O.AddContent(new string[] { "Type", lStateVarC_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            // GetAlertList gives the two-cell row a Property state for the label and the given state
+            // for the value. Property means the value cell carries no alert.
+            mReport_O.AddContent(new string[] { "Type", lStateVarC_O.GetValue() }, GetAlertList(AlertState.Property));
             // Custom Name
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorPrdtProperty.S_MgPrdtDescrption_s);
-            mReport_O.AddContent(new string[] { "Custom Name", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Custom Name", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Base Cfg
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_CfgMode);
-            mReport_O.AddContent(new string[] { "Base Config", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Base Config", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Serial Number
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorPrdtProperty.S_SerialNumber_s);
-            mReport_O.AddContent(new string[] { "Serial Number", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Serial Number", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Version
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorPrdtProperty.S_SoftRev_s);
-            mReport_O.AddContent(new string[] { "Version", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Version", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // State
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorPrdtProperty.S_State_s);
             // From here on, rows that pass GetState() colour the value cell from the server's own
-            // alert state. Rows with NotApplicable are informational only.
+            // alert state. Rows with Property are informational only.
             mReport_O.AddContent(new string[] { "State", lStateVar_O.GetValue() }, GetAlertList(lStateVar_O.GetState()));
             // PSU
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_PSU_s);
@@ -108,28 +108,28 @@ namespace XNetReporting.TorbetorXServer
             mReport_O.AddContent(new string[] { "Local Clips", lStateVar_O.GetValue() }, GetAlertList(lStateVar_O.GetState()));
             // Network Clips
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_SDTINbNetClips_s);
-            mReport_O.AddContent(new string[] { "Net Clips", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Net Clips", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Rem. Capacity
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_RemCapacity_s);
             mReport_O.AddContent(new string[] { "Rem. Capacity", lStateVar_O.GetValue() }, GetAlertList(lStateVar_O.GetState()));
             // Clip Capacity (a.k.a Rec Mode)
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_StrRecMode_s);
-            mReport_O.AddContent(new string[] { "Clip capacity", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Clip capacity", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Loop Recording
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_StrLoopRec_s);
-            mReport_O.AddContent(new string[] { "Loop Recording", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Loop Recording", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Up Time
             lStateVar_O = lXServer_O.GetStateVar(CHostProperty.S_SystemUpTime_s);
-            mReport_O.AddContent(new string[] { "Up Time", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Up Time", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Date Time
             lStateVar_O = lXServer_O.GetStateVar(CHostProperty.S_SystemDate_s);
-            mReport_O.AddContent(new string[] { "Date Time", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Date Time", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Time Sync Cfg
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_TimeSyncCfg);
-            mReport_O.AddContent(new string[] { "Sync PC to TC", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Sync PC to TC", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Time Sync Period
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_TimeSyncPeriod);
-            mReport_O.AddContent(new string[] { "Period", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Period", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Free Disk Space
             lStateVar_O = lXServer_O.GetStateVar(CHostProperty.S_PCFreeDiskSpace);
             mReport_O.AddContent(new string[] { "PC free disk space", lStateVar_O.GetValue() }, GetAlertList(lStateVar_O.GetState()));
@@ -147,30 +147,30 @@ namespace XNetReporting.TorbetorXServer
             mReport_O.OpenTable(new string[] { "Audio-Video", "" });
             // AV Channels
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_AVChannels_s);
-            mReport_O.AddContent(new string[] { "AV Channels", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "AV Channels", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Video Std
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_VideoStandard_s);
-            mReport_O.AddContent(new string[] { "Video Std", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Video Std", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Codec Config
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_CodecConfig_s);
-            mReport_O.AddContent(new string[] { "Codec Config", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Codec Config", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // On Air Codec
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_OnAirCodec_s);
-            mReport_O.AddContent(new string[] { "On Air Codec", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "On Air Codec", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Intra Codec
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_IntraCodec_s);
             lStateVarB_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_IntraBitRate_s);
             // Codec and bit rate are joined with a space into a single cell. The same pattern is
             // used for the LongGOP and Lo-Res rows.
-            mReport_O.AddContent(new string[] { "Intra Codec", lStateVar_O.GetValue() + " " + lStateVarB_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Intra Codec", lStateVar_O.GetValue() + " " + lStateVarB_O.GetValue() }, GetAlertList(AlertState.Property));
             // Long Gop Codec
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_LongGopCodec_s);
             lStateVarB_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_LongGopBitRate_s);
-            mReport_O.AddContent(new string[] { "LongGOP Codec", lStateVar_O.GetValue() + " " + lStateVarB_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "LongGOP Codec", lStateVar_O.GetValue() + " " + lStateVarB_O.GetValue() }, GetAlertList(AlertState.Property));
             // Lo-Res Codec
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_LowResCodec_s);
             lStateVarB_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_LowResBitRate_s);
-            mReport_O.AddContent(new string[] { "Lo-Res Codec", lStateVar_O.GetValue() + " " + lStateVarB_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Lo-Res Codec", lStateVar_O.GetValue() + " " + lStateVarB_O.GetValue() }, GetAlertList(AlertState.Property));
             // Close table
             mReport_O.CloseTable();
 
@@ -179,13 +179,13 @@ namespace XNetReporting.TorbetorXServer
             mReport_O.OpenTable(new string[] { "Network", "" });
             // SDTI
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_SDTISpeed_s);
-            mReport_O.AddContent(new string[] { "SDTI", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "SDTI", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // NetName
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_SDTINetName_s);
-            mReport_O.AddContent(new string[] { "Net Name", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Net Name", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // NetNumber
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_SDTINetNumber_s);
-            mReport_O.AddContent(new string[] { "Net Number", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Net Number", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Def / Curr Type
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_SDTITypeCfg_s);
             lStateVarB_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_SDTIType_s);
@@ -193,7 +193,7 @@ namespace XNetReporting.TorbetorXServer
             // If either one is known, both are shown, separated by a backslash.
             if (!lStateVar_O.GetValue().Equals("Unknown") || !lStateVarB_O.GetValue().Equals("Unknown"))
             {
-                mReport_O.AddContent(new string[] { "Def\\Current Type", lStateVar_O.GetValue() + "\\" + lStateVarB_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+                mReport_O.AddContent(new string[] { "Def\\Current Type", lStateVar_O.GetValue() + "\\" + lStateVarB_O.GetValue() }, GetAlertList(AlertState.Property));
             }
             // Visib / Server
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_XNetVisibility_s);
@@ -202,11 +202,11 @@ namespace XNetReporting.TorbetorXServer
             // both "Unknown".
             if (!lStateVar_O.GetValue().Equals("Unknown") || !lStateVarB_O.GetValue().Equals("Unknown"))
             {
-                mReport_O.AddContent(new string[] { "Visib.\\Server", lStateVar_O.GetValue() + "\\" + lStateVarB_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+                mReport_O.AddContent(new string[] { "Visib.\\Server", lStateVar_O.GetValue() + "\\" + lStateVarB_O.GetValue() }, GetAlertList(AlertState.Property));
             }
             // Clip Edit
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_SDTIClipEditByNetwork_s);
-            mReport_O.AddContent(new string[] { "Clip Edit By Network", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Clip Edit By Network", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Conx
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_SDTIConnexionStatus_s);
             mReport_O.AddContent(new string[] { "Connection", lStateVar_O.GetValue() }, GetAlertList(lStateVar_O.GetState()));
@@ -216,10 +216,10 @@ namespace XNetReporting.TorbetorXServer
             // Clip copy mode
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_ClipDefCopyMode);
             // The property name itself is used as the row label here and on the next row.
-            mReport_O.AddContent(new string[] { CTorbetorXsrvProperty.S_ClipDefCopyMode, lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { CTorbetorXsrvProperty.S_ClipDefCopyMode, lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // GigE Open Conn.
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_GigEOpenConn_s);
-            mReport_O.AddContent(new string[] { CTorbetorXsrvProperty.S_GigEOpenConn_s, lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { CTorbetorXsrvProperty.S_GigEOpenConn_s, lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Close table
             mReport_O.CloseTable();
 
@@ -242,8 +242,8 @@ namespace XNetReporting.TorbetorXServer
                     // The alert list has one entry per column. Only the connection-state column
                     // carries the controller's alert.
                     List<AlertState> lCtrlsState = new List<AlertState>();
-                    lCtrlsState.Add(AlertState.NotApplicable);
-                    lCtrlsState.Add(AlertState.NotApplicable);
+                    lCtrlsState.Add(AlertState.Property);
+                    lCtrlsState.Add(AlertState.Property);
                     lCtrlsState.Add(lCtrl_O.ControllerAlertState_e);
                     mReport_O.AddContent(new string[] { lCtrl_O.Connection_s, lCtrl_O.pName_c, lCtrl_O.pState_c }, lCtrlsState);
                 }
@@ -256,11 +256,11 @@ namespace XNetReporting.TorbetorXServer
             bool lIsMtpc2Plugged = false;
             List<ETHCFG_ENTRY> lLIst_O = lXServer_O.EthCfg;
             // The second LAN PC column appears only when at least four interfaces are configured
-            // and the fourth one (index 3) is IfMTPC2. Otherwise the table has five columns
+            // and the fourth one (index 3) is PcLan2. Otherwise the table has five columns
             // instead of six.
             if (lLIst_O != null && lLIst_O.Count >= 4)
             {
-                if (lLIst_O[3].IfIdentifier_e == IfIdentifier.IfMTPC2)
+                if (lLIst_O[3].IfIdentifier_e == IfIdentifier.PcLan2)
                 {
                     lIsMtpc2Plugged = true;
 
@@ -282,10 +282,10 @@ namespace XNetReporting.TorbetorXServer
             var lThirdVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_OperStatusGbe1_s);
             var lFourthVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_OperStatusGbe2_s);
             var lFifthVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_OperStatusXnet_s);
-            // The alert list is built in column order: Header for the label, then LAN PC1, the
-            // optional LAN PC2, Gbe1 and Gbe2. The final XNet cell gets Header, not its own state.
+            // The alert list is built in column order: Property for the label, then LAN PC1, the
+            // optional LAN PC2, Gbe1 and Gbe2. The final XNet cell gets Property, not its own state.
             List<AlertState> lAlertList1 = new List<AlertState>();
-            lAlertList1.Add(AlertState.Header);
+            lAlertList1.Add(AlertState.Property);
             lAlertList1.Add(lFirstVar_O.GetState());
 
             // The LAN PC2 state is added only in the six-column layout. Adding it unconditionally
@@ -294,7 +294,7 @@ namespace XNetReporting.TorbetorXServer
             lAlertList1.Add(lSecondVar_O.GetState());
             lAlertList1.Add(lThirdVar_O.GetState());
             lAlertList1.Add(lFourthVar_O.GetState());
-            lAlertList1.Add(AlertState.Header);
+            lAlertList1.Add(AlertState.Property);
 
 
             if(lIsMtpc2Plugged)
@@ -308,7 +308,7 @@ namespace XNetReporting.TorbetorXServer
             lFourthVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_GgbPort2_s);
             lFifthVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_IPAddressMtpcXNet_s);
             List<AlertState> lAlertList2 = new List<AlertState>();
-            lAlertList2.Add(AlertState.Header);
+            lAlertList2.Add(AlertState.Property);
             lAlertList2.Add(lFirstVar_O.GetState());
             // Same conditional as the Status row, so that the IP Address alerts stay aligned with
             // the columns.
@@ -316,7 +316,7 @@ namespace XNetReporting.TorbetorXServer
             lAlertList2.Add(lSecondVar_O.GetState());
             lAlertList2.Add(lThirdVar_O.GetState());
             lAlertList2.Add(lFourthVar_O.GetState());
-            lAlertList2.Add(AlertState.Header);
+            lAlertList2.Add(AlertState.Property);
 
 
             if (lIsMtpc2Plugged)
@@ -375,12 +375,12 @@ namespace XNetReporting.TorbetorXServer
             lFirstVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_IpModeMtpc1_s);
             lSecondVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_IpModeMtpc2_s);
 
-            // Both Gbe ports are always shown as IpMode.Auto, and XNet as "-". Only the LAN PC
+            // Both Gbe ports are always shown as "Auto", and XNet as "-". Only the LAN PC
             // modes are read from the server.
             if (lIsMtpc2Plugged)
-                mReport_O.AddContent(new string[] { "Mode", lFirstVar_O.GetValue(), lSecondVar_O.GetValue(), IpMode.Auto.ToString(), IpMode.Auto.ToString(), "-" });
+                mReport_O.AddContent(new string[] { "Mode", lFirstVar_O.GetValue(), lSecondVar_O.GetValue(), "Auto", "Auto", "-" });
             else
-                mReport_O.AddContent(new string[] { "Mode", lFirstVar_O.GetValue(), IpMode.Auto.ToString(), IpMode.Auto.ToString(), "-" });
+                mReport_O.AddContent(new string[] { "Mode", lFirstVar_O.GetValue(), "Auto", "Auto", "-" });
             
             // Close table
             mReport_O.CloseTable();
@@ -407,25 +407,25 @@ namespace XNetReporting.TorbetorXServer
                     // Each cell is paired with its alert right after it, which keeps the two lists
                     // the same length. Only the Status cell uses the channel's alert state.
                     lEntry[lColumnIndex_i++] = lChann_O.Descr_s;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     lEntry[lColumnIndex_i++] = lChann_O.State_s;
                     lChannelsAlert.Add(lChann_O.AlertState_e);
                     lEntry[lColumnIndex_i++] = lChann_O.Cfg_s;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     lEntry[lColumnIndex_i++] = lChann_O.RemCapacity_s;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     lEntry[lColumnIndex_i++] = lChann_O.LtcTimeCode_s; ;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     lEntry[lColumnIndex_i++] = lChann_O.UserTimeCode_s;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     lEntry[lColumnIndex_i++] = lChann_O.PrimaryCtrl_s; ;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     lEntry[lColumnIndex_i++] = lChann_O.SecondaryCtrl_s;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     lEntry[lColumnIndex_i++] = lChann_O.CtrlMode_s; ;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     lEntry[lColumnIndex_i++] = lChann_O.OsdCtrl_s;
-                    lChannelsAlert.Add(AlertState.NotApplicable);
+                    lChannelsAlert.Add(AlertState.Property);
                     mReport_O.AddContent(lEntry, lChannelsAlert);
             }
 
@@ -445,15 +445,15 @@ namespace XNetReporting.TorbetorXServer
             mReport_O.OpenTable(new string[] { "Storage General", "" });
             // Rem Capacity
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_RemCapacity_s);
-            mReport_O.AddContent(new string[] { "Remaining Capacity", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Remaining Capacity", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Nom Capacity
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_NomCapacity_s);
-            mReport_O.AddContent(new string[] { "Nominal Capacity", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Nominal Capacity", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Type
-            mReport_O.AddContent(new string[] { "Storage Type", lStorageInfo_X.StrType_e.ToString() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Storage Type", lStorageInfo_X.StrType_e.ToString() }, GetAlertList(AlertState.Property));
             // HW Raid Type
             lStateVar_O = lXServer_O.GetStateVar(CTorbetorXsrvProperty.S_RaidType_s);
-            mReport_O.AddContent(new string[] { "Raid Type", lStateVar_O.GetValue() }, GetAlertList(AlertState.NotApplicable));
+            mReport_O.AddContent(new string[] { "Raid Type", lStateVar_O.GetValue() }, GetAlertList(AlertState.Property));
             // Close table
             mReport_O.CloseTable();
 
@@ -461,7 +461,7 @@ namespace XNetReporting.TorbetorXServer
             //---- Storage Arrays ----//
             mReport_O.InsertH2Title("Storage Arrays");
             // Four columns: the unit label followed by PSU, fans and thermal. The first alert is
-            // Header, for the label.
+            // Property, for the label.
             mReport_O.OpenTable(new string[] { " ", "PSU", "Fans", "Thermal" });
 
             for (int i = 0; i < lEnclosures_O.Count; i++)
@@ -469,24 +469,24 @@ namespace XNetReporting.TorbetorXServer
                 int lColumnIndex_i = 0;
                 string[] lEntry = new string[4];
                 List<AlertState> lEnclosuresAlert = new List<AlertState>();
-                lEnclosuresAlert.Add(AlertState.Header);
+                lEnclosuresAlert.Add(AlertState.Property);
                 ENCLOSURE lEncl_O = (ENCLOSURE)lEnclosures_O[i];
 
                 string lUnit_s = String.Empty;
                 // For external enclosures with an index above 1, the shown number is reduced by
                 // one. For example, index 3 is shown as "EXT2", while index 1 stays "EXT1".
                 // Internal indexes are shown unchanged.
-                uint lEnclIndex_u32 = lEncl_O.Type_e == XsrvStrEnclType.XSTR_ENCL_TYPE_EXTERN_e && lEncl_O.Index_U32 > 1 ? lEncl_O.Index_U32 - 1 : lEncl_O.Index_U32;
+                uint lEnclIndex_u32 = lEncl_O.Type_e == XsrvStrEnclType.External && lEncl_O.Index_U32 > 1 ? lEncl_O.Index_U32 - 1 : lEncl_O.Index_U32;
 
                 // An enclosure of any other type gets an empty label cell, but its row is still
                 // written.
                 switch (lEncl_O.Type_e)
                 {
-                    case XsrvStrEnclType.XSTR_ENCL_TYPE_INTERN1_e:
-                    case XsrvStrEnclType.XSTR_ENCL_TYPE_INTERN2_e:
+                    case XsrvStrEnclType.Internal:
+                    case XsrvStrEnclType.InternalBay:
                         lUnit_s = "INT" + lEnclIndex_u32;
                         break;
-                    case XsrvStrEnclType.XSTR_ENCL_TYPE_EXTERN_e:
+                    case XsrvStrEnclType.External:
                         lUnit_s = "EXT" + lEnclIndex_u32;
                         break;
                     default:
@@ -495,26 +495,26 @@ namespace XNetReporting.TorbetorXServer
                 lEntry[lColumnIndex_i++] = lUnit_s;
 
                 // PSU
-                AlertState lPsu_e = AlertState.NotDetermined;
+                AlertState lPsu_e = AlertState.Unknown;
                 string lTxt_s = string.Empty;
 
                 switch (lEncl_O.RedundantPsu_e)
                 {
-                    case PsuRedundancy.XLH_STORAGE_PSU_REDUNDANCY_NOT_HANDLED_e:
+                    case PsuRedundancy.NoRedundancy:
                         lTxt_s = "/";
                         break;
-                    case PsuRedundancy.XLH_STORAGE_PSU_REDUNDANCY_OK_e:
+                    case PsuRedundancy.Ok:
                         lTxt_s = "OK";
                         break;
-                    case PsuRedundancy.XLH_STORAGE_PSU_REDUNDANCY_FAILED_1_e:
+                    case PsuRedundancy.Psu1Fault:
                         lTxt_s = "!PSU1";
-                        lPsu_e = AlertState.OnError;
+                        lPsu_e = AlertState.NotOK;
                         break;
-                    case PsuRedundancy.XLH_STORAGE_PSU_REDUNDANCY_FAILED_2_e:
+                    case PsuRedundancy.Psu2Fault:
                         lTxt_s = "!PSU2";
-                        lPsu_e = AlertState.OnError;
+                        lPsu_e = AlertState.NotOK;
                         break;
-                    case PsuRedundancy.XLH_STORAGE_PSU_REDUNDANCY_UNKNOWN_e:
+                    case PsuRedundancy.Unknown:
                     default:
                         break;
                 }
@@ -523,17 +523,17 @@ namespace XNetReporting.TorbetorXServer
 
 
                 // Fans
-                AlertState lFans_O = AlertState.NotDetermined;;
+                AlertState lFans_O = AlertState.Unknown;;
                 // The fan alert comes from the enum, but the cell text is the enclosure's own
-                // FansState_s. An OK state keeps NotDetermined, so no colour is set.
+                // FansState_s. An OK state keeps Unknown, so no colour is set.
                 switch (lEncl_O.FansState_e)
                 {
-                    case XsrvFansState.XSRV_STORAGE_FANS_STATE_FAILED_e:
-                        lFans_O = AlertState.OnError;
+                    case XsrvFansState.FansFault:
+                        lFans_O = AlertState.NotOK;
                         break;
-                    case XsrvFansState.XSRV_STORAGE_FANS_STATE_OK_e:
+                    case XsrvFansState.FansOk:
                         break;
-                    case XsrvFansState.XSRV_STORAGE_FANS_STATE_UNKNOWN_e:
+                    case XsrvFansState.Unknown:
                     default:
                         break;
                 }
@@ -541,25 +541,25 @@ namespace XNetReporting.TorbetorXServer
                 lEnclosuresAlert.Add(lFans_O);
 
                 // Thermal
-                AlertState lThermal_O = AlertState.NotDetermined;;
+                AlertState lThermal_O = AlertState.Unknown;;
                 string lLThermalTxt_s = string.Empty;
 
                 // Rising temperature is a warning and overheating is an error. The OK and unknown
-                // states stay NotDetermined, and unknown shows as empty text.
+                // states stay Unknown, and unknown shows as empty text.
                 switch (lEncl_O.Thermal_e)
                 {
-                    case Thermal.THERMAL_STATE_RISING_e:
+                    case Thermal.Rising:
                         lLThermalTxt_s = "Rising";
-                        lThermal_O = AlertState.OnWarning;
+                        lThermal_O = AlertState.Warning;
                         break;
-                    case Thermal.THERMAL_STATE_OVERHEATING_e:
+                    case Thermal.Overheating:
                         lLThermalTxt_s = "Overheating";
-                        lThermal_O = AlertState.OnError;
+                        lThermal_O = AlertState.NotOK;
                         break;
-                    case Thermal.THERMAL_STATE_OK_e:
+                    case Thermal.TemperatureOk:
                         lLThermalTxt_s = "OK";
                         break;
-                    case Thermal.THERMAL_STATE_UNKNOWN_e:
+                    case Thermal.Unknown:
                     default:
                         break;
                 }
@@ -576,11 +576,9 @@ namespace XNetReporting.TorbetorXServer
             mReport_O.InsertH2Title("RAID Information");
             mReport_O.OpenTable(new string[] { "Raid ID", "Rebuild", "Read Retry", "Read Failed", "Write Retry", "Write Failed" });
 
-            // RAIDs are looked up by integer keys 0 to Count-1. This assumes the keys are
-            // consecutive from zero.
-            for (int i = 0; i < lRaids_O.Count; i++)
+            // RAIDs are listed in key order; an absent RAID leaves a gap in the keys.
+            foreach (RAID lRaid_O in new SortedList(lRaids_O).Values)
             {
-                RAID lRaid_O = (RAID)lRaids_O[i];
 
                 int lColumnIndex_i = 0;
                 string[] lEntry = new string[6];
@@ -591,7 +589,7 @@ namespace XNetReporting.TorbetorXServer
                 // progress, for example "Rebuild 42%".
                 string lType_s = "/";
 
-                if (lRaid_O.Status_e == RaidStatus.XLH_TOC_ARRAY_STATUS_RECONSTRUCT_e)
+                if (lRaid_O.Status_e == RaidStatus.RebuildInProgress)
                 {
                     lType_s = "Rebuild " + lRaid_O.RebuildProgress_U32.ToString() + "%";
                 }
@@ -603,15 +601,15 @@ namespace XNetReporting.TorbetorXServer
                 lEntry[lColumnIndex_i++] = lRaid_O.WriteFailed_U32.ToString();
 
 
-                // Only the failure counters can raise an alert: any value above zero is OnError.
+                // Only the failure counters can raise an alert: any value above zero is NotOK.
                 // Retry counts are informational only.
                 List<AlertState> lRaidsParams = new List<AlertState>();
-                lRaidsParams.Add(AlertState.Header); 
-                lRaidsParams.Add(AlertState.NotApplicable);
-                lRaidsParams.Add(AlertState.NotApplicable);
-                lRaidsParams.Add(lRaid_O.ReadFailed_U32 > 0 ? AlertState.OnError : AlertState.NotDetermined);
-                lRaidsParams.Add(AlertState.NotApplicable);
-                lRaidsParams.Add(lRaid_O.WriteFailed_U32 > 0 ? AlertState.OnError : AlertState.NotDetermined); 
+                lRaidsParams.Add(AlertState.Property); 
+                lRaidsParams.Add(AlertState.Property);
+                lRaidsParams.Add(AlertState.Property);
+                lRaidsParams.Add(lRaid_O.ReadFailed_U32 > 0 ? AlertState.NotOK : AlertState.Unknown);
+                lRaidsParams.Add(AlertState.Property);
+                lRaidsParams.Add(lRaid_O.WriteFailed_U32 > 0 ? AlertState.NotOK : AlertState.Unknown); 
                 mReport_O.AddContent(lEntry, lRaidsParams);
 
 
@@ -679,14 +677,14 @@ namespace XNetReporting.TorbetorXServer
                 // The eight alerts follow the column order. Only State and Temp carry the disk's
                 // alert states.
                 List<AlertState> lDiskState = new List<AlertState>();
-                lDiskState.Add(AlertState.NotApplicable);
+                lDiskState.Add(AlertState.Property);
                 lDiskState.Add(lDisk_O.DskAlertState_e);
-                lDiskState.Add(AlertState.NotApplicable);
+                lDiskState.Add(AlertState.Property);
                 lDiskState.Add(lDisk_O.DskTempAlertState_e);
-                lDiskState.Add(AlertState.NotApplicable);
-                lDiskState.Add(AlertState.NotApplicable);
-                lDiskState.Add(AlertState.NotApplicable);
-                lDiskState.Add(AlertState.NotApplicable);
+                lDiskState.Add(AlertState.Property);
+                lDiskState.Add(AlertState.Property);
+                lDiskState.Add(AlertState.Property);
+                lDiskState.Add(AlertState.Property);
                 mReport_O.AddContent(lEntry, lDiskState);
 
             }
@@ -698,11 +696,9 @@ namespace XNetReporting.TorbetorXServer
             mReport_O.InsertH2Title("Hardware");
             mReport_O.OpenTable(new string[] { "Name", "Version" });
             Hashtable lBoards_O = lXServer_O.Boards_O;
-            // Boards are also looked up by integer keys 0 to Count-1, so the keys are expected to
-            // be consecutive.
-            for (int i = 0; i < lBoards_O.Count; i++)
+            // Boards are also listed in key order; an empty slot leaves a gap in the keys.
+            foreach (BOARD lBoard_O in new SortedList(lBoards_O).Values)
             {
-                BOARD lBoard_O = (BOARD)lBoards_O[i];
                 mReport_O.AddContent(new string[] { lBoard_O.pName_c, lBoard_O.pVersion_c });
             }
             mReport_O.CloseTable();
@@ -758,13 +754,13 @@ namespace XNetReporting.TorbetorXServer
         }
 
         /// <summary>
-        /// Builds the alert list for a two-column row: Header for the label cell, then the given
+        /// Builds the alert list for a two-column row: Property for the label cell, then the given
         /// state for the value cell.
         /// </summary>
         private List<AlertState> GetAlertList(AlertState _State_e) 
         {
             List<AlertState> lStatesList_o = new List<AlertState>();
-            lStatesList_o.Add(AlertState.Header);
+            lStatesList_o.Add(AlertState.Property);
             lStatesList_o.Add(_State_e);
             return lStatesList_o;
         }

@@ -173,19 +173,19 @@ namespace XNetReporting.Utility
                 // Couleur is indexed by the same position as name, so when it is not null it needs
                 // at least name.Length entries, or the indexer throws ArgumentOutOfRangeException
                 // partway through the row, leaving an open tr in Content.
-                if (Couleur == null) c = AlertState.UNKNOWN; else c = Couleur[i];
+                if (Couleur == null) c = AlertState.Unknown; else c = Couleur[i];
 
-                // SUCCESS maps to the title class, ALERT to alert and WARNING to warning; UNKNOWN
+                // OK maps to the title class, NotOK to alert and Warning to warning; Unknown
                 // and any other state fall to a plain cell with no class.
                 switch (c)
                 {
-                    case AlertState.SUCCESS:
+                    case AlertState.OK:
                         Content = Content + "<td class=\"title\">" + WebUtility.HtmlEncode(name[i]) + "</td>\r\n";
                         break;
-                    case AlertState.ALERT:
+                    case AlertState.NotOK:
                         Content = Content + "<td class=\"alert\">" + WebUtility.HtmlEncode(name[i]) + "</td>\r\n";
                         break;
-                    case AlertState.WARNING:
+                    case AlertState.Warning:
                         Content = Content + "<td class=\"warning\">" + WebUtility.HtmlEncode(name[i]) + "</td>\r\n";
                         break;
                     default:
