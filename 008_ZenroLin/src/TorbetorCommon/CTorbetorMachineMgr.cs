@@ -313,9 +313,8 @@ namespace ZenroLin.TorbetorCommon
 
 		private CTorbetorPdrtBase GetTorbetorPrdt(int _ProductIndex_i)
 		{
-			// Relies on keys being contiguous from 0, since it compares against Count rather than
-			// checking the key.
-			if (_ProductIndex_i < this.mProducts_O.Count)
+			// Products are keyed by row index, and rows may have gaps.
+			if (this.mProducts_O.Contains(_ProductIndex_i))
 			{
 				return (CTorbetorPdrtBase)this.mProducts_O[_ProductIndex_i];
 			}

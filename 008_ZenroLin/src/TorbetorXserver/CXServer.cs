@@ -472,9 +472,13 @@ namespace ZenroLin.TorbetorXserver
                 return HostErrorStatus.BadHostType;
             }
 
-            // Unlike the other operations, this path does not check HostBaseType. Any AXS host is
-            // cast straight to CTorbetorMachineMgr. The status string is set by the callee on this
-            // path and by the branch above otherwise, so the out parameter is always assigned.
+            // The first server generation has no shell command object. The status string is set
+            // by the callee on the last path and by the branches above otherwise.
+            if (m_Host.HostBase_O.HostBaseType_e == HostBaseType.Xserver)
+            {
+                _PinguCmdStatus_S = "SnmpObjectNotAvailable";
+                return HostErrorStatus.SnmpObjectNotAvailable;
+            }
             return  (m_Host.HostBase_O as CTorbetorMachineMgr).XServer_O.InstallLinuxVersion(_htParams,_PinguCmd_S, out _PinguCmdStatus_S);
             
         }
