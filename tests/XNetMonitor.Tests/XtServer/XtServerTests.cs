@@ -110,6 +110,7 @@ namespace XNetMonitor.Tests.XtServer
             Assert.Equal(TorbetorPdrtType.SrvXT6U, product.PdrtType_e);
             Assert.Equal("XT6U-00421", product.SerialNumber_s);
             Assert.Equal("Production Server XT", product.Description_s);
+            Assert.Equal("Studio 4", machine.Description_s);   // the server's facility name
             Assert.Equal(new AGENT_SOFT_REV { Revision_s = "02.00.41", Status_e = AgentSoftRevStatus.OK }, machine.AgentSoftRev_X);
 
             // The poll registered this machine as a trap target
