@@ -64,7 +64,7 @@ namespace CaldeVik
             this.m_labelRemCapacity = new System.Windows.Forms.Label();
             this.m_labelUsedCapacityValue = new System.Windows.Forms.Label();
             this.m_splitContainerSecondary = new System.Windows.Forms.SplitContainer();
-            this.m_XNetTreeView = new CaldeVik.CXNetTreeClass();
+            this.m_XNetTreeView = new CXNetTreeClass();
             this.m_SwitchContainerCtrl = new CaldeVik.CSwitchContainerCtrl();
             this.m_AlertViewCtrl = new CaldeVik.CAlertViewCtrl();
             this.m_statusStrip.SuspendLayout();
@@ -298,7 +298,7 @@ namespace CaldeVik
             // 
             // m_ImageList
             // 
-            this.m_ImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("m_ImageList.ImageStream")));
+            for (int i = 0; i < 48; i++) this.m_ImageList.Images.Add((System.Drawing.Image)resources.GetObject("m_ImageList.Image" + i));
             this.m_ImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.m_ImageList.Images.SetKeyName(0, "Status_Gray.png");
             this.m_ImageList.Images.SetKeyName(1, "Status_Green.png");

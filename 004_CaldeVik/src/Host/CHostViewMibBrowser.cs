@@ -379,7 +379,7 @@ namespace CaldeVik.Host
             // 
             // mImageList
             // 
-            this.mImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("mImageList.ImageStream")));
+            for (int i = 0; i < 6; i++) this.mImageList.Images.Add((System.Drawing.Image)resources.GetObject("mImageList.Image" + i));
             this.mImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.mImageList.Images.SetKeyName(0, "text-x-generic-template.png");
             this.mImageList.Images.SetKeyName(1, "package-x-generic.png");
