@@ -1,0 +1,88 @@
+namespace CaldeVik
+{
+    partial class CDialogEditXT
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.mLabelHost = new System.Windows.Forms.Label();
+            this.mTextBoxHost = new System.Windows.Forms.TextBox();
+            this.mButtonOk = new System.Windows.Forms.Button();
+            this.mButtonCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // mLabelHost
+            // 
+            this.mLabelHost.AutoSize = true;
+            this.mLabelHost.Location = new System.Drawing.Point(12, 15);
+            this.mLabelHost.Name = "mLabelHost";
+            this.mLabelHost.Size = new System.Drawing.Size(124, 13);
+            this.mLabelHost.TabIndex = 0;
+            this.mLabelHost.Text = "Host name or IP address:";
+            // 
+            // mTextBoxHost
+            // 
+            this.mTextBoxHost.Location = new System.Drawing.Point(150, 12);
+            this.mTextBoxHost.Name = "mTextBoxHost";
+            this.mTextBoxHost.Size = new System.Drawing.Size(160, 20);
+            this.mTextBoxHost.TabIndex = 1;
+            this.mTextBoxHost.TextChanged += new System.EventHandler(this.mTextBoxHost_TextChanged);
+            // 
+            // mButtonOk
+            // 
+            this.mButtonOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.mButtonOk.Location = new System.Drawing.Point(154, 48);
+            this.mButtonOk.Name = "mButtonOk";
+            this.mButtonOk.Size = new System.Drawing.Size(75, 23);
+            this.mButtonOk.TabIndex = 2;
+            this.mButtonOk.Text = "OK";
+            this.mButtonOk.UseVisualStyleBackColor = true;
+            // 
+            // mButtonCancel
+            // 
+            this.mButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.mButtonCancel.Location = new System.Drawing.Point(235, 48);
+            this.mButtonCancel.Name = "mButtonCancel";
+            this.mButtonCancel.Size = new System.Drawing.Size(75, 23);
+            this.mButtonCancel.TabIndex = 3;
+            this.mButtonCancel.Text = "Cancel";
+            this.mButtonCancel.UseVisualStyleBackColor = true;
+            // 
+            // CDialogEditXT
+            // 
+            this.AcceptButton = this.mButtonOk;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.mButtonCancel;
+            this.ClientSize = new System.Drawing.Size(322, 83);
+            this.Controls.Add(this.mButtonCancel);
+            this.Controls.Add(this.mButtonOk);
+            this.Controls.Add(this.mTextBoxHost);
+            this.Controls.Add(this.mLabelHost);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "CDialogEditXT";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Edit server";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Label mLabelHost;
+        private System.Windows.Forms.TextBox mTextBoxHost;
+        private System.Windows.Forms.Button mButtonOk;
+        private System.Windows.Forms.Button mButtonCancel;
+    }
+}
