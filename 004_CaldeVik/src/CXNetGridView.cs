@@ -7,7 +7,6 @@ using System.Timers;
 using System.Resources;
 using ZenroLin;
 using ZenroLin.Host;
-using ZenroLin.SwmTorbetor;
 using ZenroLin.TorbetorCommon;
 using ZenroLin.TorbetorXserver;
 

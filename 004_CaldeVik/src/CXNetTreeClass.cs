@@ -8,7 +8,6 @@ using System.IO;
 using System.Windows.Forms;
 using CaldeVik.Host;
 using CaldeVik.TorbetorXServer;
-using CaldeVik.LIOi;
 using ZenroLin;
 using ZenroLin.TorbetorCommon;
 using ZenroLin.TorbetorXserver;

@@ -4,9 +4,7 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using ZenroLin.Host;
-using CompositeLogManager;
 using CustomMessageBox;
-using UpgradeManager;
 #endregion
 
 

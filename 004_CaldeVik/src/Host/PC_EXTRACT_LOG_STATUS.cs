@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CNetworkTools;
 using ZenroLin.Host;
 using ZenroLin.TorbetorCommon;
-using CompositeLogManager;
 #endregion
 
 namespace CaldeVik.Host

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using ZenroLin;
 using ZenroLin.TorbetorCommon;
 using ZenroLin.Host;
-using ZenroLin.SynchroSnmp;
 
 namespace CaldeVik.TorbetorXServer
 {
