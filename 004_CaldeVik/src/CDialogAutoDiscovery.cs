@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using ZenroLin;
 using ZenroLin.Host;
 
 namespace CaldeVik

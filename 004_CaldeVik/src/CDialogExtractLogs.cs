@@ -160,7 +160,7 @@ namespace CaldeVik
                 Directory.Delete(dstDir_s, true);
             }
             CExtractLog extractLog_O = new CExtractLog(_Host_O.hostNameOrIpAddress);
-            foreach (ExtractLogInfo info_X in CExtractLog.s_GetInfo())
+            foreach (ZenroLin.TorbetorXserver.ExtractLogInfo info_X in CExtractLog.s_GetInfo())
             {
                 if (!Download(extractLog_O, info_X, Path.Combine(dstDir_s, info_X.m_Trg_s), worker, e))
                 {
@@ -202,7 +202,7 @@ namespace CaldeVik
         /// Downloads the files of one server folder into _Dst_s, and its sub-folders when the
         /// entry asks for it. False on a failed listing or download, or on cancel (e.Cancel set).
         /// </summary>
-        private bool Download(CExtractLog _ExtractLog_O, ExtractLogInfo _Info_X, String _Dst_s, BackgroundWorker worker, DoWorkEventArgs e)
+        private bool Download(CExtractLog _ExtractLog_O, ZenroLin.TorbetorXserver.ExtractLogInfo _Info_X, String _Dst_s, BackgroundWorker worker, DoWorkEventArgs e)
         {
             ArrayList files_O = null;
             ArrayList dirs_O = null;
@@ -236,7 +236,7 @@ namespace CaldeVik
             {
                 foreach (String dir_s in dirs_O)
                 {
-                    ExtractLogInfo sub_X = _Info_X;
+                    ZenroLin.TorbetorXserver.ExtractLogInfo sub_X = _Info_X;
                     sub_X.m_Src_s = _Info_X.m_Src_s + dir_s + "/";
                     if (!Download(_ExtractLog_O, sub_X, Path.Combine(_Dst_s, dir_s), worker, e))
                     {
