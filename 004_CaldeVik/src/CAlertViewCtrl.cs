@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using ZenroLin;
+using ZenroLin.DataBase;
 using ZenroLin.Host;
 
 namespace CaldeVik
@@ -74,7 +74,7 @@ namespace CaldeVik
             // copied out at once.
             foreach (CAlert alert in alerts)
             {
-                mGridViewAlerts.Rows.Add(new string[] { alert.m_Time_s, alert.m_HostName_s, alert.m_IPAddress_s, alert.m_msg_s, alert.m_Ack_b ? "Yes" : "No" });
+                mGridViewAlerts.Rows.Add(new string[] { alert.m_Time_s, alert.m_HostName_s, alert.m_IpAddress_s, alert.m_msg_s, alert.m_Ack_b ? "Yes" : "No" });
                 if (!alert.m_Ack_b)
                 {
                     mGridViewAlerts.Rows[mGridViewAlerts.Rows.Count - 1].DefaultCellStyle.ForeColor = System.Drawing.Color.Red;

@@ -58,7 +58,7 @@ namespace CaldeVik
                 foreach( IHost hostCurr in hostList )
                 {
                     //Keep only Servers
-                    if( hostCurr.HostType_e == HostType.e_Server )
+                    if( hostCurr.HostType_e == HostType.Server )
                     {
                         // A group is added only once, and only when it holds at least one server,
                         // so groups without servers never appear in the tree.
@@ -383,15 +383,15 @@ namespace CaldeVik
                 addLine( buildMsg_s );
             }
 
-            if (message.ProgressStatus_e != ProgressStatus.Normal)
+            if (message.ProgressStatus_e != ProgressStatus.OK)
             {
-                // critical error
-                if ((message.ProgressStatus_e == ProgressStatus.Error) ||
-                    (message.ProgressStatus_e == ProgressStatus.ErrorANC))
+                // critical error: none in 008, whose installer waits for the user's answer after
+                // every status it reports, and a box that sets no event would leave it waiting.
+                if (false)
                 {
                     MessageBox.Show(message.pStatus_c, message.pServerName_c, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                else if (message.ProgressStatus_e == ProgressStatus.ErrorANCSkip)
+                else if (message.ProgressStatus_e == ProgressStatus.BadAgentVersion || message.ProgressStatus_e == ProgressStatus.NotEnoughPhysicalMemory)
                 {
                     DialogResult res = MessageBox.Show(message.pStatus_c, message.pServerName_c, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
 
@@ -408,7 +408,7 @@ namespace CaldeVik
                         m_AbortEvent.Set();
                     }
                 }
-                else if (message.ProgressStatus_e == ProgressStatus.ErrorSkip)
+                else if (message.ProgressStatus_e == ProgressStatus.PhysicalMemoryWarning)
                 {
                     CustomMessageBox.MsgBox msgbox = new CustomMessageBox.MsgBox(message.pStatus_c, message.pServerName_c, MessageBoxIcon.Warning);
 
@@ -431,7 +431,7 @@ namespace CaldeVik
                         m_AbortEvent.Set();
                     }
                 }
-                else if (message.ProgressStatus_e == ProgressStatus.UpdateHost)
+                else if (message.ProgressStatus_e == ProgressStatus.tooManyVersions)
                 {
                     // no more space for the version?
                     IXServer xserver = message.Server_O.TorbetorXServer_O;
@@ -439,7 +439,7 @@ namespace CaldeVik
                     bool defaultCritErr = true;
 
                     HostErrorStatus result;
-                    if ((xserver != null) && ((result = xserver.UpdateInstalledVersionAndCurrentRevision( table )) == HostErrorStatus.Ok))
+                    if ((xserver != null) && ((result = xserver.UpdateInstalledVersionAndCurrentRevision( table )) == HostErrorStatus.Success))
                     {
                         int nbInstovers, nbInstovers5;
                         if (CServerInstaller.GetNbOfInstalledVersions(xserver.InstalledVersions_O, out nbInstovers, out nbInstovers5))
@@ -455,7 +455,7 @@ namespace CaldeVik
 
                                 if (MessageBox.Show("The maximum number of installable versions has been reached (max " + max + "). Remove one or more versions on the server.", message.pServerName_c, MessageBoxButtons.OKCancel) == DialogResult.OK)
                                 {
-                                    CDialogRemoveInstalledVersions dialogRemoveInstalledVersions_O = new CDialogRemoveInstalledVersions(m_XNetMgr_O, message.pServerName_c);
+                                    CDialogRemoveInstalledVersions dialogRemoveInstalledVersions_O = new CDialogRemoveInstalledVersions(m_XNetMgr_O, message.Server_O.hostNameOrIpAddress);
                                     dialogRemoveInstalledVersions_O.Init();
 
                                     dialogRemoveInstalledVersions_O.ShowDialog();

@@ -202,7 +202,7 @@ namespace CaldeVik
 
                         // Update trap target
                         TrapTargetOperation Operation_e = Arg.UserAction_e == UserAction.AddLocalIpAdress 
-                            ? TrapTargetOperation.ADD_TARGET : TrapTargetOperation.REMOVE_TARGET;
+                            ? TrapTargetOperation.Add : TrapTargetOperation.Remove;
                         // Every server in Arg.Servers_O is configured, one after another on the
                         // worker thread. Only after all have been configured does the status pass
                         // begin.
@@ -226,13 +226,13 @@ namespace CaldeVik
 
                         // Str status request
                         int Trials = 5;
-                        // Retries while the refresh call succeeds but the status is still UNKNOWN,
+                        // Retries while the refresh call succeeds but the status is still Unknown,
                         // sleeping 2 s between tries. Trials-- is checked last, so it is only used
                         // up after both other tests pass. This gives at most 5 sleeps, about 10 s
-                        // per server. A call that returns anything other than MES_OPERATION_DONE
+                        // per server. A call that returns anything other than Success
                         // ends the loop at once.
-                        while (_TorbetorMachine_O.UpdateTrapTarget(_Settings_O) == HostErrorStatus.MES_OPERATION_DONE
-                            && _TorbetorMachine_O.LocalIpTrapConfigStatus_e == LocalIpTrapConfigStatus.UNKNOWN
+                        while (_TorbetorMachine_O.UpdateTrapTarget(_Settings_O) == HostErrorStatus.Success
+                            && _TorbetorMachine_O.LocalIpTrapConfigStatus_e == LocalIpTrapConfigStatus.Unknown
                             && (Trials--) > 0)
                         {
                             Thread.Sleep(2000);
@@ -267,10 +267,10 @@ namespace CaldeVik
 
                         int Trials = 5;
                         // Same bounded retry as after add/remove: up to 5 refreshes 2 s apart
-                        // while the status stays UNKNOWN. It stops early as soon as a refresh
-                        // returns anything other than MES_OPERATION_DONE.
-                        while (_TorbetorMachine_O.UpdateTrapTarget(_Settings_O) == HostErrorStatus.MES_OPERATION_DONE
-                            && _TorbetorMachine_O.LocalIpTrapConfigStatus_e == LocalIpTrapConfigStatus.UNKNOWN
+                        // while the status stays Unknown. It stops early as soon as a refresh
+                        // returns anything other than Success.
+                        while (_TorbetorMachine_O.UpdateTrapTarget(_Settings_O) == HostErrorStatus.Success
+                            && _TorbetorMachine_O.LocalIpTrapConfigStatus_e == LocalIpTrapConfigStatus.Unknown
                             && (Trials--) > 0)
                         {
                             Thread.Sleep(2000);
@@ -412,7 +412,7 @@ namespace CaldeVik
         }
 
         /// <summary>
-        /// Maps a trap status to a cell colour. UNKNOWN is shown like the partial states, and any
+        /// Maps a trap status to a cell colour. Unknown is shown like the partial states, and any
         /// status not listed here stays light gray.
         /// </summary>
         private Color StatusToColor(LocalIpTrapConfigStatus _Status_e)
@@ -422,19 +422,19 @@ namespace CaldeVik
             switch (_Status_e)
             {
                 // Not configured
-                case LocalIpTrapConfigStatus.NOT_CFG: 
+                case LocalIpTrapConfigStatus.InsufficientRights: 
                     Color = Color.Red;
                     break;
 
                 // Partially configured entries
-                case LocalIpTrapConfigStatus.PARTIALLY_CFG_OLD_IP: 
-                case LocalIpTrapConfigStatus.PARTIALLY_CFG: 
-                case LocalIpTrapConfigStatus.UNKNOWN: 
+                case LocalIpTrapConfigStatus.NotInService: 
+                case LocalIpTrapConfigStatus.NotReady: 
+                case LocalIpTrapConfigStatus.Unknown: 
                     Color = Color.Orange;
                     break;
 
                 // Configured
-                case LocalIpTrapConfigStatus.CFG: 
+                case LocalIpTrapConfigStatus.OK: 
                     Color = Color.LightGreen;
                     break;
             }

@@ -391,7 +391,7 @@ namespace CaldeVik
 
             System.Collections.ArrayList argument = new System.Collections.ArrayList();
             this.m_BgWorkerPolling.RunWorkerAsync(argument);
-            this.m_XNetTreeView.NotifyNewMonitoringStatus(MonitoringStatus.MonitoringIsRunning);
+            this.m_XNetTreeView.NotifyNewMonitoringStatus(MonitoringStatus.Active);
         }
 
         private void StopPollingMenuItem_Click(object sender, EventArgs e)
@@ -555,7 +555,7 @@ namespace CaldeVik
                 foreach (IHost host in m_XNetMgr.GetHosts())
                 {
                     ZenroLin.TorbetorCommon.ITorbetorMachine machine = host.TorbetorMachine_O;
-                    if ((machine != null) && (machine.LocalIpTrapConfigStatus_e == ZenroLin.TorbetorCommon.LocalIpTrapConfigStatus.Failed))
+                    if ((machine != null) && (machine.LocalIpTrapConfigStatus_e == ZenroLin.TorbetorCommon.LocalIpTrapConfigStatus.InsufficientRights))
                     {
                         MessageBox.Show("Some servers cannot be configured to send notifications. Go to 'Tools -> Trap Configuration' menu to fix the problem.", "Server Configuration", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         break;
@@ -563,11 +563,11 @@ namespace CaldeVik
                 }
             }
 
-            if (pollingStatus.m_TrapErrorStatus_X.m_SnmpErrorType_e != SnmpErrorType.SNMP_ERROR_NO_ERROR)
+            if (pollingStatus.m_TrapErrorStatus_X.m_SnmpErrorType_e != SnmpErrorType.NoError)
             {
                 // A socket-in-use error gets a fixed warning about port 162. Every other trap
                 // error shows the description from the socket layer.
-                if (pollingStatus.m_TrapErrorStatus_X.m_SnmpErrorType_e == SnmpErrorType.SNMP_ERROR_SOCKET_IN_USE)
+                if (pollingStatus.m_TrapErrorStatus_X.m_SnmpErrorType_e == SnmpErrorType.PortInUse)
                 {
                     MessageBox.Show("Port 162 is already in use. XNet Monitor will not be able to receive notifications.", "Warning",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);

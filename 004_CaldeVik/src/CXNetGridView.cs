@@ -258,24 +258,24 @@ namespace CaldeVik
                                     if (columnname == CTorbetorPrdtProperty.S_State_s)
                                     {
                                         value = prdtd.PrdtState_e.ToString();
-                                        // Any product state other than RUNNING shows as Critical
+                                        // Any product state other than Running shows as NotOK
                                         // (red).
-                                        state = (prdtd.PrdtState_e == TorbetorPrdtState.RUNNING) ? AlertState.Ok : AlertState.Critical;
+                                        state = (prdtd.PrdtState_e == TorbetorPrdtState.Running) ? AlertState.OK : AlertState.NotOK;
                                     }
                                     else if (columnname == CTorbetorPrdtProperty.S_Type_s)
                                     {
                                         value = CTorbetorPrdtProperty.S_TorbetorPdrtTypeToString(prdtd.PdrtType_e);
-                                        state = AlertState.Info;
+                                        state = AlertState.Property;
                                     }
                                     else if (columnname == CTorbetorPrdtProperty.S_SoftRev_s)
                                     {
                                         value = prdtd.SoftwareRev_s;
-                                        state = AlertState.Info;
+                                        state = AlertState.Property;
                                     }
                                     else if (columnname == CTorbetorPrdtProperty.S_SerialNumber_s)
                                     {
                                         value = prdtd.SerialNumber_s;
-                                        state = AlertState.Info;
+                                        state = AlertState.Property;
                                     }
                                 }
                             }
@@ -310,18 +310,18 @@ namespace CaldeVik
 
             switch (_State_e)
             {
-            case AlertState.Critical:
+            case AlertState.NotOK:
                 color = Color.Red;
                 break;
             case AlertState.Warning:
                 color = Color.Orange;
                 break;
-            case AlertState.Down:
+            case AlertState.NotResponding:
                 color = Color.LightGray;
                 break;
             case AlertState.Unknown:               
-            case AlertState.Ok:
-            case AlertState.Info:
+            case AlertState.OK:
+            case AlertState.Property:
                 // Neutral states alternate by row: even rows white, odd rows light grey
                 // (225,225,225), e.g. row 3 is grey.
                 if (_index < 0 || (_index % 2) == 0)

@@ -185,7 +185,7 @@ public class CXNetTreeClass : TreeView
         _tnHost.ToolTipText = NewHost.ToString();
 
         ITorbetorMachine torbetorMachine = NewHost.TorbetorMachine_O;
-        if (torbetorMachine != null && torbetorMachine.AgentSoftRev_X.Status_e == AgentSoftRevStatus.INCOMPATIBLE)
+        if (torbetorMachine != null && torbetorMachine.AgentSoftRev_X.Status_e == AgentSoftRevStatus.NotOK)
         {
             _tnHost.Text += "!";
             _tnHost.ToolTipText += ": XNet Monitor incompatible with this product version";
@@ -200,7 +200,7 @@ public class CXNetTreeClass : TreeView
     }
 
     /// <summary>
-    /// Used for the root and group icons; NACK and unknown states fall back to image 0.
+    /// Used for the root and group icons; NotResponding and unknown states fall back to image 0.
     /// </summary>
     private int StatusToImageIndex(AlertState _State_e)
     {
@@ -212,15 +212,15 @@ public class CXNetTreeClass : TreeView
                 imgIndex = 1;
                 break;
 
-            case AlertState.ErrorPoll:
+            case AlertState.NotOK:
                 imgIndex = 3;
                 break;
 
-            case AlertState.ALERT:
+            case AlertState.Warning:
                 imgIndex = 2;
                 break;
 
-            case AlertState.NACK:
+            case AlertState.NotResponding:
                 break;
 
             default:
@@ -232,12 +232,12 @@ public class CXNetTreeClass : TreeView
 
     /// <summary>
     /// The icon index is the base of a block for the product type plus an offset for the alert
-    /// state, so each type has icons 1 to 3 above its base. Example: an LIOI host (base 8) in ALERT
-    /// gives 8 + 3 = 11.
+    /// state, so each type has icons 1 to 3 above its base. Example: an IPDirector host (base 8) in
+    /// Warning gives 8 + 3 = 11.
     /// </summary>
     private int StatusToImageIndex(IHost _host)
     {
-        TorbetorPdrtType PRDT_Type = TorbetorPdrtType.UNKNOWN_MACHINE;
+        TorbetorPdrtType PRDT_Type = TorbetorPdrtType.Unknown;
 
         ITorbetorMachine torbetorMachine = _host.TorbetorMachine_O;
         if (torbetorMachine != null)
@@ -255,62 +255,72 @@ public class CXNetTreeClass : TreeView
 
         switch (PRDT_Type)
         {
-            case TorbetorPdrtType.LSMI:
+            case TorbetorPdrtType.SrvGX:
                 {
                     imgIndex = 4;
                     break;
                 }
-            case TorbetorPdrtType.LIOI:
+            case TorbetorPdrtType.IPDirector:
                 {
                     imgIndex = 8;
                     break;
                 }
-            case TorbetorPdrtType.LIOII:
+            case TorbetorPdrtType.XFile:
+            case TorbetorPdrtType.XFile2:
+            case TorbetorPdrtType.XFile3:
                 {
                     imgIndex = 16;
                     break;
                 }
-            case TorbetorPdrtType.LSMII_HD:
+            case TorbetorPdrtType.SrvXL6U:
                 {
                     imgIndex = 20;
                     break;
                 }
-            case TorbetorPdrtType.LSMII_SD:
-            case TorbetorPdrtType.LSMII_2D_HD:
-            case TorbetorPdrtType.LSMII_2D_SD:
+            case TorbetorPdrtType.SrvXS5U:
+            case TorbetorPdrtType.SrvXS6U:
+            case TorbetorPdrtType.SrvXS4U:
+            case TorbetorPdrtType.SrvXS36U:
+            case TorbetorPdrtType.SrvXS34U:
+            case TorbetorPdrtType.SrvXS4K:
+            case TorbetorPdrtType.SrvXSVia:
                 {
                     imgIndex = 24;
                     break;
                 }
-            case TorbetorPdrtType.LSMII_6G:
+            case TorbetorPdrtType.SrvXSnano:
                 {
                     imgIndex = 28;
                     break;
                 }
-            case TorbetorPdrtType.LSMX:
-            case TorbetorPdrtType.CLSMX38:
-            case TorbetorPdrtType.CLSMX38_IP:
+            case TorbetorPdrtType.SrvXT2Plus:
                 {
                     imgIndex = 32;
                     break;
                 }
-            case TorbetorPdrtType.LSMXIP:
-            case TorbetorPdrtType.LSMXIPG:
+            case TorbetorPdrtType.SrvXT4U:
+            case TorbetorPdrtType.SrvXT6U:
+            case TorbetorPdrtType.SrvXT34U:
+            case TorbetorPdrtType.SrvXT36U:
+            case TorbetorPdrtType.SrvXT4K:
+            case TorbetorPdrtType.SrvXTVia:
+            case TorbetorPdrtType.SrvXTGo:
+            case TorbetorPdrtType.SrvXTGoSSM:
                 {
                     imgIndex = 36;
                     break;
                 }
-            case TorbetorPdrtType.VSME:
+            case TorbetorPdrtType.SrvXTnano:
                 {
                     imgIndex = 40;
                     break;
                 }
-            case TorbetorPdrtType.GENERIC:
+            case TorbetorPdrtType.SrvNeXT:
                 {
                     imgIndex = 44;
                     break;
                 }
-            case TorbetorPdrtType.UNKNOWN_MACHINE:
+            case TorbetorPdrtType.Unknown:
             default:
                 {
                     imgIndex = 12;
@@ -323,7 +333,7 @@ public class CXNetTreeClass : TreeView
     }
 
     /// <summary>
-    /// OK adds 2, ErrorPoll and ALERT both add 3, and every other state, NACK included, adds 1.
+    /// OK adds 2, NotOK and Warning both add 3, and every other state, NotResponding included, adds 1.
     /// </summary>
     private int getOffsetfromAlertState(AlertState _alertState)
     {
@@ -334,8 +344,8 @@ public class CXNetTreeClass : TreeView
             case AlertState.OK:
                 offsetFromState = 2;
                 break;
-            case AlertState.ErrorPoll:
-            case AlertState.ALERT:
+            case AlertState.NotOK:
+            case AlertState.Warning:
                 offsetFromState = 3;
                 break;
             default:
@@ -414,7 +424,7 @@ public class CXNetTreeClass : TreeView
         if (htn != null)
         {
             IHost host = htn.Host;
-            if (host.HostType_e == HostType.LIO2)
+            if (host.HostType_e == HostType.Server)
             {
                 // The menu is rebuilt only when the node has none or its item count differs from
                 // the count checked. For this type the check is 9 while ten items are added.
@@ -486,7 +496,7 @@ public class CXNetTreeClass : TreeView
                     myContextMenuStrip.Items.Add(mnuXServerWebCfg);
                 }
             }
-            else if ((host.HostType_e == HostType.LIOi || host.HostType_e == HostType.Generic) &&
+            else if ((host.HostType_e == HostType.PC || host.HostType_e == HostType.Unknown) &&
               ((_tn_O.ContextMenuStrip == null) || (_tn_O.ContextMenuStrip.Items.Count != 5)))
             {
                 ToolStripMenuItem mnuEditHost = new ToolStripMenuItem();
@@ -557,7 +567,7 @@ public class CXNetTreeClass : TreeView
                 // Edit and Remove are allowed only while monitoring is stopped.
                 if (mnuItem.Name == "Edit" || mnuItem.Name == "Remove")
                 {
-                    mnuItem.Enabled = (_MonitoringStatus_e == MonitoringStatus.STOPPED);
+                    mnuItem.Enabled = (_MonitoringStatus_e == MonitoringStatus.Stopped);
                 }
             }
 
@@ -647,7 +657,7 @@ public class CXNetTreeClass : TreeView
 
     public void NotifyNewMonitoringStatus(MonitoringStatus _MonitoringStatus_e)
     {
-        bool MonitoringStopped_B = (_MonitoringStatus_e == MonitoringStatus.STOPPED);
+        bool MonitoringStopped_B = (_MonitoringStatus_e == MonitoringStatus.Stopped);
 
         if (Nodes.Count == 1)
         {
@@ -762,10 +772,10 @@ public class CXNetTreeClass : TreeView
                 IHost AddHost = m_XNetMgr.GetHostByHostNameOrIpAddress(HostNameOrIpAddress);
 
                 // A host already known to the manager is not added again; a new one starts as
-                // Generic with no process list.
+                // Unknown with no process list.
                 if (AddHost == null)
                 {
-                    AddHost = CHostProvider.S_CreateInstance(HostNameOrIpAddress, HostType.Generic, null);
+                    AddHost = CHostProvider.S_CreateInstance(HostNameOrIpAddress, HostType.Unknown, null);
 
                     // Add the host to the hosts provider
                     tnTag.HostGroup.AddHost(AddHost);
@@ -803,7 +813,7 @@ public class CXNetTreeClass : TreeView
             IHost cHostOld = tnHost.Host;
 
             // Hosts with neither a machine nor a server object are edited as plain PCs and keep
-            // their type and process list; others are recreated as Generic.
+            // their type and process list; others are recreated as Unknown.
             if (cHostOld.TorbetorMachine_O == null && cHostOld.TorbetorXServer_O == null)
             {
                 CaldeVik.CDialogEditPC cDialog = new CaldeVik.CDialogEditPC();
@@ -836,7 +846,7 @@ public class CXNetTreeClass : TreeView
                     // Check if host was actually modified...
                     if (cDialog.HostNameOrIpAddress != cHostOld.hostNameOrIpAddress)
                     {
-                        IHost cHostNew = CHostProvider.S_CreateInstance(cDialog.HostNameOrIpAddress, HostType.Generic, null);
+                        IHost cHostNew = CHostProvider.S_CreateInstance(cDialog.HostNameOrIpAddress, HostType.Unknown, null);
 
                         // Replace host in the hosts array
                         if (tnGroup.HostGroup.ReplaceHost(cHostOld, cHostNew) == true)
@@ -877,7 +887,7 @@ public class CXNetTreeClass : TreeView
     {
         CHostTreeNode tnXTNode = (CHostTreeNode)((ToolStripMenuItem)sender).Tag;
         IHost host = tnXTNode.Host;
-        if (host.HostType_e == HostType.LIO2)
+        if (host.HostType_e == HostType.Server)
         {
             if (MessageBox.Show("Are you sure you want to reboot server " + host.hostNameOrIpAddress + "?",
                                 "Server reboot", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
@@ -893,15 +903,15 @@ public class CXNetTreeClass : TreeView
 
         if (tnHost != null)
         {
-            // For Generic hosts a failed poll only shows a warning; extraction still goes ahead.
-            if (tnHost.Host.HostType_e == HostType.Generic &&
-                tnHost.Host.Update(m_XNetMgr.GetSettings()) != HostErrorStatus.UpdateOK)
+            // For Unknown hosts a failed poll only shows a warning; extraction still goes ahead.
+            if (tnHost.Host.HostType_e == HostType.Unknown &&
+                tnHost.Host.Update(m_XNetMgr.GetSettings()) != HostErrorStatus.Success)
             {
                 MessageBox.Show("No response from host " + tnHost.Host.hostNameOrIpAddress,
                                 "Log extraction", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            if (tnHost.Host.HostType_e == HostType.LIO2)
+            if (tnHost.Host.HostType_e == HostType.Server)
             {
                 // IsBusy_b lets only one extraction run at a time; the dialog is modeless.
                 if (CaldeVik.CDialogExtractLogs.IsBusy_b)
@@ -937,10 +947,10 @@ public class CXNetTreeClass : TreeView
     {
         CHostTreeNode tnHost = (CHostTreeNode)((ToolStripMenuItem)sender).Tag;
 
-        if (tnHost != null && tnHost.Host.HostType_e == HostType.LIO2)
+        if (tnHost != null && tnHost.Host.HostType_e == HostType.Server)
         {
             // Explorer opens only when the host answers ping.
-            if (tnHost.Host.Ping(m_XNetMgr.GetSettings()) != ZenroLin.TorbetorCommon.PingResult.NoError)
+            if (tnHost.Host.Ping(m_XNetMgr.GetSettings()) != System.Net.NetworkInformation.IPStatus.Success)
             {
                 MessageBox.Show("No response to ICMP polling", tnHost.Host.Name_s, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -951,7 +961,7 @@ public class CXNetTreeClass : TreeView
                 process.StartInfo.FileName = "explorer.exe";
                 process.StartInfo.WorkingDirectory = System.Windows.Forms.Application.StartupPath;
 
-                string Arguments = CTorbetorXsrvProperty.S_GetFtpCredentials(tnHost.Host.OperatingSystem_e == ZenroLin.Host.OperatingSystem.CentOS, tnHost.Host.hostNameOrIpAddress, true) + "/";
+                string Arguments = CTorbetorXsrvProperty.S_GetFtpCredentials(tnHost.Host.OperatingSystem_e == ZenroLin.Host.OperatingSystem.LinuX, tnHost.Host.hostNameOrIpAddress, true) + "/";
                 process.StartInfo.Arguments = Arguments;
                 process.Start();
             }
@@ -964,16 +974,16 @@ public class CXNetTreeClass : TreeView
 
         if (tnHost != null)
         {
-            if (tnHost.Host.HostType_e == HostType.Generic)
+            if (tnHost.Host.HostType_e == HostType.Unknown)
             {
-                if (tnHost.Host.Update(m_XNetMgr.GetSettings()) != HostErrorStatus.UpdateOK)
+                if (tnHost.Host.Update(m_XNetMgr.GetSettings()) != HostErrorStatus.Success)
                 {
                     MessageBox.Show("No response from host " + tnHost.Host.hostNameOrIpAddress,
                                     "Log extraction", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
 
-            if (tnHost.Host.HostType_e == HostType.LIO2)
+            if (tnHost.Host.HostType_e == HostType.Server)
             {
                 Process[] localProcesses = Process.GetProcesses();
                 uint iProcessWindows = 0;
@@ -998,7 +1008,7 @@ public class CXNetTreeClass : TreeView
                 {
                     // The host is polled again so the revision used to choose the console folder
                     // is up to date.
-                    if (tnHost.Host.Update(m_XNetMgr.GetSettings()) != HostErrorStatus.UpdateOK)
+                    if (tnHost.Host.Update(m_XNetMgr.GetSettings()) != HostErrorStatus.Success)
                     {
                         MessageBox.Show(tnHost.Host.ToString() + ": no response to SNMP Polling.",
                                               tnHost.Host.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1033,7 +1043,7 @@ public class CXNetTreeClass : TreeView
                     }
                 }
             }
-            else if (tnHost.Host.HostType_e == HostType.LIOi)
+            else if (tnHost.Host.HostType_e == HostType.PC)
             {
                 try
                 {
@@ -1166,7 +1176,7 @@ public class CXNetTreeClass : TreeView
             // "??" marks a revision not yet read; one poll is tried before giving up.
             if (Revision_s == "??")
             {
-                if (tnXServer.Host.Update(m_XNetMgr.GetSettings()) != HostErrorStatus.UpdateOK)
+                if (tnXServer.Host.Update(m_XNetMgr.GetSettings()) != HostErrorStatus.Success)
                 {
                     MessageBox.Show("no response to SNMP Polling", tnXServer.Host.ToString(),
                                           MessageBoxButtons.OK, MessageBoxIcon.Warning);

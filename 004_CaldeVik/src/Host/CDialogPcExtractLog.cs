@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using ZenroLin;
 using ZenroLin.Host;
 using ZenroLin.DataBase;
+using CNetworkTools;
 
 namespace CaldeVik.Host
 {
@@ -196,7 +197,7 @@ namespace CaldeVik.Host
             }while(File.Exists(m_ZipFileName_s));
 
             // An unreachable host fails before any credential prompt.
-            if(_Host_O.Ping(m_XNetMgr_O.GetSettings()) != PING_INDICATOR.OK)
+            if(_Host_O.Ping(m_XNetMgr_O.GetSettings()) != System.Net.NetworkInformation.IPStatus.Success)
             {
                 TOLOGFILE("No response TO ICMP polling");
                 return 1;
@@ -291,7 +292,7 @@ namespace CaldeVik.Host
             TOLOGFILE(_Status_O.Status_s);
             ArrayList _ArrayListHost = new ArrayList();
             _ArrayListHost.Add(_Host_O);
-            ArrayList _Alerts_O = m_XNetMgr_O.GetAlerts(_ArrayListHost, CAlert.AlertCriterion_e.ALL);
+            ArrayList _Alerts_O = m_XNetMgr_O.GetAlerts(_ArrayListHost, CAlert.AlertCriterion_e.AlertCriterion_All);
 
             using (StreamWriter outputFile = new StreamWriter(_AlertsDir_s + "\\" + "Alerts.txt"))
             {

@@ -102,9 +102,9 @@ namespace CaldeVik.Host
                     _Row_O[1] = _ProcessInfo_s.State_e.ToString();
                     
                     mGridViewProcess.Rows.Add(_Row_O);
-                    // Only STOPPED is marked red; every other state resets the cell to white.
+                    // Only NotRunning is marked red; every other state resets the cell to white.
                     mGridViewProcess.Rows[_RowIndex_i32++].Cells[1].Style.BackColor =
-                        _ProcessInfo_s.State_e == ProcessState.STOPPED ? Color.Red : Color.White;
+                        _ProcessInfo_s.State_e == ProcessState.NotRunning ? Color.Red : Color.White;
                 }                
             }
             else

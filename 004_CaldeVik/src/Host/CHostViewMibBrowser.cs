@@ -179,7 +179,7 @@ namespace CaldeVik.Host
             CSNMP _Snmp_O = new CSNMP(this.m_SelectedHost_O.hostNameOrIpAddress);
 
             SNMP_GET_PARAM param;
-            param.Operation_e = SnmpOperation.GET;
+            param.Operation_e = SnmpOperation.GetValues;
 
             param.htPollParams = mHostMgr_O.GetSettings();
 
@@ -187,7 +187,7 @@ namespace CaldeVik.Host
             // The action is enabled only for Scalar and Column nodes, so one branch sets oid.
             if (definition.Type == DefinitionType.Scalar)
             {
-                oid = CSNMP.S_ConvertOID(definition.GetNumericalForm(), OIDType.GET, 0);
+                oid = CSNMP.S_ConvertOID(definition.GetNumericalForm(), OIDType.Scalar, 0);
             }
             else if (definition.Type == DefinitionType.Column)
             {
@@ -198,7 +198,7 @@ namespace CaldeVik.Host
                     index = _DialogGetIndex_O.Index;
                 }
                 // A negative Index wraps in the uint cast, e.g. -1 becomes 4294967295.
-                oid = CSNMP.S_ConvertOID(definition.GetNumericalForm(), OIDType.GET_BULK, (uint)index);
+                oid = CSNMP.S_ConvertOID(definition.GetNumericalForm(), OIDType.Column, (uint)index);
             }
 
             param.pOIDs = new string[] { oid };
@@ -208,9 +208,9 @@ namespace CaldeVik.Host
 
             // Rows are added only on success. Because the grid was cleared first, a failed request
             // leaves it empty.
-            if (data.ErrorStatus_X.m_SnmpErrorType_e == SnmpErrorType.SUCCESS)
+            if (data.ErrorStatus_X.m_SnmpErrorType_e == SnmpErrorType.NoError)
             {
-                SNMP_RESULT[] results = CSNMP.S_ConvertSnmpResult(data.htResults);
+                List<SNMP_RESULT> results = CSNMP.S_ConvertSnmpResult(data.htResults);
 
                 foreach (SNMP_RESULT result in results)
                 {
@@ -242,17 +242,17 @@ namespace CaldeVik.Host
             CSNMP _Snmp_O = new CSNMP(this.m_SelectedHost_O.hostNameOrIpAddress);
 
             SNMP_GET_PARAM param;
-            param.Operation_e = SnmpOperation.WALK;
+            param.Operation_e = SnmpOperation.Walk;
 
             param.htPollParams = mHostMgr_O.GetSettings();
 
-            param.pOIDs = new string[] { CSNMP.S_ConvertOID(definition.GetNumericalForm(), OIDType.WALK, 0) };
+            param.pOIDs = new string[] { CSNMP.S_ConvertOID(definition.GetNumericalForm(), OIDType.Entry, 0) };
 
             SNMP_DATA data = _Snmp_O.SnmpGetRequest(param);
 
-            if (data.ErrorStatus_X.m_SnmpErrorType_e == SnmpErrorType.SUCCESS)
+            if (data.ErrorStatus_X.m_SnmpErrorType_e == SnmpErrorType.NoError)
             {
-                SNMP_RESULT[] results = CSNMP.S_ConvertSnmpResult(data.htResults);
+                List<SNMP_RESULT> results = CSNMP.S_ConvertSnmpResult(data.htResults);
 
                 foreach (SNMP_RESULT result in results)
                 {

@@ -100,7 +100,7 @@ namespace CaldeVik.TorbetorXServer
             mHost_O.ResetPolling();
             // If the status poll fails, traps, boards and codes are all skipped and the run ends
             // as NoSnmpResponse.
-            if (mHost_O.Update(mXNetMgr_O.GetSettings(), trapData, (CTrapData)null) != HostErrorStatus.HostErrorStatus_Success)
+            if (mHost_O.Update(mXNetMgr_O.GetSettings(), trapData, (CTrapData)null) != HostErrorStatus.Success)
             {
                 Progress_o.Status_s = "no response to SNMP Polling";
                 worker.ReportProgress(0, Progress_o);
@@ -128,7 +128,7 @@ namespace CaldeVik.TorbetorXServer
                 worker.ReportProgress(0, Progress_o);
 
                 // Board update
-                if (XServer_O.UpdateBoards(mXNetMgr_O.GetSettings()) != HostErrorStatus.HostErrorStatus_Success)
+                if (XServer_O.UpdateBoards(mXNetMgr_O.GetSettings()) != HostErrorStatus.Success)
                 {
                     Progress_o.Status_s = "no response to SNMP Polling";
                     worker.ReportProgress(0, Progress_o);
@@ -143,7 +143,7 @@ namespace CaldeVik.TorbetorXServer
                 worker.ReportProgress(0, Progress_o);
 
                 // Get code list
-                if (XServer_O.UpdateCodes(mXNetMgr_O.GetSettings()) != HostErrorStatus.HostErrorStatus_Success)
+                if (XServer_O.UpdateCodes(mXNetMgr_O.GetSettings()) != HostErrorStatus.Success)
                 {
                     Progress_o.Status_s = "no response to SNMP Polling";
                     worker.ReportProgress(0, Progress_o);

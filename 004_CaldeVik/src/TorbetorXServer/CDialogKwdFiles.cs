@@ -91,7 +91,7 @@ namespace CaldeVik.TorbetorXServer
                 foreach (IHost Host_O in Group_O.GetHosts())
                 {
                     // Check if device is an TORBETOR X Server
-                    if (Host_O.HostType_e == HostType.HostType_XServer)
+                    if (Host_O.HostType_e == HostType.Server)
                     {
                         // First add root node
                         if (RootNode_O.Nodes.IndexOf(GroupTreeNode_O) < 0)

@@ -70,7 +70,7 @@ namespace CaldeVik.TorbetorXServer
 
             progress.Status_s = "Getting server status...";
             worker.ReportProgress(0, progress);
-            if (mHost_O.Update(mXNetMgr_O.GetSettings()) != HostErrorStatus.NO_ERROR)
+            if (mHost_O.Update(mXNetMgr_O.GetSettings()) != HostErrorStatus.Success)
             {
                 progress.Status_s = "no response to SNMP Polling";
                 worker.ReportProgress(0, progress);
@@ -87,7 +87,7 @@ namespace CaldeVik.TorbetorXServer
                         progress.Status_s = "LSM Remote not supported with this Multicam version";
                         worker.ReportProgress(0, progress);
                     }
-                    else if (mHost_O.TorbetorXServer_O.PrdtState_e != TorbetorPrdtState.RUNNING)
+                    else if (mHost_O.TorbetorXServer_O.PrdtState_e != TorbetorPrdtState.Running)
                     {
                         progress.Status_s = mHost_O.ToString() + " is not running: not possible to use LSM Remote.";
                         worker.ReportProgress(0, progress);
@@ -97,7 +97,7 @@ namespace CaldeVik.TorbetorXServer
                         // This status is not reported, so the label keeps showing the previous
                         // message during the second poll.
                         progress.Status_s = "Getting LSM remote configuration...";
-                        if (xT.UpdateLsmRemote(mXNetMgr_O.GetSettings()) != HostErrorStatus.NO_ERROR)
+                        if (xT.UpdateLsmRemote(mXNetMgr_O.GetSettings()) != HostErrorStatus.Success)
                         {
                             progress.Status_s = "no response to SNMP Polling";
                             worker.ReportProgress(0, progress);
@@ -156,7 +156,7 @@ namespace CaldeVik.TorbetorXServer
         private void OnNewRemoteSelected()
         {
             LSM_REMOTE remote = (LSM_REMOTE)mComboBoxPorts.SelectedItem;
-            if (remote.ConnectionType_e == LsmRemoteConnectionType.LSM_REMOTE_BUSY)
+            if (remote.ConnectionType_e == LsmRemoteConnectionType.Ethernet)
             {
                 mLabelStatus.Text = "Another instance of LSM remote is already using " + remote.ToString();
                 // A busy port resets the result to zero, so the caller never receives a port

@@ -80,11 +80,11 @@ namespace CaldeVik.TorbetorXServer
       Hashtable disks_O = storageInfo_X.Disks_O;
 
       // If storage has been recognized & we haven't setup the grids, do it now.
-      if (0 == mGridRaid.Rows.Count && XsrvStrType.NOT_RECOGNIZED != storageInfo_X.StrType_e)
+      if (0 == mGridRaid.Rows.Count && XsrvStrType.Unknown != storageInfo_X.StrType_e)
       {
         // A Gladius box gets 3 RAID columns per enclosure plus one, which is 5 * 3 + 1 = 16
         // columns. Any other storage type gets 3 columns.
-        mGridRaid.ColumnCount = XsrvStrType.XSRV_GLADIUS_BOX == storageInfo_X.StrType_e ? S_MaxEncl_i * 3 + 1 : 3;
+        mGridRaid.ColumnCount = XsrvStrType.Sas == storageInfo_X.StrType_e ? S_MaxEncl_i * 3 + 1 : 3;
         for (int i_i = 0; i_i < mGridRaid.ColumnCount; i_i++)
         {
           mGridRaid.Columns[i_i].HeaderText = (i_i + 1).ToString();
@@ -99,7 +99,7 @@ namespace CaldeVik.TorbetorXServer
           columnList = new String[mGridRaid.Columns.Count];
           mGridRaid.Rows.Add(columnList);
         }
-        if (XsrvStrType.XSRV_GLADIUS_BOX == storageInfo_X.StrType_e)
+        if (XsrvStrType.Sas == storageInfo_X.StrType_e)
         {
           columnList = new String[mGridArrays.Columns.Count];
           for (int i_i = 0; i_i < S_MaxEncl_i; i_i++)
@@ -147,21 +147,21 @@ namespace CaldeVik.TorbetorXServer
         // On a Gladius box the enclosure index maps to a grid row as S_MaxEncl_i minus the index,
         // so index 5 lands on row 0 and index 1 on row 4. Any other storage type uses row 0 only.
         // Indexes outside 1..5 fall outside the rows and are skipped by the check below.
-        enclIndx_i = XsrvStrType.XSRV_GLADIUS_BOX == storageInfo_X.StrType_e ? S_MaxEncl_i - (int)encl_X.Index_U32 : 0;
+        enclIndx_i = XsrvStrType.Sas == storageInfo_X.StrType_e ? S_MaxEncl_i - (int)encl_X.Index_U32 : 0;
 
         if (enclIndx_i >= 0 && enclIndx_i < mGridArrays.Rows.Count)
         {
           String enclLabel = String.Empty;
           // For a JCAD with an index above 1, the label is one lower than the index. On a Gladius
           // box, index 5 is then shown as EXT4 on row 0, which agrees with the preset row labels.
-          uint index = XsrvStrEnclType.XSRV_JCAD == encl_X.Type_e && 1 < encl_X.Index_U32 ? encl_X.Index_U32 - 1 : encl_X.Index_U32;
+          uint index = XsrvStrEnclType.External == encl_X.Type_e && 1 < encl_X.Index_U32 ? encl_X.Index_U32 - 1 : encl_X.Index_U32;
           switch (encl_X.Type_e)
           {
-            case XsrvStrEnclType.XSRV_SJCAD:
-            case XsrvStrEnclType.XSRV_DISK_NODE:
+            case XsrvStrEnclType.Internal:
+            case XsrvStrEnclType.InternalBay:
               enclLabel = "INT" + index;
               break;
-            case XsrvStrEnclType.XSRV_JCAD:
+            case XsrvStrEnclType.External:
               enclLabel = "EXT" + index;
               break;
           }
@@ -171,21 +171,21 @@ namespace CaldeVik.TorbetorXServer
           String cellValue = String.Empty;
           switch (encl_X.RedundantPsu_e)
           {
-            case PsuRedundancy.REDUNDANT:
+            case PsuRedundancy.NoRedundancy:
               cellValue = "/";
               break;
-            case PsuRedundancy.OK:
+            case PsuRedundancy.Ok:
               cellValue = "OK";
               break;
-            case PsuRedundancy.NOK_PSU1:
+            case PsuRedundancy.Psu1Fault:
               cellValue = "!PSU1";
               cellColour = Color.Red;
               break;
-            case PsuRedundancy.NOK_PSU2:
+            case PsuRedundancy.Psu2Fault:
               cellValue = "!PSU2";
               cellColour = Color.Red;
               break;
-            case PsuRedundancy.UNKNOWN:
+            case PsuRedundancy.Unknown:
             default:
               break;
           }
@@ -195,14 +195,8 @@ namespace CaldeVik.TorbetorXServer
           cellColour = Color.White;
           switch (encl_X.FansState_e)
           {
-            case XsrvFansState.PartialFailure:
+            case XsrvFansState.FansFault:
               cellColour = Color.Red;
-              break;
-            case XsrvFansState.AllFailed:
-              Debug.Assert(0 != encl_X.FansMask_u8);
-              break;
-            case XsrvFansState.AllOperating:
-              Debug.Assert(0 == encl_X.FansMask_u8);
               break;
             default:
               break;
@@ -223,7 +217,7 @@ namespace CaldeVik.TorbetorXServer
               tempterat = "Overheating";
               cellColour = Color.Red;
               break;
-            case Thermal.OverheatingOK:
+            case Thermal.TemperatureOk:
               tempterat = "OK";
               break;
             case Thermal.Unknown:
@@ -251,15 +245,13 @@ namespace CaldeVik.TorbetorXServer
             cellValue = "R" + raid_X.RaidIndex_U32;
             switch (raid_X.Status_e)
             {
-              case RaidStatus.INOPERATIVE: cellColour = Color.LightGray; break;
-              case RaidStatus.NORMAL: cellColour = Color.White; break;
+              case RaidStatus.Unknown: cellColour = Color.LightGray; break;
+              case RaidStatus.OK: cellColour = Color.White; break;
               // While a RAID is rebuilding, its cell shows the rebuild percentage in place of its
               // name.
-              case RaidStatus.BUILDING: cellValue = raid_X.RebuildProgress_U32.ToString() + "%"; cellColour = Color.Orange; break;
-              case RaidStatus.FAILED: cellColour = Color.Red; break;
-              case RaidStatus.FOREIGN:
-                cellColour = Color.Black;
-                break;
+              case RaidStatus.RebuildInProgress: cellValue = raid_X.RebuildProgress_U32.ToString() + "%"; cellColour = Color.Orange; break;
+              case RaidStatus.Degraded:
+              case RaidStatus.Failed: cellColour = Color.Red; break;
             }
           }
           cellList[col_i].Value = cellValue;
@@ -269,17 +261,17 @@ namespace CaldeVik.TorbetorXServer
 
       // Fill in the enclosure label of the disk grids for single-box storage.
       if (0 < mGridDiskStatus.Rows.Count && 0 < mGridDiskStatus.Rows[0].Cells.Count &&
-          XsrvStrType.XSRV_SINGLE_BOX == storageInfo_X.StrType_e && 0 < encls_O.Count)
+          XsrvStrType.ParallelScsi == storageInfo_X.StrType_e && 0 < encls_O.Count)
       {
         ENCLOSURE encl_X = (ENCLOSURE)encls_O[0];
         String enclLabel = String.Empty;
         switch (encl_X.Type_e)
         {
-          case XsrvStrEnclType.XSRV_SJCAD:
-          case XsrvStrEnclType.XSRV_DISK_NODE:
+          case XsrvStrEnclType.Internal:
+          case XsrvStrEnclType.InternalBay:
             enclLabel = "INT" + encl_X.Index_U32;
             break;
-          case XsrvStrEnclType.XSRV_JCAD:
+          case XsrvStrEnclType.External:
             enclLabel = "EXT" + encl_X.Index_U32;
             break;
         }
@@ -298,7 +290,7 @@ namespace CaldeVik.TorbetorXServer
         DISK disk_X = (DISK)disks_O[col_i];
         // Disks use the same row mapping as enclosures, and EnclLabel_U32 is used directly as the
         // column. Column 0 holds the row label, so a disk label of 0 would overwrite it.
-        int enclIndx_i = XsrvStrType.XSRV_GLADIUS_BOX == storageInfo_X.StrType_e ? S_MaxEncl_i - (int)disk_X.EnclIndex_U32 : 0;
+        int enclIndx_i = XsrvStrType.Sas == storageInfo_X.StrType_e ? S_MaxEncl_i - (int)disk_X.EnclIndex_U32 : 0;
         int enclLabel_i = (int)disk_X.EnclLabel_U32;
 
         if (enclIndx_i >= 0 && enclIndx_i < mGridDiskStatus.Rows.Count &&
@@ -308,25 +300,25 @@ namespace CaldeVik.TorbetorXServer
           Color cellColour = Color.White;
           // Disks belonging to the selected RAID are shaded. mSelectedRaid_i is one-based, to
           // match RaidIndex_U32.
-          if (DskState.USED_BY_RAID == disk_X.Status_e && disk_X.RaidIndex_U32 == mSelectedRaid_i)
+          if (DskState.Ok == disk_X.Status_e && disk_X.RaidIndex_U32 == mSelectedRaid_i)
             cellColour = Color.LightGray;
 
           Color haloColour = Color.Black;
           String cellValue = String.Empty;
           switch (disk_X.Status_e)
           {
-            case DskState.USED_BY_RAID:
+            case DskState.Ok:
               cellValue = "R" + disk_X.RaidIndex_U32;
               break;
-            case DskState.INACTIVE:
+            case DskState.NotUsed:
               haloColour = Color.Red;
               cellValue = "xx";
               break;
-            case DskState.AVAILABLE:
+            case DskState.Spare:
               haloColour = Color.Green;
               cellValue = "sp";
               break;
-            case DskState.FAILED:
+            case DskState.Disconnected:
               haloColour = Color.Red;
               cellValue = "??";
               break;
@@ -343,7 +335,7 @@ namespace CaldeVik.TorbetorXServer
         {
           // Disk TEMPERATURE
           Color cellColour = Color.White;
-          if (DskState.USED_BY_RAID == disk_X.Status_e && disk_X.RaidIndex_U32 == mSelectedRaid_i)
+          if (DskState.Ok == disk_X.Status_e && disk_X.RaidIndex_U32 == mSelectedRaid_i)
             cellColour = Color.LightGray;
 
           Color haloColour = Color.Black;
@@ -365,10 +357,10 @@ namespace CaldeVik.TorbetorXServer
 
           switch (disk_X.DskTempAlertState_e)
           {
-            case AlertState.ALERT_ON:
+            case AlertState.NotOK:
               haloColour = Color.Red;
               break;
-            case AlertState.WARNING_ON:
+            case AlertState.Warning:
               haloColour = Color.Orange;
               break;
             default:
@@ -434,7 +426,7 @@ namespace CaldeVik.TorbetorXServer
     private void InitDiskGrid(DataGridView _DiskGrid_O, XsrvStrType _XsrvStrType_e)
     {
       String[] columnList;
-      if (XsrvStrType.XSRV_GLADIUS_BOX == _XsrvStrType_e)
+      if (XsrvStrType.Sas == _XsrvStrType_e)
       {
         // 25 columns: column 0 holds the enclosure label, and columns 1..24 are disk slots headed
         // by their slot number.
