@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using ZenroLin;
 using ZenroLin.Host;
+using ZenroLin.TorbetorCommon;
 using ZenroLin.TorbetorXserver;
 
 namespace CaldeVik

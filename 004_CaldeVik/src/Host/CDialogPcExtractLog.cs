@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using ZenroLin;
 using ZenroLin.Host;
 using ZenroLin.DataBase;
+using CNetworkTools;
 
 namespace CaldeVik.Host
 {

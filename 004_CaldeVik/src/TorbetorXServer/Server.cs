@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using ZenroLin.Host;
+using ZenroLin.TorbetorCommon;
 using ZenroLin.TorbetorXserver;
 
 namespace CaldeVik.TorbetorXServer
@@ -44,11 +45,11 @@ namespace CaldeVik.TorbetorXServer
         /// </summary>
         public Version CurrentVersion { get; private set; }
 
-        public ZenroLin.HostErrorStatus UpdateInstalledVersionAndCurrentRevision(Hashtable _htParams)
+        public HostErrorStatus UpdateInstalledVersionAndCurrentRevision(Hashtable _htParams)
         {
-            ZenroLin.HostErrorStatus status_e = mHost_O.TorbetorXServer_O.UpdateInstalledVersionAndCurrentRevision(_htParams);
-            Status = (status_e == ZenroLin.HostErrorStatus.Success) ? ServerStatus.Updated : ServerStatus.Timeout;
-            if (status_e == ZenroLin.HostErrorStatus.Success)
+            HostErrorStatus status_e = mHost_O.TorbetorXServer_O.UpdateInstalledVersionAndCurrentRevision(_htParams);
+            Status = (status_e == HostErrorStatus.Success) ? ServerStatus.Updated : ServerStatus.Timeout;
+            if (status_e == HostErrorStatus.Success)
             {
                 RefreshVersions();
             }
@@ -56,10 +57,10 @@ namespace CaldeVik.TorbetorXServer
             return status_e;
         }
 
-        public ZenroLin.HostErrorStatus RemoveInstalledVersion(Hashtable _htParams, string _VersionName_s)
+        public HostErrorStatus RemoveInstalledVersion(Hashtable _htParams, string _VersionName_s)
         {
-            ZenroLin.HostErrorStatus status_e = mHost_O.TorbetorXServer_O.RemoveInstalledVersion(_htParams, _VersionName_s);
-            Versions[_VersionName_s].Status = (status_e == ZenroLin.HostErrorStatus.Success) ? VersionStatus.Removed : VersionStatus.RemoveFailed;
+            HostErrorStatus status_e = mHost_O.TorbetorXServer_O.RemoveInstalledVersion(_htParams, _VersionName_s);
+            Versions[_VersionName_s].Status = (status_e == HostErrorStatus.Success) ? VersionStatus.Removed : VersionStatus.RemoveFailed;
             NeedRefresh = true;
             return status_e;
         }
