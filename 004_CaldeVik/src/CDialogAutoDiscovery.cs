@@ -119,7 +119,8 @@ namespace CaldeVik
                     // answers.
                     host_O.Update(param_X.Settings_O);
                     progress_X.Host_O = host_O;
-                    progress_X.Status_s = address_s + ": " + host_O.HostType_e;
+                    progress_X.Status_s = address_s + ": " + (host_O.HostType_e == HostType.Server ? "server"
+                                                              : host_O.HostType_e == HostType.PC ? "PC" : "unknown host");
                     worker.ReportProgress(percent_i, progress_X);
                 }
 
