@@ -243,6 +243,9 @@ namespace CaldeVik
             this.mXNetGridView.AllowUserToResizeRows = false;
             this.mXNetGridView.BackgroundColor = System.Drawing.SystemColors.Window;
             this.mXNetGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            // CXNetGridView sets its rows 16 pixels high; Mono draws no text in a cell its font
+            // does not fit, and its 8.25 pt default font does not fit there.
+            this.mXNetGridView.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F);
             this.mXNetGridView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.mXNetGridView.MultiSelect = false;
             this.mXNetGridView.Name = "mXNetGridView";
