@@ -37,6 +37,7 @@ namespace XNetMonitor.Tests.CaldeVik
                 };
                 Application.Run(view);
             }
+            File.Delete(netConfig);
             Assert.Equal("XNet", root);
             Assert.Equal("MainViewTests group/127.0.0.1", group);
             // The root is selected: the grid shows a header row per group, named in its first cell, then its hosts
