@@ -37,19 +37,6 @@ namespace CaldeVik
         }
 
         /// <summary>
-        /// The tree selects its root before the window exists, when no AfterSelect is raised, so
-        /// the first list is read here.
-        /// </summary>
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            if (m_XNetTreeView != null && m_XNetTreeView.SelectedNode != null)
-            {
-                UpdateAlertViewer(m_XNetTreeView.getHostList());
-            }
-        }
-
-        /// <summary>
         /// Shows the alerts of these hosts (null: none). The not-acknowledged counts of all hosts
         /// are counted again from the database first, and the tree shows them.
         /// </summary>

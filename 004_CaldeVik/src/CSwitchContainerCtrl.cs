@@ -44,19 +44,6 @@ namespace CaldeVik
         }
 
         /// <summary>
-        /// The tree selects its root before the window exists, when no AfterSelect is raised, so
-        /// the first view is built here.
-        /// </summary>
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            if (m_XNetTreeView != null)
-            {
-                NotifyNewTreeNodeSelected();
-            }
-        }
-
-        /// <summary>
         /// Shows the view of the selected node: the table of the root or of a group, or the tabs of
         /// a host (machine or host values, storage of a server, MIB browser).
         /// </summary>
