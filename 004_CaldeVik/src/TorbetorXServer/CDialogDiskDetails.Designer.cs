@@ -58,7 +58,7 @@ namespace CaldeVik.TorbetorXServer
             // 
             // mColumnEncl
             // 
-            this.mColumnEncl.HeaderText = "Enclosure";
+            this.mColumnEncl.HeaderText = "Slot";
             this.mColumnEncl.Name = "mColumnEncl";
             this.mColumnEncl.ReadOnly = true;
             this.mColumnEncl.Width = 60;

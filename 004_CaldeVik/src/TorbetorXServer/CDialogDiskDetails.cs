@@ -24,10 +24,12 @@ namespace CaldeVik.TorbetorXServer
             {
                 return;
             }
-            // Disks are keyed 0, 1, 2...; the list stops at the first missing key, as in the report.
-            for (int i = 0; disks_O.Contains(i); i++)
+            // Listed in key order; a missing disk or RAID leaves a gap in the keys.
+            ArrayList keys_O = new ArrayList(disks_O.Keys);
+            keys_O.Sort();
+            foreach (object key_O in keys_O)
             {
-                DISK disk_X = (DISK)disks_O[i];
+                DISK disk_X = (DISK)disks_O[key_O];
                 string temp_s = "";
                 // A temperature of zero or less is no reading.
                 if (disk_X.Temperature_i > 0)

@@ -23,10 +23,12 @@ namespace CaldeVik.TorbetorXServer
             {
                 return;
             }
-            // RAIDs are keyed 0, 1, 2...; the list stops at the first missing key, as in the report.
-            for (int i = 0; raids_O.Contains(i); i++)
+            // Listed in key order; a missing disk or RAID leaves a gap in the keys.
+            ArrayList keys_O = new ArrayList(raids_O.Keys);
+            keys_O.Sort();
+            foreach (object key_O in keys_O)
             {
-                RAID raid_X = (RAID)raids_O[i];
+                RAID raid_X = (RAID)raids_O[key_O];
                 mGridRaids.Rows.Add(raid_X.pName_c,
                                     raid_X.Status_e.ToString(),
                                     raid_X.Status_e == RaidStatus.RebuildInProgress ? raid_X.RebuildProgress_U32 + " %" : "",
