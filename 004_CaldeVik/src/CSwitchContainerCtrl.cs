@@ -44,19 +44,6 @@ namespace CaldeVik
         }
 
         /// <summary>
-        /// The tree selects its root before the window exists, when no AfterSelect is raised, so
-        /// the first view is built here.
-        /// </summary>
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            if (m_XNetTreeView != null)
-            {
-                NotifyNewTreeNodeSelected();
-            }
-        }
-
-        /// <summary>
         /// Shows the view of the selected node: the table of the root or of a group, or the tabs of
         /// a host (machine or host values, storage of a server, MIB browser).
         /// </summary>
@@ -243,6 +230,9 @@ namespace CaldeVik
             this.mXNetGridView.AllowUserToResizeRows = false;
             this.mXNetGridView.BackgroundColor = System.Drawing.SystemColors.Window;
             this.mXNetGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            // CXNetGridView sets its rows 16 pixels high; Mono draws no text in a cell its font
+            // does not fit, and its 8.25 pt default font does not fit there.
+            this.mXNetGridView.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F);
             this.mXNetGridView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.mXNetGridView.MultiSelect = false;
             this.mXNetGridView.Name = "mXNetGridView";
