@@ -1,4 +1,5 @@
 using System.Collections;
+using System.IO;
 using System.Windows.Forms;
 using CaldeVik;
 using Xunit;
@@ -47,8 +48,13 @@ namespace XNetMonitor.Tests.CaldeVik
         [Fact]
         public void AddGroup_RefusesEmptyOrExistingName()
         {
+            // A group loaded from a network configuration file, which leaves the setup unchanged
+            string netConfig = Path.Combine(Path.GetTempPath(), "DialogsTests.xml");
+            File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>DialogsTests group</GroupName>"
+                + "<HostList></HostList></Group></NetworkConfiguration></Settings>");
             IHostMgr mgr = CHostMgrProvider.GetInstance();
-            mgr.AddGroup("DialogsTests group");
+            mgr.SetNetConfigFileName(netConfig);
+            Assert.True(mgr.LoadSettings());
             try
             {
                 using (CDialogAddGroup dialog = new CDialogAddGroup())
@@ -63,7 +69,8 @@ namespace XNetMonitor.Tests.CaldeVik
             }
             finally
             {
-                mgr.RemoveGroup("DialogsTests group");
+                mgr.Reset();
+                File.Delete(netConfig);
             }
         }
 
