@@ -219,7 +219,7 @@ namespace ZenroLin.Host
         {
             if (CUtility.LogsEnabled_b)
             {
-                CUtility.S_ToLogFile(Repository.SNMPLogsDirectory + "\\" + mHostNameOrAddress + ".log", _Data_s);
+                CUtility.S_ToLogFile(System.IO.Path.Combine(Repository.SNMPLogsDirectory, mHostNameOrAddress + ".log"), _Data_s);
             }
         }
 
@@ -443,7 +443,7 @@ namespace ZenroLin.Host
                 OID_s += OID_part_U32 + ".";		// Concat OID and Column index if required
             }
 
-            if (_OIDType_e == OIDType.Value)
+            if (_OIDType_e == OIDType.Scalar)
             {
                 OID_s += "0";	// Add last 0 id OID is a value OID
             }
