@@ -47,7 +47,7 @@ namespace ZenroLin
                 {
                     // The local file takes the URL's last path part as its name and overwrites any
                     // existing file.
-                    fileStream = File.Create(_TargetDirectory_s + "\\" + v_LocalPath_s);
+                    fileStream = File.Create(Path.Combine(_TargetDirectory_s, v_LocalPath_s));
 
                     byte[] buffer = new byte[1024];
                     while (true)
