@@ -12,7 +12,7 @@ from pyftpdlib.servers import FTPServer
 # user, password as the code sends them (installer, keyword files, log extraction)
 ACCOUNTS = (('xnetmonitor', 'PASSWORD_PLACEHOLDER'), ('torbetorData', 'PASSWORD_PLACEHOLDER'), ('USERNAME', 'PASSWORD'))
 FOLDERS = ('C/VERSIONS', 'C/LSMCE/DATA/KWD', 'C/LSMCE/DATA/LOG', 'mnt/SYS/Packages', 'kwd')
-FILES = {'C/INFO.INI': '[System]\r\nExtendedMemory = 524288\r\n',
+FILES = {'C/INFO.INI': '[System]\r\nExtendedMemory = 131072\r\n',
          'C/LSMCE/DATA/SETUP.INI': '[Setup]\r\nChannels = 4\r\n',
          'C/LSMCE/DATA/LOG/MULTICAM.LOG': '12:30:00 Multicam started\r\n12:31:10 Channel 1 recording\r\n'}
 

@@ -1,5 +1,5 @@
 # Stand-in for an XT server's SNMP agent: SNMP v1/v2c GET, GETNEXT, GETBULK and SET on UDP, any community, values from xt_table.py.
-# Usage: python3 xt_snmp.py MODE ADDR [MODE ADDR ...] [--port N]   MODE: v2 (product MIB 5353.2.2) or v1 (element/XT MIB)
+# Usage: python3 xt_snmp.py MODE ADDR [MODE ADDR ...] [--port N]   MODE: v2 (product MIB 5353.2.2), v2ce (v2 on Windows CE) or v1 (element/XT MIB)
 import sys
 import time
 from bisect import bisect_right
@@ -25,7 +25,7 @@ def key(oid):
 
 class Agent:
     def __init__(self, mode, addr):
-        self.mode = mode
+        self.mode = mode[:2]  # v2ce answers as v2
         self.table = xt_table.TABLES[mode](addr)
         self.pending = []  # (due time, oid, value): delayed effects of SETs
         self.keys = None

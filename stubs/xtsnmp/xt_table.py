@@ -245,4 +245,11 @@ def v1(addr):
     return t
 
 
-TABLES = {'v2': v2, 'v1': v1}
+def v2ce(addr):  # the v2 server still on DOS/Windows CE with an older agent: RAM only in C:/INFO.INI, one disk
+    t = v2(addr)
+    t['1.3.6.1.2.1.1.2.0'] = ('o', '1.3.6.1.4.1.311.1.1.3.3')
+    t[E + '2.2.2.1.0'] = ('s', '02.00.05')
+    return t
+
+
+TABLES = {'v2': v2, 'v1': v1, 'v2ce': v2ce}

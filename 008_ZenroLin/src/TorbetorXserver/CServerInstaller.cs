@@ -109,7 +109,7 @@ namespace ZenroLin.TorbetorXserver
 		/// <returns></returns>
 		private bool UpdatePrebootFile(string VersionName_s)
 		{
-			string PrebootFileName = Repository.InstallDirectory + "\\preboot.bat";
+			string PrebootFileName = Path.Combine(Repository.InstallDirectory, "preboot.bat");
 			ToLogFile("Create " + PrebootFileName + " with version tag " + VersionName_s );
 
 			StreamReader pre_DataIn = null;
@@ -120,7 +120,7 @@ namespace ZenroLin.TorbetorXserver
 			{
 				// The template must contain "version_tag". Every occurrence is replaced, and a
 				// template without it makes this method return false, which stops the install.
-				pre_DataIn = new StreamReader ( Repository.InstallCfgDirectory + "\\preboot_tpl.bat");
+				pre_DataIn = new StreamReader ( Path.Combine(Repository.InstallCfgDirectory, "preboot_tpl.bat"));
 				// The file is overwritten each run. Any exception returns false, even if some
 				// lines were already written.
 				pre_DataOut = new StreamWriter ( PrebootFileName, false); 
@@ -365,7 +365,7 @@ namespace ZenroLin.TorbetorXserver
 					{
 						// RAM capacity not available by SNMP: read it from the INFO.INI file of the server
 						string InfoFile = "INFO.INI";
-						string InfoFullFile = Repository.InstallDirectory + "\\" + InfoFile;
+						string InfoFullFile = Path.Combine(Repository.InstallDirectory, InfoFile);
 						if (File.Exists(InfoFullFile))
 						{
 							// The old copy is deleted so that a failed download cannot leave a
@@ -888,7 +888,7 @@ namespace ZenroLin.TorbetorXserver
 									request.Method = WebRequestMethods.Ftp.UploadFile;
 									request.Proxy = null;
 									strmUpload = request.GetRequestStream(); 
-									strmlocal = File.Open(Repository.InstallDirectory + "\\preboot.bat", FileMode.Open);
+									strmlocal = File.Open(Path.Combine(Repository.InstallDirectory, "preboot.bat"), FileMode.Open);
 									byte[] buffer = new byte[1024]; 
 
 									// If cancellation stops the copy early, the partial
@@ -1109,7 +1109,7 @@ namespace ZenroLin.TorbetorXserver
 			{
 				// A new numbered log is picked per run. Example: if Installation-1.log and
 				// Installation-2.log exist, this run writes Installation-3.log.
-				m_LogFileName_s = Repository.InstallationLogsDirectory + @"\"+ "Installation-" + (++FileNameIndex) + ".log";
+				m_LogFileName_s = Path.Combine(Repository.InstallationLogsDirectory, "Installation-" + (++FileNameIndex) + ".log");
 			}
 			while ( File.Exists ( m_LogFileName_s ) );
 
@@ -1225,17 +1225,16 @@ namespace ZenroLin.TorbetorXserver
 						// report progress
 						if ( !HostInstall_O.Skip_b )
 						{
-							// VersionStatus_e is not set anywhere else in this file. The OK
-							// assignment inside this branch leaves it unchanged, so the loop only
-							// ever re-polls hosts that already hold OK.
-							if ( HostInstall_O.VersionStatus_e == CHostInstall.VersionStatus.OK ) 
+							// Hosts not yet confirmed are polled again until they answer; the OK
+							// assignment below takes a host out of the next passes.
+							if ( HostInstall_O.VersionStatus_e != CHostInstall.VersionStatus.OK ) 
 							{
 								HostErrorStatus_e = Host_O.Update (Settings);
 								if ( HostErrorStatus_e == HostErrorStatus.Success )
 								{
 									HostInstall_O.VersionStatus_e = CHostInstall.VersionStatus.OK;
-									// NumberAlwaysActive_i counts every successful report,
-									// including repeats of the same host across outer passes.
+									// NumberAlwaysActive_i counts each host once, when it first
+									// answers after the upgrade.
 									// Example with 3 hosts: the first report gives 66 + 34*1/3 =
 									// 77, and the third gives 66 + 34 = 100.
 									int PercentComplete_i = 33 + 33 + (int)( (float)(34 *(++NumberAlwaysActive_i) ) / (float)HostInstalls_O.Count);

@@ -92,15 +92,15 @@ namespace ZenroLin.TorbetorXserver
                 // The number is pre-incremented, so the first candidate is KwdUpload-1.log. The
                 // loop takes the first number with no existing file, so each run writes a fresh
                 // log.
-                m_LogFileName_s = Repository.InstallationLogsDirectory + "\\KwdUpload-" + ++file_no_i + ".log";
+                m_LogFileName_s = Path.Combine(Repository.InstallationLogsDirectory, "KwdUpload-" + ++file_no_i + ".log");
             }
             while (File.Exists(m_LogFileName_s));
 
             // upload filename
             string full_name_s = _KwdFullFileName_s;
-            // Takes the text after the last backslash, or the whole string if there is none. The
-            // next line throws if the name has no dot.
-            string file_name_s = full_name_s.Substring(full_name_s.LastIndexOf(@"\") + 1);
+            // The name after the last folder separator of the platform. The next line throws if the
+            // name has no dot.
+            string file_name_s = Path.GetFileName(full_name_s);
             string short_name_s = file_name_s.Remove(file_name_s.LastIndexOf("."));
             ToLogFile("Start upload of keyword file " + short_name_s);
 
