@@ -2,6 +2,7 @@ using System.IO;
 using System.Windows.Forms;
 using CaldeVik;
 using Xunit;
+using ZenroLin;
 using ZenroLin.Host;
 
 namespace XNetMonitor.Tests.CaldeVik
@@ -17,6 +18,9 @@ namespace XNetMonitor.Tests.CaldeVik
                 + "<HostList><PC><IPAddress>127.0.0.1</IPAddress></PC></HostList></Group></NetworkConfiguration></Settings>");
             IHostMgr mgr = CHostMgrProvider.GetInstance();
             mgr.SetNetConfigFileName(netConfig);
+            // The manager is shared by the tests: timeouts in range, as at a first start (no message box)
+            mgr.SetSettings(3000u, AppSettings.Key_SNMPPollingTimeOutInMilliSec_s);
+            mgr.SetSettings(500u, AppSettings.Key_ICMPPollingTimeOutInMilliSec_s);
             string root = null, group = null, gridRow = null;
             int gridColumns = 0;
             bool alertsShown = false;
@@ -33,7 +37,8 @@ namespace XNetMonitor.Tests.CaldeVik
                     gridRow = grid.Rows.Count + " " + grid.Rows[0].Cells[0].Value;
                     alertsShown = view.Controls.Find("m_AlertViewCtrl", true)[0].Visible;
                     mgr.Reset();
-                    view.Close();
+                    // Closed without FormClosing: the settings above count as a change to save
+                    view.BeginInvoke((MethodInvoker)view.Dispose);
                 };
                 Application.Run(view);
             }
