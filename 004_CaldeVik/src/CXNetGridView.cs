@@ -104,9 +104,9 @@ namespace CaldeVik
             this.Rows.Clear();
             this.Columns.Clear();
 
-            // Only the root node, group nodes, or children of a node whose text starts with "XNet"
-            // get a table; any other node leaves the grid empty.
-            if (m_SelectedTn_O.Parent == null || m_SelectedTn_O.Parent.Text.StartsWith("XNet"))
+            // Only the root node and group nodes (children of the root) get a table; any other
+            // node leaves the grid empty.
+            if (m_SelectedTn_O.Parent == null || m_SelectedTn_O.Parent.Parent == null)
             {
                 ToolStripMenuItem ToolStripMenuItemSelectColumn = new ToolStripMenuItem();
                 ToolStripMenuItemSelectColumn.Name = "SelectColumn";

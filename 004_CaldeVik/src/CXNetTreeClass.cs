@@ -385,9 +385,9 @@ public class CXNetTreeClass : TreeView
         TreeNode tnSelection = SelectedNode;
         ArrayList hostList = null;
 
-        // The root is found by having no parent and groups by a parent whose text starts with
-        // "XNet". The root's text can gain an alert count, so an exact match would fail.
-        if (tnSelection.Parent == null || tnSelection.Parent.Text.StartsWith("XNet"))
+        // The root is found by having no parent and groups by a parent that is the root, since a
+        // group's own name may start with "XNet" as the root's text does.
+        if (tnSelection.Parent == null || tnSelection.Parent.Parent == null)
         {
             if (tnSelection.Parent == null)
             {
@@ -427,8 +427,8 @@ public class CXNetTreeClass : TreeView
             if (host.HostType_e == HostType.Server)
             {
                 // The menu is rebuilt only when the node has none or its item count differs from
-                // the count checked. For this type the check is 9 while ten items are added.
-                if (_tn_O.ContextMenuStrip == null || _tn_O.ContextMenuStrip.Items.Count != 9)
+                // the ten items added here (a host that has just changed type).
+                if (_tn_O.ContextMenuStrip == null || _tn_O.ContextMenuStrip.Items.Count != 10)
                 {
                     ToolStripMenuItem mnuEditHost = new ToolStripMenuItem();
                     mnuEditHost.Text = "Edit...";
@@ -533,7 +533,7 @@ public class CXNetTreeClass : TreeView
             }
         }
         else if (_tn_O is CGroupTreeNode &&
-          ((_tn_O.ContextMenuStrip == null) || (_tn_O.ContextMenuStrip.Items.Count != 2)))
+          ((_tn_O.ContextMenuStrip == null) || (_tn_O.ContextMenuStrip.Items.Count != 3)))
         {
             ToolStripMenuItem mnuRefreshAll = new ToolStripMenuItem();
             mnuRefreshAll.Text = "Refresh SNMP for group";
@@ -820,8 +820,12 @@ public class CXNetTreeClass : TreeView
                 cDialog.Init(cHostOld);
                 if (cDialog.ShowDialog() == DialogResult.OK)
                 {
-                    // Check if host was actually modified...
-                    if (cDialog.HostNameOrIpAddress != cHostOld.hostNameOrIpAddress)
+                    // Check if host was actually modified: its address or its process list
+                    ArrayList oldProcessList = new ArrayList();
+                    foreach (PROCESS_INFO processInfo in cHostOld.ProcessInfo_O)
+                        oldProcessList.Add(processInfo.Name_s);
+                    if (cDialog.HostNameOrIpAddress != cHostOld.hostNameOrIpAddress
+                        || string.Join("\n", oldProcessList.ToArray()) != string.Join("\n", cDialog.GetProcessList().ToArray()))
                     {
                         IHost cHostNew = CHostProvider.S_CreateInstance(cDialog.HostNameOrIpAddress, cHostOld.HostType_e, cDialog.GetProcessList());
 
