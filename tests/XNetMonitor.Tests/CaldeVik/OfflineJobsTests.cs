@@ -331,5 +331,192 @@ namespace XNetMonitor.Tests.CaldeVik
                 Clean();
             }
         }
+
+        [Fact]
+        public void Columns_OrganizeColumnsShowsTheChosen_SelectColumnsCancelKeepsThem()
+        {
+            Clean(NetFile("Columns.xml", Group("Studio", "<PC><IPAddress>127.0.0.52</IPAddress></PC>")));
+            string[] chosen = { CHostProperty.S_Name_s, CHostProperty.S_IPAddress_s };
+            Func<CMainView, string[]> shown = v => Grid(v).Columns.Cast<DataGridViewColumn>().Select(c => c.Name).ToArray();
+            try
+            {
+                Run(view =>
+                {
+                    Answer(f =>
+                    {
+                        CheckedListBox list = Find<CheckedListBox>(f, "mCheckedListBoxColumns");
+                        for (int i = 0; i < list.Items.Count; i++)
+                            list.SetItemChecked(i, chosen.Contains((string)list.Items[i]));
+                        Click(f, "OK");
+                    });
+                    Menu(view, "Tools", "Organize Columns");
+                    Assert.Equal(chosen, shown(view));
+                    Assert.Equal(chosen, ((ArrayList)Mgr.GetSetting(AppSettings.Key_HostTableColumnSettings_s)).Cast<Hashtable>().Select(h => (string)h[AppSettings.Key_ColumnName_s]).ToArray());
+
+                    // The grid header's menu: a column unchecked, then Cancel
+                    Answer(f => { Find<CheckedListBox>(f, "mCheckedListBoxColumns").SetItemChecked(0, false); Click(f, "Cancel"); });
+                    Grid(view).Columns[0].HeaderCell.ContextMenuStrip.Items["SelectColumn"].PerformClick();
+                    Assert.Equal(chosen, shown(view));
+                });
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        [Fact]
+        public void Tree_AddGroupAndHost_EditPcAndXt_RemoveHostAndGroup()
+        {
+            Clean(NetFile("Tree.xml", Group("Studio", "<XT><IPAddress>127.0.0.51</IPAddress></XT><PC><IPAddress>127.0.0.52</IPAddress>"
+                + "<ProcessList><Process>snmpd</Process></ProcessList></PC>")));
+            var dialogs = new List<string>();
+            Func<string, string, Action<Form>> fill = (box, text) => f => { dialogs.Add(f.Name); Find<TextBox>(f, box).Text = text; Click(f, "OK"); };
+            try
+            {
+                Run(view =>
+                {
+                    Answer(fill("mTextBoxGroupName", "Gallery"));
+                    ContextMenu(Tree(view).Nodes[0], "Add group...");
+                    Answer(fill("mTextBoxHost", "127.0.0.54"));
+                    ContextMenu(Node(view, "Gallery"), "Add host...");
+                    Assert.Equal("Studio: 127.0.0.51 127.0.0.52 | Gallery: 127.0.0.54", TreeText(view));
+                    Assert.Same(Mgr.GetGroup("Gallery").GetHosts()[0], Mgr.GetHostByHostNameOrIpAddress("127.0.0.54"));
+
+                    // A PC keeps its address and gets the process list edited
+                    Answer(fill("mTextBoxProcesses", "snmpd\r\ncron\r\n"));
+                    ContextMenu(Node(view, "127.0.0.52"), "Edit...");
+                    Assert.Equal(new[] { "snmpd", "cron" }, Processes("127.0.0.52"));
+                    // An XT at a new address is made again, of unknown type until polled
+                    Answer(fill("mTextBoxHost", "127.0.0.55"));
+                    ContextMenu(Node(view, "127.0.0.51"), "Edit...");
+                    Assert.Equal(HostType.Unknown, Mgr.GetHostByHostNameOrIpAddress("127.0.0.55").HostType_e);
+
+                    ContextMenu(Node(view, "127.0.0.54"), "Remove");
+                    ContextMenu(Node(view, "Gallery"), "Remove");
+                    Assert.Equal("Studio: 127.0.0.55 127.0.0.52", TreeText(view));
+                    Assert.Null(Mgr.GetGroup("Gallery"));
+                    Assert.Equal(new[] { "127.0.0.55", "127.0.0.52" }, Mgr.GetHosts().Cast<IHost>().Select(h => h.hostNameOrIpAddress).ToArray());
+                    Assert.Equal(new[] { "CDialogAddGroup", "CDialogAddHost", "CDialogEditPC", "CDialogEditXT" }, dialogs);
+                });
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        // Drags a node onto another with the X mouse (xdotool), the window's message loop running
+        static void Drag(CXNetTreeClass tree, TreeNode from, TreeNode to)
+        {
+            System.Drawing.Rectangle a = tree.RectangleToScreen(from.Bounds), b = tree.RectangleToScreen(to.Bounds);
+            int x = a.X + 10, y = a.Y + a.Height / 2, x2 = b.X + 10, y2 = b.Y + b.Height / 2;
+            string args = string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {1} sleep 0.2 mousemove {3} {4} sleep 0.3 mousemove {5} {4} sleep 0.3 mouseup 1",
+                x, y, x + 4, x2, y2, x2 + 4);
+            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+            {
+                DateTime end = DateTime.Now.AddSeconds(1);
+                while (!xdotool.HasExited || DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+            }
+        }
+
+        [Fact]
+        public void Tree_DragHostToAnotherGroupWhenNotMonitoring_GroupNamedXNet_MenusKeptOnUpdate()
+        {
+            Clean(NetFile("Drag.xml", Group("Studio", "<XT><IPAddress>127.0.0.51</IPAddress></XT><PC><IPAddress>127.0.0.52</IPAddress></PC>")
+                + Group("XNet room", "<UNKNOWN_HOST_TYPE><IPAddress>127.0.0.53</IPAddress></UNKNOWN_HOST_TYPE>")));
+            try
+            {
+                Run(view =>
+                {
+                    CXNetTreeClass tree = Tree(view);
+                    ContextMenuStrip xt = Node(view, "127.0.0.51").ContextMenuStrip, group = Node(view, "Studio").ContextMenuStrip;
+                    // A host of a group named like the root is a host: its list, its view
+                    tree.SelectedNode = Node(view, "127.0.0.53");
+                    Assert.Equal(new[] { "127.0.0.53" }, tree.getHostList().Cast<IHost>().Select(h => h.hostNameOrIpAddress).ToArray());
+                    Assert.Equal("mTabPageHost", Find<TabControl>(view, "mTabControlSwitch").SelectedTab.Name);
+                    // The tree was updated on the way (alert counts): the menus are the ones built
+                    // at start, LSM Remote still off as the settings say
+                    Assert.Same(xt, Node(view, "127.0.0.51").ContextMenuStrip);
+                    Assert.Same(group, Node(view, "Studio").ContextMenuStrip);
+                    Assert.False(xt.Items["LsmRemote"].Enabled);
+
+                    // While monitoring, a host stays where it is
+                    tree.NotifyNewMonitoringStatus(MonitoringStatus.Active);
+                    Drag(tree, Node(view, "127.0.0.52"), Node(view, "XNet room"));
+                    Assert.Equal("Studio: 127.0.0.51 127.0.0.52 | XNet room: 127.0.0.53", TreeText(view));
+                    tree.NotifyNewMonitoringStatus(MonitoringStatus.Stopped);
+                    Drag(tree, Node(view, "127.0.0.52"), Node(view, "XNet room"));
+                    Assert.Equal("Studio: 127.0.0.51 | XNet room: 127.0.0.52 127.0.0.53", TreeText(view));
+                    Assert.Equal(new[] { "127.0.0.52", "127.0.0.53" }, Mgr.GetGroup("XNet room").GetHosts().Cast<IHost>().Select(h => h.hostNameOrIpAddress).ToArray());
+                });
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        [Fact]
+        public void Alerts_OfTheSelectedHostForTheInterval_Acknowledged_NackCountInTree()
+        {
+            Clean(NetFile("Alerts.xml", Group("Studio", "<PC><IPAddress>127.0.0.81</IPAddress></PC><PC><IPAddress>127.0.0.82</IPAddress></PC>")));
+            foreach (string f in Directory.GetFiles(Repository.DataBaseDirectory, "Alerts_*.txt"))
+                File.Delete(f);
+            DateTime yesterday = DateTime.Today.AddDays(-1);
+            File.WriteAllText(Path.Combine(Repository.DataBaseDirectory, string.Format("Alerts_{0}_{1}_{2}.txt", yesterday.Day, yesterday.Month, yesterday.Year)),
+                yesterday + "\tN\t127.0.0.81\told alert\n");
+            try
+            {
+                Run(view =>
+                {
+                    // Written as polling writes them
+                    Mgr.UpdateDB(new ArrayList { "disk full", "fan stopped" }, "127.0.0.81");
+                    Mgr.UpdateDB(new ArrayList { "cpu load" }, "127.0.0.82");
+                    TreeNode root = Tree(view).Nodes[0], pc = Node(view, "127.0.0.81");
+                    DataGridView alerts = Find<DataGridView>(view, "mGridViewAlerts");
+                    Func<int, string[]> column = c => alerts.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[c].Value).ToArray();
+
+                    Tree(view).SelectedNode = pc;
+                    Assert.Equal(new[] { "disk full", "fan stopped" }, column(3));
+                    Assert.Equal(new[] { "127.0.0.81 (2)", "XNet   (3)" }, new[] { pc.Text, root.Text });
+                    Find<DateTimePicker>(view, "mDateTimePickerStart").Value = yesterday;
+                    Assert.Equal(new[] { "old alert", "disk full", "fan stopped" }, column(3));
+                    Assert.Equal("3", Find<Label>(view, "mLabelNackValue").Text);
+
+                    Find<Button>(view, "mButtonAck").PerformClick();
+                    Assert.Equal(new[] { "Yes", "Yes", "Yes" }, column(4));
+                    Assert.Equal("0", Find<Label>(view, "mLabelNackValue").Text);
+                    Assert.Equal(new[] { "127.0.0.81", "XNet   (1)" }, new[] { pc.Text, root.Text });
+                });
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        [Fact]
+        public void Help_AboutShowsTheVersion_UserManualAbsentOpensNothing()
+        {
+            Clean();
+            string version = null;
+            int forms = 0;
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "Help", "XNetMonitor_userman.pdf")));
+            Run(view =>
+            {
+                Answer(f => { version = Find<Label>(f, "mLabelVersion").Text; Click(f, "OK"); });
+                Menu(view, "Help", "About...");
+                Assert.Equal("Version " + typeof(CMainView).Assembly.GetName().Version, version);
+                // Mono's shell execute fails; the handler's catch keeps it from the user
+                forms = Application.OpenForms.Count;
+                Menu(view, "Help", "User Manual...");
+            },
+            view => Assert.Equal(forms, Application.OpenForms.Count));
+        }
     }
 }
