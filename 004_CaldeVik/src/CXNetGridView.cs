@@ -348,6 +348,20 @@ namespace CaldeVik
             setSelectedNode(m_SelectedTn_O);
             UpdateListView();
         }
+
+        /// <summary>
+        /// Mono's DataGridView never opens a cell's ContextMenuStrip, so there a right click on a
+        /// column header opens the "Select columns..." menu itself.
+        /// </summary>
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnColumnHeaderMouseClick(e);
+            if (e.Button == MouseButtons.Right && Columns[e.ColumnIndex].HeaderCell.ContextMenuStrip != null
+                && Type.GetType("Mono.Runtime") != null)
+            {
+                Columns[e.ColumnIndex].HeaderCell.ContextMenuStrip.Show(this, PointToClient(MousePosition));
+            }
+        }
         public ArrayList getSettings()
         {
             return m_HostTableColumnSettings_0;

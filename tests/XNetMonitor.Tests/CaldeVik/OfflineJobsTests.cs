@@ -353,9 +353,13 @@ namespace XNetMonitor.Tests.CaldeVik
                     Assert.Equal(chosen, shown(view));
                     Assert.Equal(chosen, ((ArrayList)Mgr.GetSetting(AppSettings.Key_HostTableColumnSettings_s)).Cast<Hashtable>().Select(h => (string)h[AppSettings.Key_ColumnName_s]).ToArray());
 
-                    // The grid header's menu: a column unchecked, then Cancel
+                    // The grid header's menu, opened by a right click: a column unchecked, then Cancel
+                    System.Drawing.Rectangle header = Grid(view).RectangleToScreen(Grid(view).GetCellDisplayRectangle(0, -1, false));
+                    XDoTool(string.Format("mousemove {0} {1} click 3", header.X + 10, header.Y + header.Height / 2));
+                    ContextMenuStrip menu = Grid(view).Columns[0].HeaderCell.ContextMenuStrip;
+                    Assert.True(menu.Visible);
                     Answer(f => { Find<CheckedListBox>(f, "mCheckedListBoxColumns").SetItemChecked(0, false); Click(f, "Cancel"); });
-                    Grid(view).Columns[0].HeaderCell.ContextMenuStrip.Items["SelectColumn"].PerformClick();
+                    menu.Items["SelectColumn"].PerformClick();
                     Assert.Equal(chosen, shown(view));
                 });
             }
@@ -406,13 +410,9 @@ namespace XNetMonitor.Tests.CaldeVik
             }
         }
 
-        // Drags a node onto another with the X mouse (xdotool), the window's message loop running
-        static void Drag(CXNetTreeClass tree, TreeNode from, TreeNode to)
+        // Works the X mouse (xdotool) while the window's message loop runs
+        static void XDoTool(string args)
         {
-            System.Drawing.Rectangle a = tree.RectangleToScreen(from.Bounds), b = tree.RectangleToScreen(to.Bounds);
-            int x = a.X + 10, y = a.Y + a.Height / 2, x2 = b.X + 10, y2 = b.Y + b.Height / 2;
-            string args = string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {1} sleep 0.2 mousemove {3} {4} sleep 0.3 mousemove {5} {4} sleep 0.3 mouseup 1",
-                x, y, x + 4, x2, y2, x2 + 4);
             using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
             {
                 DateTime end = DateTime.Now.AddSeconds(1);
@@ -422,6 +422,14 @@ namespace XNetMonitor.Tests.CaldeVik
                     Thread.Sleep(10);
                 }
             }
+        }
+
+        static void Drag(CXNetTreeClass tree, TreeNode from, TreeNode to)
+        {
+            System.Drawing.Rectangle a = tree.RectangleToScreen(from.Bounds), b = tree.RectangleToScreen(to.Bounds);
+            int x = a.X + 10, y = a.Y + a.Height / 2, x2 = b.X + 10, y2 = b.Y + b.Height / 2;
+            XDoTool(string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {1} sleep 0.2 mousemove {3} {4} sleep 0.3 mousemove {5} {4} sleep 0.3 mouseup 1",
+                x, y, x + 4, x2, y2, x2 + 4));
         }
 
         [Fact]
