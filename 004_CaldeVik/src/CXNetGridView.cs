@@ -104,9 +104,9 @@ namespace CaldeVik
             this.Rows.Clear();
             this.Columns.Clear();
 
-            // Only the root node, group nodes, or children of a node whose text starts with "XNet"
-            // get a table; any other node leaves the grid empty.
-            if (m_SelectedTn_O.Parent == null || m_SelectedTn_O.Parent.Text.StartsWith("XNet"))
+            // Only the root node and group nodes (children of the root) get a table; any other
+            // node leaves the grid empty.
+            if (m_SelectedTn_O.Parent == null || m_SelectedTn_O.Parent.Parent == null)
             {
                 ToolStripMenuItem ToolStripMenuItemSelectColumn = new ToolStripMenuItem();
                 ToolStripMenuItemSelectColumn.Name = "SelectColumn";
@@ -347,6 +347,20 @@ namespace CaldeVik
             setSelectedColumns(cdoc.SelectedColumnNames);
             setSelectedNode(m_SelectedTn_O);
             UpdateListView();
+        }
+
+        /// <summary>
+        /// Mono's DataGridView never opens a cell's ContextMenuStrip, so there a right click on a
+        /// column header opens the "Select columns..." menu itself.
+        /// </summary>
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnColumnHeaderMouseClick(e);
+            if (e.Button == MouseButtons.Right && Columns[e.ColumnIndex].HeaderCell.ContextMenuStrip != null
+                && Type.GetType("Mono.Runtime") != null)
+            {
+                Columns[e.ColumnIndex].HeaderCell.ContextMenuStrip.Show(this, PointToClient(MousePosition));
+            }
         }
         public ArrayList getSettings()
         {
