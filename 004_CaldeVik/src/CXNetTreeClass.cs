@@ -359,9 +359,10 @@ public class CXNetTreeClass : TreeView
     private void AddBranch(TreeNode tn)
     {
         tn.Nodes.Clear();
-        // Only children of the root, found by its "XNet" text, are filled with hosts; any other
-        // node is just cleared.
-        if (tn.Parent != null && tn.Parent.Text == "XNet")
+        // Only children of the root, found by its text starting with "XNet", are filled with
+        // hosts; any other node is just cleared. The root's text gains the alert count as soon as
+        // selecting it (RootNodes) refreshes the alert view and the tree.
+        if (tn.Parent != null && tn.Parent.Text.StartsWith("XNet"))
         {
             ArrayList aShotsArray = ((CGroupTreeNode)tn).HostGroup.GetHosts();
 

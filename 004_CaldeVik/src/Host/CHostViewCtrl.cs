@@ -216,6 +216,9 @@ namespace CaldeVik.Host
             // 
             this.mLabelSysNameValue.AutoSize = true;
             this.mLabelSysNameValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            // Mono: measured by TextRenderer, an AutoSize label leaves out its 3D border and then draws
+            // no text in its 15-pixel box; measured as GDI+ text it is sized to fit.
+            this.mLabelSysNameValue.UseCompatibleTextRendering = true;
             this.mLabelSysNameValue.Location = new System.Drawing.Point(140, 27);
             this.mLabelSysNameValue.MinimumSize = new System.Drawing.Size(120, 15);
             this.mLabelSysNameValue.Name = "mLabelSysNameValue";
@@ -236,6 +239,7 @@ namespace CaldeVik.Host
             // 
             this.mLabelCpuUsageValue.AutoSize = true;
             this.mLabelCpuUsageValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.mLabelCpuUsageValue.UseCompatibleTextRendering = true;
             this.mLabelCpuUsageValue.Location = new System.Drawing.Point(140, 52);
             this.mLabelCpuUsageValue.MinimumSize = new System.Drawing.Size(120, 15);
             this.mLabelCpuUsageValue.Name = "mLabelCpuUsageValue";
@@ -256,6 +260,7 @@ namespace CaldeVik.Host
             // 
             this.mLabelPhysicalMemoryValue.AutoSize = true;
             this.mLabelPhysicalMemoryValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.mLabelPhysicalMemoryValue.UseCompatibleTextRendering = true;
             this.mLabelPhysicalMemoryValue.Location = new System.Drawing.Point(140, 79);
             this.mLabelPhysicalMemoryValue.MinimumSize = new System.Drawing.Size(120, 15);
             this.mLabelPhysicalMemoryValue.Name = "mLabelPhysicalMemoryValue";
@@ -276,6 +281,7 @@ namespace CaldeVik.Host
             // 
             this.mLabelSysUpTimeValue.AutoSize = true;
             this.mLabelSysUpTimeValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.mLabelSysUpTimeValue.UseCompatibleTextRendering = true;
             this.mLabelSysUpTimeValue.Location = new System.Drawing.Point(140, 107);
             this.mLabelSysUpTimeValue.MinimumSize = new System.Drawing.Size(120, 15);
             this.mLabelSysUpTimeValue.Name = "mLabelSysUpTimeValue";
@@ -287,6 +293,7 @@ namespace CaldeVik.Host
             // 
             this.mLabelDateTimeValue.AutoSize = true;
             this.mLabelDateTimeValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.mLabelDateTimeValue.UseCompatibleTextRendering = true;
             this.mLabelDateTimeValue.Location = new System.Drawing.Point(140, 135);
             this.mLabelDateTimeValue.MinimumSize = new System.Drawing.Size(120, 15);
             this.mLabelDateTimeValue.Name = "mLabelDateTimeValue";

@@ -540,6 +540,9 @@ namespace CaldeVik.TorbetorXServer
       // 
       this.mLabelStrTypeValue.AutoSize = true;
       this.mLabelStrTypeValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+      // Mono: measured by TextRenderer, an AutoSize label leaves out its 3D border and then draws
+      // no text in its 15-pixel box; measured as GDI+ text it is sized to fit.
+      this.mLabelStrTypeValue.UseCompatibleTextRendering = true;
       this.mLabelStrTypeValue.Location = new System.Drawing.Point(347, 16);
       this.mLabelStrTypeValue.MinimumSize = new System.Drawing.Size(100, 15);
       this.mLabelStrTypeValue.Name = "mLabelStrTypeValue";
@@ -560,6 +563,7 @@ namespace CaldeVik.TorbetorXServer
       // 
       this.mLabelRaidTypeValue.AutoSize = true;
       this.mLabelRaidTypeValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+      this.mLabelRaidTypeValue.UseCompatibleTextRendering = true;
       this.mLabelRaidTypeValue.Location = new System.Drawing.Point(347, 43);
       this.mLabelRaidTypeValue.MinimumSize = new System.Drawing.Size(100, 15);
       this.mLabelRaidTypeValue.Name = "mLabelRaidTypeValue";
@@ -580,6 +584,7 @@ namespace CaldeVik.TorbetorXServer
       // 
       this.m_LabelNomCapValue.AutoSize = true;
       this.m_LabelNomCapValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+      this.m_LabelNomCapValue.UseCompatibleTextRendering = true;
       this.m_LabelNomCapValue.Location = new System.Drawing.Point(121, 45);
       this.m_LabelNomCapValue.MinimumSize = new System.Drawing.Size(100, 15);
       this.m_LabelNomCapValue.Name = "m_LabelNomCapValue";
@@ -601,6 +606,7 @@ namespace CaldeVik.TorbetorXServer
       // 
       this.m_labelRemCapValue.AutoSize = true;
       this.m_labelRemCapValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+      this.m_labelRemCapValue.UseCompatibleTextRendering = true;
       this.m_labelRemCapValue.Location = new System.Drawing.Point(121, 20);
       this.m_labelRemCapValue.MinimumSize = new System.Drawing.Size(100, 15);
       this.m_labelRemCapValue.Name = "m_labelRemCapValue";
@@ -644,7 +650,6 @@ namespace CaldeVik.TorbetorXServer
       this.mGridRaid.Size = new System.Drawing.Size(481, 47);
       this.mGridRaid.TabIndex = 0;
       this.mGridRaid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.mGridRaid_CellContentDoubleClick);
-      this.mGridRaid.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.mGridRaid_CellContentDoubleClick);
       this.mGridRaid.SelectionChanged += new System.EventHandler(this.mGridRaid_SelectionChanged);
       // 
       // mGroupBoxDiskStatus
@@ -672,7 +677,6 @@ namespace CaldeVik.TorbetorXServer
       this.mGridDiskStatus.Size = new System.Drawing.Size(763, 138);
       this.mGridDiskStatus.TabIndex = 0;
       this.mGridDiskStatus.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.mGridDisk_CellContentDoubleClick);
-      this.mGridDiskStatus.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.mGridDisk_CellContentDoubleClick);
       // 
       // mButtonDiskDetails
       // 
