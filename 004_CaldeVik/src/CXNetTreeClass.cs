@@ -1073,7 +1073,7 @@ public class CXNetTreeClass : TreeView
         // shows a message and returns null, which callers treat as abort.
         if (majorVersion == 2 && minorVersion >= 8)
         {
-            return Application.StartupPath + "\\LssConsole\\Version010005";
+            return Path.Combine(Application.StartupPath, "LssConsole", "Version010005");
         }
         else
         {
@@ -1116,7 +1116,7 @@ public class CXNetTreeClass : TreeView
 
                 IPAddress ipAddr = tnHost.Host.GetIpAddress();
 
-                if (ipAddr != IPAddress.None)
+                if (!ipAddr.Equals(IPAddress.None))
                 {
                     IPAddress bestAddress = CUtility.S_getBestLocalIpAddress(ipAddr);
                     // The port the user picks counts from 1, while /p receives it counting from 0.

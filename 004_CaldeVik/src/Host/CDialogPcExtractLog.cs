@@ -46,7 +46,7 @@ namespace CaldeVik.Host
                 Directory.CreateDirectory(m_XNetMgr_O.DownloadedLogsDirectory_s);
             }
             // Example: directory D:\Logs and host srv1 give D:\Logs\LogExtraction_srv1.log.
-            m_LogFileName_s = m_XNetMgr_O.DownloadedLogsDirectory_s+"\\LogExtraction_"+m_HostName_s+".log";
+            m_LogFileName_s = Path.Combine(m_XNetMgr_O.DownloadedLogsDirectory_s, "LogExtraction_"+m_HostName_s+".log");
 
             this.Text += " from "+m_HostName_s;
 
@@ -193,7 +193,7 @@ namespace CaldeVik.Host
             // archive is srv1-3.zip. RunWorkerCompleted reads this name for its message.
             int _Idx_s = 0;
             do{
-                m_ZipFileName_s = _TargetDirectory_s + "\\" +  _Host_s + "-" + ++_Idx_s + ".zip"; ;
+                m_ZipFileName_s = Path.Combine(_TargetDirectory_s, _Host_s + "-" + ++_Idx_s + ".zip");
             }while(File.Exists(m_ZipFileName_s));
 
             // An unreachable host fails before any credential prompt.
@@ -230,10 +230,16 @@ namespace CaldeVik.Host
             _Authentificated_b = auth.Authentify(Destination, S_mUser_s, _PasswdStr);
                 if (!_Authentificated_b)
                 {
-                    CDialogUserPasswd _CDialogPasswd = new CDialogUserPasswd();
-                    // The prompt is prefilled with the last user tried.
-                    _CDialogPasswd.User_s = S_mUser_s;
-                    if (_CDialogPasswd.ShowDialog() != DialogResult.OK)
+                    CDialogUserPasswd _CDialogPasswd = null;
+                    // The prompt is shown by the UI thread, prefilled with the last user tried;
+                    // the worker waits for the answer.
+                    DialogResult _Answer_e = (DialogResult)this.Invoke((Func<DialogResult>)delegate
+                    {
+                        _CDialogPasswd = new CDialogUserPasswd();
+                        _CDialogPasswd.User_s = S_mUser_s;
+                        return _CDialogPasswd.ShowDialog(this);
+                    });
+                    if (_Answer_e != DialogResult.OK)
                     {
                         TOLOGFILE("Authentification Failed with user " + S_mUser_s);
                         return 2;
@@ -251,7 +257,7 @@ namespace CaldeVik.Host
             /****************************/
             // copy <IP>/TORBETORLog
             /****************************/
-            String _DstTorbetorLogDir_s = _TargetDirectory_s + "\\" + _Host_s;
+            String _DstTorbetorLogDir_s = Path.Combine(_TargetDirectory_s, _Host_s);
 
             // Removes a copy left by an earlier run so stale files do not reach the archive.
             if (Directory.Exists(_DstTorbetorLogDir_s))
@@ -267,7 +273,7 @@ namespace CaldeVik.Host
             /****************************/
             // Export alerts and status
             /****************************/
-            String _AlertsDir_s = _TargetDirectory_s + "\\Alerts";
+            String _AlertsDir_s = Path.Combine(_TargetDirectory_s, "Alerts");
             if (Directory.Exists(_AlertsDir_s))
             {
                 Directory.Delete(_AlertsDir_s, true);
@@ -294,7 +300,7 @@ namespace CaldeVik.Host
             _ArrayListHost.Add(_Host_O);
             ArrayList _Alerts_O = m_XNetMgr_O.GetAlerts(_ArrayListHost, CAlert.AlertCriterion_e.AlertCriterion_All);
 
-            using (StreamWriter outputFile = new StreamWriter(_AlertsDir_s + "\\" + "Alerts.txt"))
+            using (StreamWriter outputFile = new StreamWriter(Path.Combine(_AlertsDir_s, "Alerts.txt")))
             {
                 foreach (CAlert _Alert_O in _Alerts_O)
                 {
@@ -307,7 +313,7 @@ namespace CaldeVik.Host
             Hashtable _Htable = _Host_O.StateVariables_O;
             // Written in settings order, skipping names absent from the host's state table.
             ArrayList _Properties = AppSettings.S_GetHostProperties();
-            using (StreamWriter outputFile = new StreamWriter(_AlertsDir_s + "\\" + "Status.txt"))
+            using (StreamWriter outputFile = new StreamWriter(Path.Combine(_AlertsDir_s, "Status.txt")))
             {
                 foreach (String _PropName_s in _Properties)
                 {

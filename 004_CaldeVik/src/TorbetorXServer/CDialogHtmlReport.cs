@@ -194,7 +194,7 @@ namespace CaldeVik.TorbetorXServer
                     do
                     {
                         // Create new file name
-                        mReportFileName_s = mXNetMgr_O.DownloadedLogsDirectory_s + "\\" + FileBase_s+ "-" + (++Index_i) + ".html";
+                        mReportFileName_s = Path.Combine(mXNetMgr_O.DownloadedLogsDirectory_s, FileBase_s + "-" + (++Index_i) + ".html");
 
                     } while (File.Exists(mReportFileName_s));
 
@@ -300,6 +300,9 @@ namespace CaldeVik.TorbetorXServer
             }
 
             // The dialog disposes itself here, so callers must not use it after the run completes.
+            // Closed first: disposing a form still shown modally leaves the other windows disabled
+            // under Mono.
+            Close();
             Dispose();
         }
 

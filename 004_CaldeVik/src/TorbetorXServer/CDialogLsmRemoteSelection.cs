@@ -126,8 +126,14 @@ namespace CaldeVik.TorbetorXServer
 
         private void mBgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A result is always set, even when polling fails; an exception thrown in DoWork would
-            // make reading e.Result throw here instead.
+            // A result is always set, even when polling fails; after an exception thrown in DoWork
+            // there is none, and its message is shown instead.
+            if (e.Error != null)
+            {
+                mLabelStatus.Text = e.Error.Message;
+                UpdateButtons();
+                return;
+            }
             BGWORKER_RESULT result = (BGWORKER_RESULT)e.Result;
             if (result.UpdateSucceded_b)
             {
