@@ -1204,7 +1204,12 @@ public class CXNetTreeClass : TreeView
 
                         try
                         {
-                            System.Diagnostics.Process.Start(url);
+                            // Mono 6 no longer hands a URL to the desktop (mono/mono#19836): elsewhere
+                            // than on Windows it goes to xdg-open.
+                            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                                System.Diagnostics.Process.Start("xdg-open", url);
+                            else
+                                System.Diagnostics.Process.Start(url);
                         }
                         catch (System.ComponentModel.Win32Exception noBrowser)
                         {

@@ -88,11 +88,11 @@ namespace CaldeVik.Host
             // 
             // mTextBoxPassword
             // 
-            this.mTextBoxPassword.Location = new System.Drawing.Point(0, 0);
+            this.mTextBoxPassword.Location = new System.Drawing.Point(83, 37);
             this.mTextBoxPassword.Name = "mTextBoxPassword";
             this.mTextBoxPassword.PasswordChar = '*';
             this.mTextBoxPassword.SecureText = secureString1;
-            this.mTextBoxPassword.Size = new System.Drawing.Size(100, 20);
+            this.mTextBoxPassword.Size = new System.Drawing.Size(117, 20);
             this.mTextBoxPassword.TabIndex = 0;
             // 
             // CDialogUserPasswd
