@@ -1078,7 +1078,7 @@ public class CXNetTreeClass : TreeView
         // shows a message and returns null, which callers treat as abort.
         if (majorVersion == 2 && minorVersion >= 8)
         {
-            return Application.StartupPath + "\\LssConsole\\Version010005";
+            return Path.Combine(Application.StartupPath, "LssConsole", "Version010005");
         }
         else
         {
@@ -1121,7 +1121,7 @@ public class CXNetTreeClass : TreeView
 
                 IPAddress ipAddr = tnHost.Host.GetIpAddress();
 
-                if (ipAddr != IPAddress.None)
+                if (!ipAddr.Equals(IPAddress.None))
                 {
                     IPAddress bestAddress = CUtility.S_getBestLocalIpAddress(ipAddr);
                     // The port the user picks counts from 1, while /p receives it counting from 0.
@@ -1209,7 +1209,12 @@ public class CXNetTreeClass : TreeView
 
                         try
                         {
-                            System.Diagnostics.Process.Start(url);
+                            // Mono 6 no longer hands a URL to the desktop (mono/mono#19836): elsewhere
+                            // than on Windows it goes to xdg-open.
+                            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                                System.Diagnostics.Process.Start("xdg-open", url);
+                            else
+                                System.Diagnostics.Process.Start(url);
                         }
                         catch (System.ComponentModel.Win32Exception noBrowser)
                         {
