@@ -86,6 +86,7 @@ namespace XNetMonitor.Tests.CaldeVik
                 {
                     view.Shown += delegate
                     {
+                        boxes.Clear();   // only those of the menus, not those the window may show at start
                         try
                         {
                             TreeNode group = ((TreeView)view.Controls.Find("m_XNetTreeView", true)[0]).Nodes[0].Nodes[0];
@@ -119,7 +120,7 @@ namespace XNetMonitor.Tests.CaldeVik
                 Assert.Equal(Environment.UserName, promptUser);
                 string[] expected = { "SNMP information successfully extracted for", "Warning, you are about to take entire control over Remote 1.",
                     "The log extraction process may affect", "Logs files successfully extracted for", "Logs files successfully extracted for" };
-                Assert.Equal(expected.Length, boxes.Count);
+                Assert.True(expected.Length == boxes.Count, string.Join(" | ", boxes));
                 for (int i = 0; i < expected.Length; i++)
                     Assert.StartsWith(expected[i], boxes[i]);
             }
