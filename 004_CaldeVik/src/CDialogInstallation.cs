@@ -237,6 +237,15 @@ namespace CaldeVik
             }
         }
 
+        private void CDialogInstallation_FormClosing( object sender, FormClosingEventArgs e )
+        {
+            // The dialog cannot close while the worker runs: it may wait for the user's answer.
+            if( m_bgWorkerInstallation.IsBusy )
+            {
+                e.Cancel = true;
+            }
+        }
+
         private void m_buttonCancel_Click( object sender, EventArgs e )
         {
             // This only requests cancellation. The installer must check the BackgroundWorker it is
@@ -281,8 +290,9 @@ namespace CaldeVik
 
         private void updateButtons()
         {
-            // While the worker runs, only Cancel is available. Closing the dialog or starting a
-            // second run is not possible, since RunWorkerAsync would throw on a busy worker.
+            // While the worker runs, only Cancel is available. Closing the dialog (FormClosing
+            // refuses it) or starting a second run is not possible, since RunWorkerAsync would
+            // throw on a busy worker.
             if( m_bgWorkerInstallation.IsBusy )
             {
                 m_buttonCloseDialog.Enabled = false;
@@ -676,6 +686,7 @@ namespace CaldeVik
             this.MinimumSize = new System.Drawing.Size(695, 414);
             this.Name = "CDialogInstallation";
             this.Text = "Installation";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CDialogInstallation_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -36,7 +36,7 @@ namespace CustomMessageBox
             | System.Windows.Forms.AnchorStyles.Right)));
             this.mLabelText.Location = new System.Drawing.Point(56, 12);
             this.mLabelText.Name = "mLabelText";
-            this.mLabelText.Size = new System.Drawing.Size(316, 70);
+            this.mLabelText.Size = new System.Drawing.Size(316, 96);
             this.mLabelText.TabIndex = 1;
             // 
             // mFlowLayoutPanelButtons
@@ -52,7 +52,7 @@ namespace CustomMessageBox
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(384, 131);
+            this.ClientSize = new System.Drawing.Size(384, 157);
             this.Controls.Add(this.mLabelText);
             this.Controls.Add(this.mPictureBoxIcon);
             this.Controls.Add(this.mFlowLayoutPanelButtons);

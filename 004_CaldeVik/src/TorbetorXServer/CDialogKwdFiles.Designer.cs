@@ -152,6 +152,7 @@ namespace CaldeVik.TorbetorXServer
             this.MinimumSize = new System.Drawing.Size(694, 432);
             this.Name = "CDialogKwdFiles";
             this.Text = "Keywords";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CDialogKwdFiles_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -202,6 +202,40 @@ namespace CaldeVik.TorbetorXServer
                 // Add progress UI
                 addLine(ServerInfo_s);
             }
+
+            // A failed step waits in the installer for the user's answer: each answer sets
+            // exactly one event (as in CDialogInstallation), closing the box counts as Abort
+            if (Progress_o.ProgressStatus_e != ProgressStatus.OK)
+            {
+                DialogResult Result_e = MessageBox.Show(Progress_o.pStatus_c, Progress_o.pServerName_c, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Warning);
+                if (Result_e == DialogResult.Retry)
+                {
+                    m_RetryEvent.Set();
+                }
+                else if (Result_e == DialogResult.Ignore)
+                {
+                    m_SkipEvent.Set();
+                }
+                else
+                {
+                    m_AbortEvent.Set();
+                }
+            }
+        }
+
+        //==========================================================================================
+        // CDialogKwdFiles_FormClosing
+        //
+        // Description: The dialog cannot close while the worker runs (it may wait for an answer)
+        //
+        // Parameters: C# event notification variable
+        //
+        private void CDialogKwdFiles_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (mWorker.IsBusy)
+            {
+                e.Cancel = true;
+            }
         }
 
         //==========================================================================================

@@ -77,15 +77,18 @@ namespace CaldeVik.TorbetorXServer
             // and -2.log exist, the log goes to -3.log.
             for (Int32 n = 0; ; n++)
             {
-                _logFileName = Repository.InstallationLogsDirectory + @"\RemoveInstalledVersion-" + (n + 1) + ".log";
+                _logFileName = System.IO.Path.Combine(Repository.InstallationLogsDirectory, "RemoveInstalledVersion-" + (n + 1) + ".log");
                 if (!System.IO.File.Exists(_logFileName))
                 {
                     break;
                 }
             }
 
-            // Generate grid rows
-            mDataGridViewVersions.Rows.Add(_servers.Count);
+            // Generate grid rows (Rows.Add throws for a count of 0: none without servers)
+            if (_servers.Count > 0)
+            {
+                mDataGridViewVersions.Rows.Add(_servers.Count);
+            }
             for (int i = 0; i < _servers.Count; i++)
             {
                 // Rows follow the dictionary's enumeration order. Later code finds a row's server
@@ -307,7 +310,12 @@ namespace CaldeVik.TorbetorXServer
             mToolStripProgressBar.Value = 0;
 
             // The warning appears only after a Remove run in which at least one removal failed.
-            if ((int)e.Result > 0)
+            // A worker that threw has no Result: its error is shown instead.
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            else if ((int)e.Result > 0)
             {
                 MessageBox.Show("Some versions have not been successfully removed. Remove these versions via the Maintenance\\Versions menu on the server.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }

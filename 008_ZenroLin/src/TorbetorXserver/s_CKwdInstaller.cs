@@ -215,8 +215,10 @@ namespace ZenroLin.TorbetorXserver
                             }
                         }// end linux
 
-                        // FTP "STOR" of KWD-file
+                        // FTP "STOR" of KWD-file (after an earlier error report the status is OK again:
+                        // the dialog asks the user about every report that is not OK)
                         InstallProgress_X.pStatus_c = "uploading keyword file...";
+                        InstallProgress_X.ProgressStatus_e = ProgressStatus.OK;
                         InstallProgress_X.Progress_b = false;
                         ReportProgress(progress_nbr_i, InstallProgress_X);
 
