@@ -63,8 +63,7 @@ namespace XNetMonitor.Tests.CaldeVik
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibs/SNMPv2-MIB.mib"), Path.Combine(Repository.MibsDirectory, "SNMPv2-MIB.mib"), true);
             // The v2 XT's trap targets full of other addresses: this machine cannot be added
             XtTrapTargets(Enumerable.Range(1, 10).Select(n => "10.0.0." + n).ToArray());
-            // As Program.Main starts the window
-            Application.EnableVisualStyles();
+            // Text drawn as Program.Main sets it (set back for the other tests at the end)
             Application.SetCompatibleTextRenderingDefault(false);
             IHostMgr mgr = CHostMgrProvider.GetInstance();
             mgr.SetNetConfigFileName(netConfig);
@@ -121,7 +120,8 @@ namespace XNetMonitor.Tests.CaldeVik
                     () =>
                     {
                         TreeNode group = tree.Nodes[0].Nodes[0];
-                        seen["tree"] = group.Text.Split(' ')[0] + ": " + string.Join(", ", group.Nodes.Cast<TreeNode>().Select(n => n.Text.Split(' ')[0]));
+                        // Names without their count of alerts not acknowledged
+                        seen["tree"] = group.Text.Split('(')[0].Trim() + ": " + string.Join(", ", group.Nodes.Cast<TreeNode>().Select(n => n.Text.Split('(')[0].Trim()));
                         seen["grid"] = string.Join(", ", sw.XNetGridView.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
                         seen["alerts"] = F<DataGridView>(view, "mGridViewAlerts").Rows.Count > 0 ? "some" : "none";
                         seen["capacity"] = F<Label>(view, "m_labelUsedCapacityValue").Text + " / " + F<Label>(view, "m_labelRemCapacityValue").Text;
@@ -159,11 +159,13 @@ namespace XNetMonitor.Tests.CaldeVik
                     () => { ListView modules = F<ListView>(sw, "mListViewModules"); seen["modules"] = modules.Items[0].Text; modules.Items[0].Selected = true; return true; },
                     () => { mib.SelectedNode = Node(mib.Nodes, "sysName(5)"); return true; },
                     () => { mibAction("mToolStripMenuItemGet"); return true; },
+                    () => results.Rows.Count == 1,
                     () => { seen["get"] = results.Rows[0].Cells[0].Value + " = " + results.Rows[0].Cells[1].Value; mib.SelectedNode = Node(mib.Nodes, "sysORDescr(3)"); return true; },
                     () => { mibAction("mToolStripMenuItemGet"); return true; },
                     () => results.Rows.Count == 1 && (string)results.Rows[0].Cells[0].Value == "sysORDescr.2",
                     () => { seen["column"] = results.Rows[0].Cells[1].Value.ToString(); mib.SelectedNode = Node(mib.Nodes, "system(1)"); return true; },
                     () => { mibAction("mToolStripMenuItemWalk"); return true; },
+                    () => results.Rows.Count > 1,
                     () => { seen["walk"] = string.Join(" ", results.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)); return true; },
                     // Closing the window while polling: the waiting dialog, then the exit once the worker has ended
                     () => { post(view.Close); return true; },
@@ -206,6 +208,7 @@ namespace XNetMonitor.Tests.CaldeVik
                 view.Shown += delegate { timer.Start(); };
                 Application.Run(view);
             }
+            Application.SetCompatibleTextRenderingDefault(true);
             if (port162 != null) port162.Close();
             XtTrapTargets("127.0.0.99");   // as the stand-in starts
             mgr.Reset();
@@ -213,7 +216,7 @@ namespace XNetMonitor.Tests.CaldeVik
 
             Assert.False(seen.ContainsKey("error"), seen.ContainsKey("error") ? seen["error"] : "");
             Assert.Equal(new[] { "Warning", "Server Configuration" }, boxes.Take(2));
-            Assert.Equal("Localhost: XNetTestPC, Studio, XNET-OLD", seen["tree"]);
+            Assert.Equal("Localhost: XNetTestPC, Studio 4, XNET-OLD", seen["tree"]);
             Assert.Equal("Localhost, XNetTestPC, Studio 4, XNET-OLD", seen["grid"]);
             Assert.Equal("some", seen["alerts"]);
             Assert.Equal("05:00:00 / 10:00:00", seen["capacity"]);
