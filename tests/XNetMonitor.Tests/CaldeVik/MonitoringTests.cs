@@ -72,7 +72,8 @@ namespace XNetMonitor.Tests.CaldeVik
 
             var boxes = new List<string>();
             var seen = new Dictionary<string, string>();
-            int raidDetails = 0, step = 0;
+            int step = 0;
+            var details = new List<string>();
             bool busy = false, doubleClicked = false, closingShown = false;
             UdpClient port162 = null;
             TreeNode root = null;
@@ -143,12 +144,12 @@ namespace XNetMonitor.Tests.CaldeVik
                     {
                         seen["xt"] = shown(hostView("mTabPageTorbetorMachine"), "mLabelSysNameValue") + ", " + F<DataGridView>(sw, "mGridViewPrdts").Rows[0].Cells[0].Value
                             + ", " + shown(sw, "m_LabelNomCapValue");
-                        // A double-click on a cell's content raises both events (as on Windows)
-                        DataGridView raid = F<DataGridView>(sw, "mGridRaid");
+                        // A double-click on a cell's content raises both events (as on Windows), on a RAID then on a disk
                         post(() =>
                         {
-                            foreach (string e in new[] { "OnCellDoubleClick", "OnCellContentDoubleClick" })
-                                typeof(DataGridView).GetMethod(e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(raid, new object[] { new DataGridViewCellEventArgs(0, 0) });
+                            foreach (string grid in new[] { "mGridRaid", "mGridDiskStatus" })
+                                foreach (string e in new[] { "OnCellDoubleClick", "OnCellContentDoubleClick" })
+                                    typeof(DataGridView).GetMethod(e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F<DataGridView>(sw, grid), new object[] { new DataGridViewCellEventArgs(0, 0) });
                             doubleClicked = true;
                         });
                         return true;
@@ -179,7 +180,7 @@ namespace XNetMonitor.Tests.CaldeVik
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                     {
                         if (form.GetType().Name == "MessageBoxForm") { boxes.Add(form.Text); form.Close(); }
-                        else if (form is CDialogRaidDetails && form.Visible) { raidDetails++; form.Close(); }
+                        else if ((form is CDialogRaidDetails || form is CDialogDiskDetails) && form.Visible) { details.Add(form.GetType().Name); form.Close(); }
                         else if (form is CDialogGetIndex && form.Visible) { F<NumericUpDown>(form, "mNumericIndex").Value = 2; F<Button>(form, "mButtonOk").PerformClick(); }
                         else if (form.GetType().Name == "DialogForm")
                         {
@@ -223,7 +224,7 @@ namespace XNetMonitor.Tests.CaldeVik
             Assert.Equal("33 67", seen["pie"]);
             Assert.Equal("XNetTestPC, snmpd Running", seen["pc"]);
             Assert.Equal("Studio 4, SrvXT6U, 10:00:00", seen["xt"]);
-            Assert.Equal(1, raidDetails);
+            Assert.Equal(new[] { "CDialogRaidDetails", "CDialogDiskDetails" }, details);
             Assert.Equal("SNMPv2-MIB", seen["modules"]);
             Assert.Equal("sysName.0 = XT-STANDIN-V2", seen["get"]);
             Assert.Equal("Product MIB", seen["column"]);
