@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using CaldeVik;
 using CaldeVik.Host;
@@ -19,6 +20,14 @@ namespace XNetMonitor.Tests.CaldeVik
     // 7zG.exe and LinXDevice.exe are found on PATH (stubs/winprogs, set by tests/run). Boxes are answered Yes/OK.
     public class HostMenuTests
     {
+        sealed class PostTo : SynchronizationContext
+        {
+            readonly Control mControl_O;
+            public PostTo(Control _Control_O) { mControl_O = _Control_O; }
+            public override void Post(SendOrPostCallback d, object state) { mControl_O.BeginInvoke(d, state); }
+            public override void Send(SendOrPostCallback d, object state) { mControl_O.Invoke(d, state); }
+        }
+
         [Fact]
         public void HostMenus_XtReportLogsAndLsmRemote_PcLogsThroughThePasswordPrompt()
         {
@@ -35,7 +44,7 @@ namespace XNetMonitor.Tests.CaldeVik
             var handled = new HashSet<Form>();
             string ports = null, promptUser = null;
             bool promptOnUiThread = false;
-            var timer = new Timer { Interval = 200 };
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
@@ -86,6 +95,9 @@ namespace XNetMonitor.Tests.CaldeVik
                 {
                     view.Shown += delegate
                     {
+                        // The dialogs' workers report through the thread's SynchronizationContext; Mono's WinForms one posts through
+                        // a control of the first thread that used it, maybe another test's, ended: post through the window instead
+                        SynchronizationContext.SetSynchronizationContext(new PostTo(view));
                         boxes.Clear();   // only those of the menus, not those the window may show at start
                         try
                         {
@@ -97,8 +109,10 @@ namespace XNetMonitor.Tests.CaldeVik
                             click(group.Nodes[1], "ExtractLogs");
                             var wait = Stopwatch.StartNew();
                             while ((CDialogExtractLogs.IsBusy_b || CDialogPcExtractLog.IsBusy_b) && wait.Elapsed.TotalSeconds < 90)
+                            {
                                 Application.DoEvents();
-                            Application.DoEvents();
+                                Thread.Sleep(20);
+                            }
                         }
                         catch (Exception e)
                         {
