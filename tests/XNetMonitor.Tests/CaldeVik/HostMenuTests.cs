@@ -95,8 +95,9 @@ namespace XNetMonitor.Tests.CaldeVik
                 {
                     view.Shown += delegate
                     {
-                        // The dialogs' workers report through the thread's SynchronizationContext; Mono's WinForms one posts through
-                        // a control of the first thread that used it, maybe another test's, ended: post through the window instead
+                        // The dialogs' workers report through the thread's SynchronizationContext. Mono's WinForms one posts through a
+                        // control of the first thread that used it (maybe another test's, ended): post through the window instead.
+                        WindowsFormsSynchronizationContext.AutoInstall = false;
                         SynchronizationContext.SetSynchronizationContext(new PostTo(view));
                         boxes.Clear();   // only those of the menus, not those the window may show at start
                         try
@@ -140,6 +141,7 @@ namespace XNetMonitor.Tests.CaldeVik
             }
             finally
             {
+                WindowsFormsSynchronizationContext.AutoInstall = true;
                 mgr.SetSettings(oldLogs, AppSettings.Key_DownloadedLogDirectorySettings_s);
                 mgr.SetSettings(false, AppSettings.Key_LsmRemoteEnabled_s);
                 if (Directory.Exists(share)) Directory.Delete(share, true);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using CaldeVik;
 using CaldeVik.TorbetorXServer;
@@ -38,16 +39,19 @@ namespace XNetMonitor.Tests.CaldeVik
         }
 
         // A network configuration of XT servers in one group, loaded as File > Open loads it; the manager is
-        // reset afterwards (the other tests expect it empty).
+        // reset afterwards (the other tests expect it empty). The workers' events come back to this thread,
+        // as to the program's UI thread under Application.Run.
         static void WithServers(Action run, params string[] addresses)
         {
+            SynchronizationContext before = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             string netConfig = Path.Combine(Path.GetTempPath(), "ToolsTests.xml");
             File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>Tools</GroupName><HostList>"
                 + string.Concat(addresses.Select(a => "<XT><IPAddress>" + a + "</IPAddress></XT>")) + "</HostList></Group></NetworkConfiguration></Settings>");
             Mgr.SetNetConfigFileName(netConfig);
             Assert.True(Mgr.LoadSettings());
             try { run(); }
-            finally { Mgr.Reset(); File.Delete(netConfig); }
+            finally { Mgr.Reset(); File.Delete(netConfig); SynchronizationContext.SetSynchronizationContext(before); }
         }
 
         // Shows the dialog and plays the user from a timer: each step runs once the dialog is idle; a box or
@@ -59,7 +63,7 @@ namespace XNetMonitor.Tests.CaldeVik
             Form answered = null;
             Exception error = null;
             DateTime end = DateTime.Now.AddMinutes(4);
-            Timer timer = new Timer { Interval = 250 };
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 250 };
             Action<Action> guarded = a =>
             {
                 try { a(); }
@@ -282,8 +286,8 @@ namespace XNetMonitor.Tests.CaldeVik
         [Fact]
         public void Discover_AddsTheServersThatAnswerToTheGroup()
         {
-            string[] found = null;
-            try
+            string[] found = null, added = null;
+            WithServers(() =>
             {
                 using (CDialogAutoDiscovery dialog = new CDialogAutoDiscovery(Mgr))
                 {
@@ -297,14 +301,10 @@ namespace XNetMonitor.Tests.CaldeVik
                         },
                         () => found = Find<ListBox>(dialog, "mListBoxHosts").Items.Cast<string>().ToArray());
                 }
-                Assert.Equal(new[] { "127.0.0.2", "127.0.0.3", "127.0.0.4" },
-                    Mgr.GetGroup("Discovered hosts").GetHosts().Cast<IHost>().Select(h => h.hostNameOrIpAddress));
-            }
-            finally
-            {
-                Mgr.Reset();
-            }
+                added = Mgr.GetGroup("Discovered hosts").GetHosts().Cast<IHost>().Select(h => h.hostNameOrIpAddress).ToArray();
+            });
             Assert.Equal(new[] { "127.0.0.2: server", "127.0.0.3: server", "127.0.0.4: server" }, found);
+            Assert.Equal(new[] { "127.0.0.2", "127.0.0.3", "127.0.0.4" }, added);
         }
     }
 }
