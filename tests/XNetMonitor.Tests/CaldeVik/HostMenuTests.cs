@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using CaldeVik;
 using CaldeVik.Host;
@@ -19,11 +20,21 @@ namespace XNetMonitor.Tests.CaldeVik
     // 7zG.exe and LinXDevice.exe are found on PATH (stubs/winprogs, set by tests/run). Boxes are answered Yes/OK.
     public class HostMenuTests
     {
+        sealed class PostTo : SynchronizationContext
+        {
+            readonly Control mControl_O;
+            public PostTo(Control _Control_O) { mControl_O = _Control_O; }
+            public override void Post(SendOrPostCallback d, object state) { mControl_O.BeginInvoke(d, new[] { state }); }
+            public override void Send(SendOrPostCallback d, object state) { mControl_O.Invoke(d, new[] { state }); }
+        }
+
         [Fact]
         public void HostMenus_XtReportLogsAndLsmRemote_PcLogsThroughThePasswordPrompt()
         {
             string pc = "127.0.1." + (Process.GetCurrentProcess().Id % 250 + 1), share = "/" + pc;
             string logs = Path.Combine(Path.GetTempPath(), "HostMenuTests-" + pc), netConfig = logs + ".xml";
+            Action clean = () => { foreach (string d in new[] { share, logs }) if (Directory.Exists(d)) Directory.Delete(d, true); };
+            clean();   // what a killed run may have left
             File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>HostMenuTests</GroupName><HostList>"
                 + "<XT><IPAddress>127.0.0.2</IPAddress></XT><PC><IPAddress>" + pc + "</IPAddress></PC></HostList></Group></NetworkConfiguration></Settings>");
             IHostMgr mgr = CHostMgrProvider.GetInstance();
@@ -35,7 +46,7 @@ namespace XNetMonitor.Tests.CaldeVik
             var handled = new HashSet<Form>();
             string ports = null, promptUser = null;
             bool promptOnUiThread = false;
-            var timer = new Timer { Interval = 200 };
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
@@ -86,6 +97,10 @@ namespace XNetMonitor.Tests.CaldeVik
                 {
                     view.Shown += delegate
                     {
+                        // The dialogs' workers report through the thread's SynchronizationContext. Mono's WinForms one posts through a
+                        // control of the first thread that used it (maybe another test's, ended): post through the window instead.
+                        WindowsFormsSynchronizationContext.AutoInstall = false;
+                        SynchronizationContext.SetSynchronizationContext(new PostTo(view));
                         boxes.Clear();   // only those of the menus, not those the window may show at start
                         try
                         {
@@ -97,8 +112,10 @@ namespace XNetMonitor.Tests.CaldeVik
                             click(group.Nodes[1], "ExtractLogs");
                             var wait = Stopwatch.StartNew();
                             while ((CDialogExtractLogs.IsBusy_b || CDialogPcExtractLog.IsBusy_b) && wait.Elapsed.TotalSeconds < 90)
+                            {
                                 Application.DoEvents();
-                            Application.DoEvents();
+                                Thread.Sleep(20);
+                            }
                         }
                         catch (Exception e)
                         {
@@ -126,10 +143,10 @@ namespace XNetMonitor.Tests.CaldeVik
             }
             finally
             {
+                WindowsFormsSynchronizationContext.AutoInstall = true;
                 mgr.SetSettings(oldLogs, AppSettings.Key_DownloadedLogDirectorySettings_s);
                 mgr.SetSettings(false, AppSettings.Key_LsmRemoteEnabled_s);
-                if (Directory.Exists(share)) Directory.Delete(share, true);
-                if (Directory.Exists(logs)) Directory.Delete(logs, true);
+                clean();
                 File.Delete(netConfig);
             }
         }
