@@ -91,6 +91,7 @@ namespace XNetMonitor.Tests.CaldeVik
             };
             timer.Start();
             Exception error = null;
+            SynchronizationContext context = SynchronizationContext.Current;
             try
             {
                 using (CMainView view = new CMainView())
@@ -144,6 +145,7 @@ namespace XNetMonitor.Tests.CaldeVik
             finally
             {
                 WindowsFormsSynchronizationContext.AutoInstall = true;
+                SynchronizationContext.SetSynchronizationContext(context);
                 mgr.SetSettings(oldLogs, AppSettings.Key_DownloadedLogDirectorySettings_s);
                 mgr.SetSettings(false, AppSettings.Key_LsmRemoteEnabled_s);
                 clean();
