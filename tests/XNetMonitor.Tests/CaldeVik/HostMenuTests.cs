@@ -24,8 +24,8 @@ namespace XNetMonitor.Tests.CaldeVik
         {
             readonly Control mControl_O;
             public PostTo(Control _Control_O) { mControl_O = _Control_O; }
-            public override void Post(SendOrPostCallback d, object state) { mControl_O.BeginInvoke(d, state); }
-            public override void Send(SendOrPostCallback d, object state) { mControl_O.Invoke(d, state); }
+            public override void Post(SendOrPostCallback d, object state) { mControl_O.BeginInvoke(d, new[] { state }); }
+            public override void Send(SendOrPostCallback d, object state) { mControl_O.Invoke(d, new[] { state }); }
         }
 
         [Fact]
@@ -33,6 +33,8 @@ namespace XNetMonitor.Tests.CaldeVik
         {
             string pc = "127.0.1." + (Process.GetCurrentProcess().Id % 250 + 1), share = "/" + pc;
             string logs = Path.Combine(Path.GetTempPath(), "HostMenuTests-" + pc), netConfig = logs + ".xml";
+            Action clean = () => { foreach (string d in new[] { share, logs }) if (Directory.Exists(d)) Directory.Delete(d, true); };
+            clean();   // what a killed run may have left
             File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>HostMenuTests</GroupName><HostList>"
                 + "<XT><IPAddress>127.0.0.2</IPAddress></XT><PC><IPAddress>" + pc + "</IPAddress></PC></HostList></Group></NetworkConfiguration></Settings>");
             IHostMgr mgr = CHostMgrProvider.GetInstance();
@@ -89,6 +91,7 @@ namespace XNetMonitor.Tests.CaldeVik
             };
             timer.Start();
             Exception error = null;
+            SynchronizationContext context = SynchronizationContext.Current;
             try
             {
                 using (CMainView view = new CMainView())
@@ -142,10 +145,10 @@ namespace XNetMonitor.Tests.CaldeVik
             finally
             {
                 WindowsFormsSynchronizationContext.AutoInstall = true;
+                SynchronizationContext.SetSynchronizationContext(context);
                 mgr.SetSettings(oldLogs, AppSettings.Key_DownloadedLogDirectorySettings_s);
                 mgr.SetSettings(false, AppSettings.Key_LsmRemoteEnabled_s);
-                if (Directory.Exists(share)) Directory.Delete(share, true);
-                if (Directory.Exists(logs)) Directory.Delete(logs, true);
+                clean();
                 File.Delete(netConfig);
             }
         }
