@@ -20,14 +20,6 @@ namespace XNetMonitor.Tests.CaldeVik
     // 7zG.exe and LinXDevice.exe are found on PATH (stubs/winprogs, set by tests/run). Boxes are answered Yes/OK.
     public class HostMenuTests
     {
-        sealed class PostTo : SynchronizationContext
-        {
-            readonly Control mControl_O;
-            public PostTo(Control _Control_O) { mControl_O = _Control_O; }
-            public override void Post(SendOrPostCallback d, object state) { mControl_O.BeginInvoke(d, new[] { state }); }
-            public override void Send(SendOrPostCallback d, object state) { mControl_O.Invoke(d, new[] { state }); }
-        }
-
         [Fact]
         public void HostMenus_XtReportLogsAndLsmRemote_PcLogsThroughThePasswordPrompt()
         {
@@ -91,17 +83,13 @@ namespace XNetMonitor.Tests.CaldeVik
             };
             timer.Start();
             Exception error = null;
-            SynchronizationContext context = SynchronizationContext.Current;
+            ThisThreadContext context = new ThisThreadContext();
             try
             {
                 using (CMainView view = new CMainView())
                 {
                     view.Shown += delegate
                     {
-                        // The dialogs' workers report through the thread's SynchronizationContext. Mono's WinForms one posts through a
-                        // control of the first thread that used it (maybe another test's, ended): post through the window instead.
-                        WindowsFormsSynchronizationContext.AutoInstall = false;
-                        SynchronizationContext.SetSynchronizationContext(new PostTo(view));
                         boxes.Clear();   // only those of the menus, not those the window may show at start
                         try
                         {
@@ -144,8 +132,7 @@ namespace XNetMonitor.Tests.CaldeVik
             }
             finally
             {
-                WindowsFormsSynchronizationContext.AutoInstall = true;
-                SynchronizationContext.SetSynchronizationContext(context);
+                context.Dispose();
                 mgr.SetSettings(oldLogs, AppSettings.Key_DownloadedLogDirectorySettings_s);
                 mgr.SetSettings(false, AppSettings.Key_LsmRemoteEnabled_s);
                 clean();

@@ -43,15 +43,14 @@ namespace XNetMonitor.Tests.CaldeVik
         // as to the program's UI thread under Application.Run.
         static void WithServers(Action run, params string[] addresses)
         {
-            SynchronizationContext before = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            ThisThreadContext context = new ThisThreadContext();
             string netConfig = Path.Combine(Path.GetTempPath(), "ToolsTests.xml");
             File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>Tools</GroupName><HostList>"
                 + string.Concat(addresses.Select(a => "<XT><IPAddress>" + a + "</IPAddress></XT>")) + "</HostList></Group></NetworkConfiguration></Settings>");
             Mgr.SetNetConfigFileName(netConfig);
             Assert.True(Mgr.LoadSettings());
             try { run(); }
-            finally { Mgr.Reset(); File.Delete(netConfig); SynchronizationContext.SetSynchronizationContext(before); }
+            finally { Mgr.Reset(); File.Delete(netConfig); context.Dispose(); }
         }
 
         // Shows the dialog and plays the user from a timer: each step runs once the dialog is idle; a box or
