@@ -990,7 +990,8 @@ public class CXNetTreeClass : TreeView
 
             if (tnHost.Host.HostType_e == HostType.Server)
             {
-                Process[] localProcesses = Process.GetProcesses();
+                // Under Mono, the name of a process of the whole list that has exited meanwhile cannot be read
+                Process[] localProcesses = Process.GetProcessesByName("LinXConsole");
                 uint iProcessWindows = 0;
 
                 // Running LinXConsole processes are counted to allow at most five remote sessions.

@@ -15,8 +15,9 @@ namespace CaldeVik
             Application.SetCompatibleTextRenderingDefault(false);
 
             // Single-instance check by process name; a copy run under a different executable name
-            // is not detected.
-            var processArray = System.Diagnostics.Process.GetProcesses();
+            // is not detected. Listed by name: under Mono, the name of a process of the whole list that has
+            // exited meanwhile cannot be read.
+            var processArray = System.Diagnostics.Process.GetProcessesByName("XNet Monitor");
             var otherInstanceRunning = false;
             foreach (var process in processArray)
             {

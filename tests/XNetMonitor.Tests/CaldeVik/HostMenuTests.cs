@@ -139,5 +139,105 @@ namespace XNetMonitor.Tests.CaldeVik
                 File.Delete(netConfig);
             }
         }
+            // XT Reboot, Explore, Remote Desktop and Web configuration, PC Remote Desktop and Refresh SNMP Information (snmpd on
+        // 127.0.0.1). The programs the menus start (LinXConsole.exe, explorer.exe, mstsc, xdg-open) are recorders in the
+        // current folder, where Mono looks first: each writes its name, folder and arguments. Boxes are answered Yes/OK.
+        [Fact]
+        public void HostMenus_XtRebootExploreRemoteDesktopWebConfiguration_PcRemoteDesktopAndRefresh()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "HostMenuPrograms"), started = Path.Combine(dir, "started.txt"), netConfig = dir + ".xml";
+            Directory.CreateDirectory(dir);
+            File.Delete(started);
+            foreach (string program in new[] { "LinXConsole.exe", "explorer.exe", "mstsc", "xdg-open" })
+            {
+                File.WriteAllText(Path.Combine(dir, program), "#!/bin/sh\necho \"${0##*/} ${PWD##*/} $*\" >> " + started + "\n");
+                Process.Start("chmod", "+x " + Path.Combine(dir, program)).WaitForExit();
+            }
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>HostMenuTests</GroupName><HostList>"
+                + "<XT><IPAddress>127.0.0.2</IPAddress></XT><PC><IPAddress>127.0.0.1</IPAddress></PC></HostList></Group></NetworkConfiguration></Settings>");
+            // The consoles start in the folder next to the program, as installed (here the test runner's)
+            string lss = Path.Combine(Application.StartupPath, "LssConsole", "Version010005");
+            bool made = !Directory.Exists(lss);
+            Directory.CreateDirectory(lss);
+            IHostMgr mgr = CHostMgrProvider.GetInstance();
+            mgr.SetNetConfigFileName(netConfig);
+            mgr.SetSettings(true, AppSettings.Key_XTRebootEnabled_s);
+            mgr.SetSettings(true, AppSettings.Key_ServerExplorerEnabled_s);
+            var boxes = new List<string>();
+            string stateAfterReboot = null, pcBefore = null, pcAfter = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.DialogResult == DialogResult.None).ToList())
+                {
+                    Func<string, object> field = name => f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    boxes.Add((string)field("msgbox_text"));
+                    f.DialogResult = (MessageBoxButtons)field("msgbox_buttons") == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
+                }
+            };
+            timer.Start();
+            Exception error = null;
+            ThisThreadContext context = new ThisThreadContext();
+            try
+            {
+                using (CMainView view = new CMainView())
+                {
+                    view.Shown += delegate
+                    {
+                        boxes.Clear();
+                        try
+                        {
+                            TreeNode group = ((TreeView)view.Controls.Find("m_XNetTreeView", true)[0]).Nodes[0].Nodes[0];
+                            Action<TreeNode, string> click = (node, item) => node.ContextMenuStrip.Items[item].PerformClick();
+                            click(group.Nodes[0], "RebootServer");
+                            var get = Process.Start(new ProcessStartInfo("snmpget", "-v2c -c public -Oqv 127.0.0.2 1.3.6.1.4.1.5353.2.2.1.1.1.6.1") { UseShellExecute = false, RedirectStandardOutput = true });
+                            stateAfterReboot = get.StandardOutput.ReadToEnd().Trim();
+                            foreach (string item in new[] { "Explore", "RemoteDesktop", "WebCfg" })
+                                click(group.Nodes[0], item);
+                            click(group.Nodes[1], "RemoteDesktop");
+                            pcBefore = group.Nodes[1].Text;
+                            click(group.Nodes[1], "Refresh");
+                            pcAfter = group.Nodes[1].Text;
+                            var wait = Stopwatch.StartNew();
+                            while ((!File.Exists(started) || File.ReadAllLines(started).Length < 4) && wait.Elapsed.TotalSeconds < 20)
+                                Thread.Sleep(100);
+                        }
+                        catch (Exception e)
+                        {
+                            error = e;
+                        }
+                        mgr.Reset();
+                        view.BeginInvoke((MethodInvoker)view.Dispose);   // no save prompt
+                    };
+                    Application.Run(view);
+                }
+                timer.Dispose();
+                Assert.Null(error);
+                Assert.Equal("7", stateAfterReboot);   // the stand-in's X-server is resetting
+                string[] expected = { "Are you sure you want to reboot server 127.0.0.2?", "This operation will allow you to take control",
+                    "Warning, you are about to be able to change the configuration" };
+                Assert.True(expected.Length == boxes.Count, string.Join(" | ", boxes));
+                for (int i = 0; i < expected.Length; i++)
+                    Assert.StartsWith(expected[i], boxes[i]);
+                Assert.Equal(new[] { "LinXConsole.exe Version010005 /r=250 /l=127.0.0.1 /x=127.0.0.2",
+                    "explorer.exe " + Path.GetFileName(Application.StartupPath) + " ftp://torbetorData:PASSWORD_PLACEHOLDER@127.0.0.2/",
+                    "mstsc HostMenuPrograms /v:127.0.0.1", "xdg-open HostMenuPrograms http://127.0.0.2/cfgweb/" },
+                    File.ReadAllLines(started).OrderBy(l => l, StringComparer.Ordinal));
+                Assert.Equal("127.0.0.1", pcBefore);
+                Assert.StartsWith("XNetTestPC", pcAfter);   // the PC's name, polled by the refresh
+            }
+            finally
+            {
+                context.Dispose();
+                mgr.SetSettings(false, AppSettings.Key_XTRebootEnabled_s);
+                mgr.SetSettings(false, AppSettings.Key_ServerExplorerEnabled_s);
+                if (made) Directory.Delete(Path.GetDirectoryName(lss), true);
+                Environment.CurrentDirectory = current;
+                Directory.Delete(dir, true);
+                File.Delete(netConfig);
+            }
+        }
     }
 }
