@@ -156,7 +156,8 @@ namespace XNetMonitor.Tests.CaldeVik
             string current = Environment.CurrentDirectory;
             Environment.CurrentDirectory = dir;
             File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>HostMenuTests</GroupName><HostList>"
-                + "<XT><IPAddress>127.0.0.2</IPAddress></XT><PC><IPAddress>127.0.0.1</IPAddress></PC></HostList></Group></NetworkConfiguration></Settings>");
+                + "<XT><IPAddress>127.0.0.2</IPAddress></XT><PC><IPAddress>127.0.0.1</IPAddress></PC>"
+                + "<XT><IPAddress>127.0.0.4</IPAddress></XT></HostList></Group></NetworkConfiguration></Settings>");   // agent 2.5: neither console nor web page
             // The consoles start in the folder next to the program, as installed (here the test runner's)
             string lss = Path.Combine(Application.StartupPath, "LssConsole", "Version010005");
             bool made = !Directory.Exists(lss);
@@ -197,6 +198,8 @@ namespace XNetMonitor.Tests.CaldeVik
                             foreach (string item in new[] { "Explore", "RemoteDesktop", "WebCfg" })
                                 click(group.Nodes[0], item);
                             click(group.Nodes[1], "RemoteDesktop");
+                            click(group.Nodes[2], "RemoteDesktop");
+                            click(group.Nodes[2], "WebCfg");
                             pcBefore = group.Nodes[1].Text;
                             click(group.Nodes[1], "Refresh");
                             pcAfter = group.Nodes[1].Text;
@@ -217,7 +220,8 @@ namespace XNetMonitor.Tests.CaldeVik
                 Assert.Null(error);
                 Assert.Equal("7", stateAfterReboot);   // the stand-in's X-server is resetting
                 string[] expected = { "Are you sure you want to reboot server 127.0.0.2?", "This operation will allow you to take control",
-                    "Warning, you are about to be able to change the configuration" };
+                    "Warning, you are about to be able to change the configuration", "This operation will allow you to take control",
+                    "This version of XNet Monitor is not compatible with this device.", "This version of the multicam does not support" };
                 Assert.True(expected.Length == boxes.Count, string.Join(" | ", boxes));
                 for (int i = 0; i < expected.Length; i++)
                     Assert.StartsWith(expected[i], boxes[i]);
