@@ -17,9 +17,51 @@ namespace XNetMonitor.Tests.CaldeVik
 {
     // The host context menus of the main window (Xvfb) against the stand-ins: the XT server on 127.0.0.2 (SNMP, FTP),
     // a PC on a loopback address of its own whose share //host/TORBETORLogs is a folder made when the password is asked.
-    // 7zG.exe and LinXDevice.exe are found on PATH (stubs/winprogs, set by tests/run). Boxes are answered Yes/OK.
+    // 7zG.exe is found on PATH (stubs/winprogs, set by tests/run).
     public class HostMenuTests
     {
+        // The programs the menus start, as recorders in a folder made the current one (Mono looks there first): each
+        // writes its name, folder and arguments. The consoles' folder next to the program is made as installed (here
+        // next to the test runner).
+        sealed class Programs : IDisposable
+        {
+            readonly string mDir_s = Path.Combine(Path.GetTempPath(), "HostMenuPrograms"), mCurrent_s = Environment.CurrentDirectory;
+            readonly string mLss_s = Path.Combine(Application.StartupPath, "LssConsole", "Version010005");
+            readonly string mStarted_s;
+            readonly bool mMade_b;
+
+            public Programs(params string[] _Names_s)
+            {
+                mStarted_s = Path.Combine(mDir_s, "started.txt");
+                if (Directory.Exists(mDir_s)) Directory.Delete(mDir_s, true);
+                Directory.CreateDirectory(mDir_s);
+                foreach (string name in _Names_s)
+                {
+                    File.WriteAllText(Path.Combine(mDir_s, name), "#!/bin/sh\necho \"${0##*/} ${PWD##*/} $*\" >> " + mStarted_s + "\n");
+                    Process.Start("chmod", "+x " + Path.Combine(mDir_s, name)).WaitForExit();
+                }
+                mMade_b = !Directory.Exists(mLss_s);
+                Directory.CreateDirectory(mLss_s);
+                Environment.CurrentDirectory = mDir_s;
+            }
+
+            // What was started, sorted; waits up to 20 s for the count expected
+            public string[] Started(int _Count_i)
+            {
+                var wait = Stopwatch.StartNew();
+                while ((!File.Exists(mStarted_s) || File.ReadAllLines(mStarted_s).Length < _Count_i) && wait.Elapsed.TotalSeconds < 20)
+                    Thread.Sleep(100);
+                return File.Exists(mStarted_s) ? File.ReadAllLines(mStarted_s).OrderBy(l => l, StringComparer.Ordinal).ToArray() : new string[0];
+            }
+
+            public void Dispose()
+            {
+                Environment.CurrentDirectory = mCurrent_s;
+                if (mMade_b) Directory.Delete(Path.GetDirectoryName(mLss_s), true);
+                Directory.Delete(mDir_s, true);
+            }
+        }
+
         [Fact]
         public void HostMenus_XtReportLogsAndLsmRemote_PcLogsThroughThePasswordPrompt()
         {
@@ -27,6 +69,7 @@ namespace XNetMonitor.Tests.CaldeVik
             string logs = Path.Combine(Path.GetTempPath(), "HostMenuTests-" + pc), netConfig = logs + ".xml";
             Action clean = () => { foreach (string d in new[] { share, logs }) if (Directory.Exists(d)) Directory.Delete(d, true); };
             clean();   // what a killed run may have left
+            Programs programs = new Programs("LinXDevice.exe");
             File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>HostMenuTests</GroupName><HostList>"
                 + "<XT><IPAddress>127.0.0.2</IPAddress></XT><PC><IPAddress>" + pc + "</IPAddress></PC></HostList></Group></NetworkConfiguration></Settings>");
             IHostMgr mgr = CHostMgrProvider.GetInstance();
@@ -122,6 +165,7 @@ namespace XNetMonitor.Tests.CaldeVik
                     Directory.GetFiles(logs).Select(Path.GetFileName).Where(n => !n.EndsWith(".log")).OrderBy(n => n, StringComparer.Ordinal));
                 Assert.True(File.Exists(Path.Combine(logs, "Alerts", "Status.txt")) && File.Exists(Path.Combine(logs, "Alerts", "Alerts.txt")));
                 Assert.Equal("Remote 1, Remote 2 in use: OK False", ports);
+                Assert.Equal(new[] { "LinXDevice.exe Version010005 /r=250 /l=127.0.0.1 /x=127.0.0.2 /p=0" }, programs.Started(1));
                 Assert.True(promptOnUiThread);
                 Assert.Equal(Environment.UserName, promptUser);
                 string[] expected = { "SNMP information successfully extracted for", "Warning, you are about to take entire control over Remote 1.",
@@ -133,6 +177,7 @@ namespace XNetMonitor.Tests.CaldeVik
             finally
             {
                 context.Dispose();
+                programs.Dispose();
                 mgr.SetSettings(oldLogs, AppSettings.Key_DownloadedLogDirectorySettings_s);
                 mgr.SetSettings(false, AppSettings.Key_LsmRemoteEnabled_s);
                 clean();
@@ -140,28 +185,15 @@ namespace XNetMonitor.Tests.CaldeVik
             }
         }
             // XT Reboot, Explore, Remote Desktop and Web configuration, PC Remote Desktop and Refresh SNMP Information (snmpd on
-        // 127.0.0.1). The programs the menus start (LinXConsole.exe, explorer.exe, mstsc, xdg-open) are recorders in the
-        // current folder, where Mono looks first: each writes its name, folder and arguments. Boxes are answered Yes/OK.
+        // 127.0.0.1). The programs they start are recorders. Boxes are answered Yes/OK.
         [Fact]
         public void HostMenus_XtRebootExploreRemoteDesktopWebConfiguration_PcRemoteDesktopAndRefresh()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "HostMenuPrograms"), started = Path.Combine(dir, "started.txt"), netConfig = dir + ".xml";
-            Directory.CreateDirectory(dir);
-            File.Delete(started);
-            foreach (string program in new[] { "LinXConsole.exe", "explorer.exe", "mstsc", "xdg-open" })
-            {
-                File.WriteAllText(Path.Combine(dir, program), "#!/bin/sh\necho \"${0##*/} ${PWD##*/} $*\" >> " + started + "\n");
-                Process.Start("chmod", "+x " + Path.Combine(dir, program)).WaitForExit();
-            }
-            string current = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = dir;
+            string netConfig = Path.Combine(Path.GetTempPath(), "HostMenuPrograms.xml");
+            Programs programs = new Programs("LinXConsole.exe", "explorer.exe", "mstsc", "xdg-open");
             File.WriteAllText(netConfig, "<Settings><NetworkConfiguration><Group><GroupName>HostMenuTests</GroupName><HostList>"
                 + "<XT><IPAddress>127.0.0.2</IPAddress></XT><PC><IPAddress>127.0.0.1</IPAddress></PC>"
                 + "<XT><IPAddress>127.0.0.4</IPAddress></XT></HostList></Group></NetworkConfiguration></Settings>");   // agent 2.5: neither console nor web page
-            // The consoles start in the folder next to the program, as installed (here the test runner's)
-            string lss = Path.Combine(Application.StartupPath, "LssConsole", "Version010005");
-            bool made = !Directory.Exists(lss);
-            Directory.CreateDirectory(lss);
             IHostMgr mgr = CHostMgrProvider.GetInstance();
             mgr.SetNetConfigFileName(netConfig);
             mgr.SetSettings(true, AppSettings.Key_XTRebootEnabled_s);
@@ -203,9 +235,6 @@ namespace XNetMonitor.Tests.CaldeVik
                             pcBefore = group.Nodes[1].Text;
                             click(group.Nodes[1], "Refresh");
                             pcAfter = group.Nodes[1].Text;
-                            var wait = Stopwatch.StartNew();
-                            while ((!File.Exists(started) || File.ReadAllLines(started).Length < 4) && wait.Elapsed.TotalSeconds < 20)
-                                Thread.Sleep(100);
                         }
                         catch (Exception e)
                         {
@@ -228,7 +257,7 @@ namespace XNetMonitor.Tests.CaldeVik
                 Assert.Equal(new[] { "LinXConsole.exe Version010005 /r=250 /l=127.0.0.1 /x=127.0.0.2",
                     "explorer.exe " + Path.GetFileName(Application.StartupPath) + " ftp://torbetorData:PASSWORD_PLACEHOLDER@127.0.0.2/",
                     "mstsc HostMenuPrograms /v:127.0.0.1", "xdg-open HostMenuPrograms http://127.0.0.2/cfgweb/" },
-                    File.ReadAllLines(started).OrderBy(l => l, StringComparer.Ordinal));
+                    programs.Started(4));
                 Assert.Equal("127.0.0.1", pcBefore);
                 Assert.StartsWith("XNetTestPC", pcAfter);   // the PC's name, polled by the refresh
             }
@@ -237,9 +266,7 @@ namespace XNetMonitor.Tests.CaldeVik
                 context.Dispose();
                 mgr.SetSettings(false, AppSettings.Key_XTRebootEnabled_s);
                 mgr.SetSettings(false, AppSettings.Key_ServerExplorerEnabled_s);
-                if (made) Directory.Delete(Path.GetDirectoryName(lss), true);
-                Environment.CurrentDirectory = current;
-                Directory.Delete(dir, true);
+                programs.Dispose();
                 File.Delete(netConfig);
             }
         }
