@@ -42,6 +42,9 @@ namespace XNetMonitor.Tests.CaldeVik
                 }
                 mMade_b = !Directory.Exists(mLss_s);
                 Directory.CreateDirectory(mLss_s);
+                // The alerts database folder is relative to the current one (Repository): the same one linked there
+                string database = Repository.DataBaseDirectory.Split('/')[0];
+                Process.Start("ln", "-s '" + Path.Combine(mCurrent_s, database) + "' " + Path.Combine(mDir_s, database)).WaitForExit();
                 Environment.CurrentDirectory = mDir_s;
             }
 
@@ -160,6 +163,11 @@ namespace XNetMonitor.Tests.CaldeVik
                 }
                 timer.Dispose();
                 Assert.Null(error);
+                string[] expected = { "SNMP information successfully extracted for", "Warning, you are about to take entire control over Remote 1.",
+                    "The log extraction process may affect", "Logs files successfully extracted for", "Logs files successfully extracted for" };
+                Assert.True(expected.Length == boxes.Count, string.Join(" | ", boxes));
+                for (int i = 0; i < expected.Length; i++)
+                    Assert.True(boxes[i].StartsWith(expected[i]), boxes[i]);
                 // The report and both archives are written into the logs folder, named after the server's serial number and the hosts
                 Assert.Equal(new[] { pc + "-1.zip", "Studio 4-1.zip", "XT6U-00421-1.html" },
                     Directory.GetFiles(logs).Select(Path.GetFileName).Where(n => !n.EndsWith(".log")).OrderBy(n => n, StringComparer.Ordinal));
@@ -168,11 +176,6 @@ namespace XNetMonitor.Tests.CaldeVik
                 Assert.Equal(new[] { "LinXDevice.exe Version010005 /r=250 /l=127.0.0.1 /x=127.0.0.2 /p=0" }, programs.Started(1));
                 Assert.True(promptOnUiThread);
                 Assert.Equal(Environment.UserName, promptUser);
-                string[] expected = { "SNMP information successfully extracted for", "Warning, you are about to take entire control over Remote 1.",
-                    "The log extraction process may affect", "Logs files successfully extracted for", "Logs files successfully extracted for" };
-                Assert.True(expected.Length == boxes.Count, string.Join(" | ", boxes));
-                for (int i = 0; i < expected.Length; i++)
-                    Assert.StartsWith(expected[i], boxes[i]);
             }
             finally
             {
@@ -253,7 +256,7 @@ namespace XNetMonitor.Tests.CaldeVik
                     "This version of XNet Monitor is not compatible with this device.", "This version of the multicam does not support" };
                 Assert.True(expected.Length == boxes.Count, string.Join(" | ", boxes));
                 for (int i = 0; i < expected.Length; i++)
-                    Assert.StartsWith(expected[i], boxes[i]);
+                    Assert.True(boxes[i].StartsWith(expected[i]), boxes[i]);
                 Assert.Equal(new[] { "LinXConsole.exe Version010005 /r=250 /l=127.0.0.1 /x=127.0.0.2",
                     "explorer.exe " + Path.GetFileName(Application.StartupPath) + " ftp://torbetorData:PASSWORD_PLACEHOLDER@127.0.0.2/",
                     "mstsc HostMenuPrograms /v:127.0.0.1", "xdg-open HostMenuPrograms http://127.0.0.2/cfgweb/" },
