@@ -410,7 +410,8 @@ namespace XNetMonitor.Tests.CaldeVik
             }
         }
 
-        // Works the X mouse (xdotool) while the window's message loop runs
+        // Works the X mouse (xdotool) while the window's message loop runs, and for half a second
+        // after: a drop comes back to the window as an X message once the button is up
         static void XDoTool(string args)
         {
             using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
@@ -418,6 +419,8 @@ namespace XNetMonitor.Tests.CaldeVik
                 DateTime end = DateTime.Now.AddSeconds(1);
                 while (!xdotool.HasExited || DateTime.Now < end)
                 {
+                    if (!xdotool.HasExited && DateTime.Now.AddSeconds(0.5) > end)
+                        end = DateTime.Now.AddSeconds(0.5);
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }

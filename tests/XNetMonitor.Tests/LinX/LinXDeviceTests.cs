@@ -60,6 +60,9 @@ namespace XNetMonitor.Tests.LinX
             string Dir_s = Directory.GetCurrentDirectory();
             FrmDevice Form_O = null;
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);      // Res/ next to the exe, as Program.Main does
+            // Mono's WindowsFormsSynchronizationContext posts through one control, made by the first thread that uses it:
+            // made on this thread, not on the window's, which ends with the test
+            _ = WindowsFormsSynchronizationContext.AutoInstall;
             var Ui_O = new Thread(() =>
             {
                 Form_O = new FrmDevice(new[] { "/x=127.0.0.1", "/l=127.0.0.1", "/r=250", "/p=0" });
