@@ -367,7 +367,8 @@ namespace ZenroLin
         {
             get
             {
-                return m_appSettings.DownloadedLogsDirectory_s;
+                // Full path: the extractions start 7zG.exe in the program's folder, not the current one
+                return Path.GetFullPath(m_appSettings.DownloadedLogsDirectory_s);
             }
         }
         public ArrayList GetHosts()

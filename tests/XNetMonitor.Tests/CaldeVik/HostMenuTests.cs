@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -69,7 +70,8 @@ namespace XNetMonitor.Tests.CaldeVik
         public void HostMenus_XtReportLogsAndLsmRemote_PcLogsThroughThePasswordPrompt()
         {
             string pc = "127.0.1." + (Process.GetCurrentProcess().Id % 250 + 1), share = "/" + pc;
-            string logs = Path.Combine(Path.GetTempPath(), "HostMenuTests-" + pc), netConfig = logs + ".xml";
+            // The program's default logs folder, relative to the current one (7zG.exe starts in the program's folder)
+            string logs = Repository.XtServerLogsDefaultDirectory, netConfig = Path.Combine(Path.GetTempPath(), "HostMenuTests-" + pc + ".xml");
             Action clean = () => { foreach (string d in new[] { share, logs }) if (Directory.Exists(d)) Directory.Delete(d, true); };
             clean();   // what a killed run may have left
             Programs programs = new Programs("LinXDevice.exe");
@@ -172,6 +174,9 @@ namespace XNetMonitor.Tests.CaldeVik
                 Assert.Equal(new[] { pc + "-1.zip", "Studio 4-1.zip", "XT6U-00421-1.html" },
                     Directory.GetFiles(logs).Select(Path.GetFileName).Where(n => !n.EndsWith(".log")).OrderBy(n => n, StringComparer.Ordinal));
                 Assert.True(File.Exists(Path.Combine(logs, "Alerts", "Status.txt")) && File.Exists(Path.Combine(logs, "Alerts", "Alerts.txt")));
+                Func<string, string[]> zipped = zip => { using (ZipArchive a = ZipFile.OpenRead(Path.Combine(logs, zip))) return a.Entries.Select(en => en.FullName).ToArray(); };
+                Assert.Contains("Studio 4/DATA/LOG/MULTICAM.LOG", zipped("Studio 4-1.zip"));   // downloaded over FTP
+                Assert.Contains(pc + "/Daily/pc.log", zipped(pc + "-1.zip"));   // copied from the share
                 Assert.Equal("Remote 1, Remote 2 in use: OK False", ports);
                 Assert.Equal(new[] { "LinXDevice.exe Version010005 /r=250 /l=127.0.0.1 /x=127.0.0.2 /p=0" }, programs.Started(1));
                 Assert.True(promptOnUiThread);
