@@ -164,6 +164,7 @@ namespace MidevelBitmapPanel
 				lock (mLock_O)
 				{
 					mpPanelZone_X[_ZoneId_i].Zone_X.MidevelBitmap_O.DrawString(_Font_O, _x_i, _y_i, _pText_c);
+					B_B = true;
 
 					if (_Invalidate_B)
 					{
@@ -184,6 +185,7 @@ namespace MidevelBitmapPanel
 				lock (mLock_O)
 				{
 					mpPanelZone_X[_ZoneId_i].Zone_X.MidevelBitmap_O.DrawRect(_x_i, _y_i, _Width_i, _Height_i, _PenColor_O, _PenWidth_i, _FillColor_O);
+					B_B = true;
 
 					if (_Invalidate_B)
 					{
