@@ -210,7 +210,9 @@ namespace CsMidevel.MidevelIpc
             Byte[] Data_U8=new Byte[_SizeMax_U32];
 
             ReadBuffer((UInt32)Data_U8.Length,Data_U8,_Offset_U32);
-            _pData_c = Encoding.ASCII.GetString(Data_U8); 
+            int Len_S32 = Array.IndexOf(Data_U8,(Byte)0);
+            if(Len_S32<0) Len_S32 = Data_U8.Length;
+            _pData_c = Encoding.ASCII.GetString(Data_U8,0,Len_S32); 
         }
 
         public void  WriteString(String _pData_c,UInt32 _Offset_U32)
