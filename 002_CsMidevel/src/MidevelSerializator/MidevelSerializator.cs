@@ -45,7 +45,7 @@ namespace CsMidevel.MidevelSerializator
             //
             Size_i = Marshal.SizeOf(AnyType_O);
             // A range running past the array end gives null. A shorter Length_SL only fills the
-            // start of the block, so the remaining fields come from uninitialised memory; longer
+            // start of the block, so the remaining fields are left zeroed; longer
             // lengths are cut to the type size.
             if ((Offset_SL + Length_SL) <= pRawData_U8.Length)
             {
@@ -53,6 +53,7 @@ namespace CsMidevel.MidevelSerializator
                     Length_SL = Size_i;
                 //
                 IntPtr pMem = Marshal.AllocHGlobal(Size_i);
+                Marshal.Copy(new Byte[Size_i], 0, pMem, Size_i);
                 Marshal.Copy(pRawData_U8, Offset_SL, pMem, Length_SL);
 
                 NewObj_O = Marshal.PtrToStructure(pMem, AnyType_O);
