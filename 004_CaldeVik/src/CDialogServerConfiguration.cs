@@ -294,7 +294,7 @@ namespace CaldeVik
         private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Set status
-            m_labelStatus.Text = "Idle";
+            m_labelStatus.Text = e.Error != null ? "Error: " + e.Error.Message : "Idle";
 
             // Reset progress bar
             m_progressBar.Value = 0;

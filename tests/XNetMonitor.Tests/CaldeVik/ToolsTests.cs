@@ -118,6 +118,7 @@ namespace XNetMonitor.Tests.CaldeVik
             {
                 IPAddress local = CUtility.S_getBestLocalIpAddress(IPAddress.Parse("127.0.0.2"));
                 string[] added = null, removed = null;
+                string unselected = null;
                 using (CDialogServerConfiguration dialog = new CDialogServerConfiguration(Mgr))
                 {
                     DataGridView grid = Find<DataGridView>(dialog, "m_GridServer");
@@ -131,13 +132,20 @@ namespace XNetMonitor.Tests.CaldeVik
                             addresses.SelectedItem = local;
                             Find<Button>(dialog, "m_buttonRemove").PerformClick();
                         },
-                        () => removed = Row(grid, 0, "127.0.0.2"));
+                        () =>
+                        {
+                            removed = Row(grid, 0, "127.0.0.2");
+                            addresses.SelectedIndex = -1;   // no address selected
+                            Find<Button>(dialog, "m_buttonRemove").PerformClick();
+                        },
+                        () => unselected = Find<Label>(dialog, "m_labelStatus").Text);
                 }
                 Assert.Equal("OK", added[1]);
                 Assert.Contains("127.0.0.99", added);
                 Assert.Contains(local.ToString(), added);
                 Assert.Contains("127.0.0.99", removed);
                 Assert.DoesNotContain(local.ToString(), removed);
+                Assert.StartsWith("Error: ", unselected);
             }, "127.0.0.2");
         }
 
