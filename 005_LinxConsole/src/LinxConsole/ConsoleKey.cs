@@ -26,7 +26,7 @@ namespace LinxConsole
                 SendKeys.SendWait("{ENTER}");
                 while (System.Console.KeyAvailable)
                 {
-                    System.Console.ReadKey();
+                    System.Console.ReadKey(true);
                 }
             }
             else if (IsAlt() && NativeKeyboard.IsKeyDown(KeyCode.Down))
@@ -35,7 +35,7 @@ namespace LinxConsole
                 SendKeys.SendWait("{ENTER}");
                 while (System.Console.KeyAvailable)
                 {
-                    System.Console.ReadKey();
+                    System.Console.ReadKey(true);
                 }
             }
             else if (IsAlt() && NativeKeyboard.IsKeyDown(KeyCode.Left))
@@ -44,7 +44,7 @@ namespace LinxConsole
                 SendKeys.SendWait("{ENTER}");
                 while (System.Console.KeyAvailable)
                 {
-                    System.Console.ReadKey();
+                    System.Console.ReadKey(true);
                 }
             }
             else if (IsAlt() && NativeKeyboard.IsKeyDown(KeyCode.Right))
@@ -53,7 +53,7 @@ namespace LinxConsole
                 SendKeys.SendWait("{ENTER}");
                 while (System.Console.KeyAvailable)
                 {
-                    System.Console.ReadKey();
+                    System.Console.ReadKey(true);
                 }
             }
             else
