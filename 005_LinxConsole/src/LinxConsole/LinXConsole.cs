@@ -104,6 +104,7 @@ namespace LinxConsole
                 {
                     // The window is set before the buffer, since a screen buffer cannot be made
                     // smaller than its window.
+                    Console.SetWindowPosition(0, 0);
                     Console.SetWindowSize(LINX_CONSOLE_WIDTH, LINX_CONSOLE_HEIGHT);
                     Console.SetBufferSize(LINX_CONSOLE_WIDTH, LINX_CONSOLE_HEIGHT);
                     Console.SetWindowPosition(0, 0);
