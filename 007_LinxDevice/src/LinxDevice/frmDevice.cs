@@ -270,11 +270,12 @@ namespace LinxDevice
                 mpPanelLight_E[_LinkId_i]   = PANELLIGHTSTATE.PANEL_LIGHT_OFF;
                 SetKeyboardLight((PANELZONEID)_LinkId_i, false);
 
-                // The uninstall switch closes the form, but construction goes on past this point.
+                // The uninstall switch closes the form and ends the process here.
                 if (MidevelUninstall.CheckUninstall(_ppArg_c))
                 {
                     Close();
                     Application.Exit();
+                    Environment.Exit(0);
                 }
 
                 InitializeComponent();
@@ -287,7 +288,6 @@ namespace LinxDevice
 
                 // Threads start only after the event handlers are attached, so no input or refresh
                 // arrives before the form is ready.
-                mThread_O.Start();
                 Invalidate();
 
                 mBlinkThread_O.Start();
@@ -1785,6 +1785,7 @@ namespace LinxDevice
 			SetDialValue( END_OF_FIRST_WW );
 			BeginInvoke( mRefreshDeviceStateCallBack_O, 0 );
 			DoConnect();
+			mThread_O.Start();
 		}
 
         private delegate void IZTI( int param );
