@@ -118,12 +118,12 @@ namespace ZenroLin
                 FtpWebRequest uploadRequest = (FtpWebRequest)WebRequest.Create(uploadUrl);
                 uploadRequest.Method = WebRequestMethods.Ftp.UploadFile;
                 uploadRequest.Proxy = null;
+                // Only the listed exception types are caught; for example
+                // UnauthorizedAccessException on the local file propagates.
+                fileStream = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
                 // The whole file must be written into the request stream before GetResponse. The
                 // stream is closed first so the transfer completes.
                 requestStream = uploadRequest.GetRequestStream();
-                // Only the listed exception types are caught; for example
-                // UnauthorizedAccessException on the local file propagates.
-                fileStream = File.Open(fileName, FileMode.Open);
 
                 byte[] buffer = new byte[1024];
                 while (true)
