@@ -2573,7 +2573,7 @@ namespace ZenroLin
         private static string S_OIDxtsDbgMask = "1.3.6.1.4.1.5353.6.1.1.1";
         // Element parameters (description, options, part number, revison...)
         // compatible both with XT & XL
-        private static string[] S_pOIDElementMib_s = {S_OIDSysContact, S_OIDSysdescr, S_OIDElType, // version DD 6.X
+        private static string[] S_pOIDElementMib_s = {S_OIDSysName, S_OIDSysContact, S_OIDSysdescr, S_OIDElType, // version DD 6.X
                                                       S_OIDElState, S_OIDElSn, S_OIDElSoftwareRev, 
                                                       S_OIDAgentSoftRevision,
                                                       S_OIDIoSignalAlias+"1", S_OIDIoSignalAlias+"2", 
