@@ -395,28 +395,29 @@ namespace ZenroLin.Host
             }
             else
             {
-                // TimeSpan.Milliseconds is only the 0-999 part, so a 1.2 s request counts as 200
+                // TotalMilliseconds covers the whole duration, so a 1.2 s request counts as 1200
                 // ms.
-                if (_ElapsedTime_O.Milliseconds > m_Stat_X.MaxTime_i)
+                int ElapsedMs_i = (int)_ElapsedTime_O.TotalMilliseconds;
+                if (ElapsedMs_i > m_Stat_X.MaxTime_i)
                 {
-                    m_Stat_X.MaxTime_i = _ElapsedTime_O.Milliseconds;
+                    m_Stat_X.MaxTime_i = ElapsedMs_i;
                 }
 
                 // Zero marks "no sample yet"; an actual 0 ms sample is replaced by the next one.
                 if (m_Stat_X.MinTime_i == 0)
                 {
-                    m_Stat_X.MinTime_i = _ElapsedTime_O.Milliseconds;
+                    m_Stat_X.MinTime_i = ElapsedMs_i;
                 }
-                else if (_ElapsedTime_O.Milliseconds < m_Stat_X.MinTime_i)
+                else if (ElapsedMs_i < m_Stat_X.MinTime_i)
                 {
-                    m_Stat_X.MinTime_i = _ElapsedTime_O.Milliseconds;
+                    m_Stat_X.MinTime_i = ElapsedMs_i;
                 }
 
                 m_Stat_X.Count_i++;
 
                 // Running mean: mean += (x - mean) / n. For example, mean 100, sample 130, n 3
                 // gives 100 + 10 = 110; the integer cut drops fractions each step.
-                double notInRange = (double)_ElapsedTime_O.Milliseconds - (double)m_Stat_X.MeanTime_i;
+                double notInRange = (double)ElapsedMs_i - (double)m_Stat_X.MeanTime_i;
                 m_Stat_X.MeanTime_i += (int)(notInRange / (double)m_Stat_X.Count_i);
             }
         }
