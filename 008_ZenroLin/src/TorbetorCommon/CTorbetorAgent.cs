@@ -160,9 +160,10 @@ namespace ZenroLin.TorbetorCommon
 					// array.
 					if (nIndex < S_MaxTrapTarget_U32)
 					{
-						// If the address does not parse, TryParse leaves the slot as
+						// If the address does not parse, the slot is set to
 						// IPAddress.None rather than the previous value.
-						IPAddress.TryParse(CUtility.S_strCheck(s), out m_TrapTargetConfig_X.m_TrapTargetTable_X[nIndex].IpAddress_0);
+						if (!IPAddress.TryParse(CUtility.S_strCheck(s), out m_TrapTargetConfig_X.m_TrapTargetTable_X[nIndex].IpAddress_0))
+							m_TrapTargetConfig_X.m_TrapTargetTable_X[nIndex].IpAddress_0 = IPAddress.None;
 					}
 				}
 				else if (oid.StartsWith(OIDTtCfgEntryState))
