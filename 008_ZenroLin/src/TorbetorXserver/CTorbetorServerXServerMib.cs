@@ -40,7 +40,7 @@ namespace ZenroLin.TorbetorXserver
         /// Length of the per-channel table. Every channel index from any a/v OID is checked against
         /// it before it is stored.
         /// </summary>
-        public static int S_MaxChn = 12;           // inputs (S_MaxRec) + outputs (S_MaxPlayers)
+        public static int S_MaxChn = S_MaxRec + S_MaxPlayer;           // inputs (S_MaxRec) + outputs (S_MaxPlayers)
         public static int S_MaxVCodec = 8;
         /// <summary>
         /// Also the length of the ethernet table that ResetEthernetConfig builds (six slots). Keep

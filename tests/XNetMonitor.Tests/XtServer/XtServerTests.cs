@@ -40,6 +40,16 @@ namespace XNetMonitor.Tests.XtServer
             return value;
         }
 
+        static void Set(string oid, SNMPOIDType type, string value)
+        {
+            SNMP_SET_PARAM p;
+            p.htPollParams = Settings;
+            p.OIDs = oid;
+            p.Type_e = type;
+            p.Value_s = value;
+            Assert.Equal(SnmpErrorType.NoError, new CSNMP(V2).SnmpSetRequest(p).ErrorStatus_X.m_SnmpErrorType_e);
+        }
+
         [Fact]
         public void PollingDetectsTheXServerAndRaisesTheAlertsItsValuesCallFor()
         {
@@ -77,6 +87,23 @@ namespace XNetMonitor.Tests.XtServer
             alerts.Clear();
             host.Update(Settings, alerts, null);
             Assert.Empty(alerts);
+
+            // 8 recorders and 8 players: all 16 channels are listed (a new host reads the counts, its next poll the channels)
+            const string AudioVideo = "1.3.6.1.4.1.5353.3.2.1.3.";
+            try
+            {
+                Set(AudioVideo + "1.0", SNMPOIDType.INTEGER, "8");
+                Set(AudioVideo + "2.0", SNMPOIDType.INTEGER, "8");
+                Set(AudioVideo + "4.1.2.16", SNMPOIDType.OctetString, "PLAY H");
+                host = Poll(V2, HostType.Unknown, alerts);
+                host.Update(Settings, alerts, null);
+                Assert.Equal("PLAY H", host.TorbetorXServer_O.Channels_O.Cast<CHANNEL>().Last().Descr_s);
+            }
+            finally
+            {
+                Set(AudioVideo + "1.0", SNMPOIDType.INTEGER, "2");
+                Set(AudioVideo + "2.0", SNMPOIDType.INTEGER, "2");
+            }
         }
 
         [Fact]
