@@ -239,16 +239,16 @@ namespace ZenroLin.TorbetorXserver
                             st_1 = r3.GetRequestStream();
                             // FileMode.Open throws if the file is missing. The catch below then
                             // turns that into an upload failure that can be retried.
-                            st_2 = File.Open(_KwdFullFileName_s, FileMode.Open);
+                            st_2 = File.Open(_KwdFullFileName_s, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                             long filelen_i = st_2.Length;
 
                             byte[] buffer = new byte[1024];
                             int byteRead = 0;
                             long cum_bytes = 0;
                             InstallProgress_X.PercentComplete_i = 0;
-                            // A cancel request stops the copy part way. The request stream is
-                            // still closed and the response read, and the cancel is then handled
-                            // after the finally block.
+                            // A cancel request stops the copy part way. The request is then
+                            // aborted instead of completed, and the cancel is handled after the
+                            // finally block.
                             while (!CancellationPending())
                             {
                                 //  Read Stream.  
@@ -284,8 +284,15 @@ namespace ZenroLin.TorbetorXserver
                             }
                             // The request stream must be closed before GetResponse. Only then does
                             // the FTP server see the end of the STOR and send its final reply.
-                            st_1.Close();
-                            Response2 = (FtpWebResponse)r3.GetResponse();
+                            if (CancellationPending())
+                            {
+                                r3.Abort();
+                            }
+                            else
+                            {
+                                st_1.Close();
+                                Response2 = (FtpWebResponse)r3.GetResponse();
+                            }
                         }
                         catch (Exception e)
                         {
