@@ -200,6 +200,7 @@ namespace LinxDevice
                     {
                         Close();
                         Application.Exit();
+                        Environment.Exit(0);
                     }
 
                     // Needed to initialize many things...
