@@ -90,6 +90,7 @@ namespace LinXConsole
 					ParseCommandLine(_ppArg_c);
 					// The window and the buffer are both set to 80x25, so the raw 2000-cell screen
 					// copy fills the window exactly without scrolling.
+					Console.SetWindowPosition(0, 0);
 					Console.SetWindowSize(LINX_CONSOLE_WIDTH, LINX_CONSOLE_HEIGHT);
 					try { Console.SetBufferSize(LINX_CONSOLE_WIDTH, LINX_CONSOLE_HEIGHT); } catch (NotImplementedException) { }	// Mono on Linux: a terminal has no separate buffer
 					Console.SetWindowPosition(0, 0);
