@@ -1519,8 +1519,9 @@ namespace ZenroLin
                     UInt32 Index_U32 = GetArrayIndexFromOID(Oid_s);
                     if (Index_U32 < S_MaxTrapTarget_U32)
                     {
-                        // If the text does not parse, TryParse leaves the entry's address null.
-                        IPAddress.TryParse(CUtility.S_strCheck(ValueString_s), out m_TrapTargetConfig_X.m_TrapTargetTable_X[Index_U32].IpAddress_0);
+                        // If the text does not parse, the entry's address is set to IPAddress.None.
+                        if (!IPAddress.TryParse(CUtility.S_strCheck(ValueString_s), out m_TrapTargetConfig_X.m_TrapTargetTable_X[Index_U32].IpAddress_0))
+                            m_TrapTargetConfig_X.m_TrapTargetTable_X[Index_U32].IpAddress_0 = IPAddress.None;
                     }
                 }
                 else if (Oid_s.StartsWith(S_OIDTtCfgEntryState))
