@@ -887,13 +887,13 @@ namespace ZenroLin.TorbetorXserver
 									FtpWebRequest request = (FtpWebRequest) WebRequest.Create(UrlString + "//C/preboot.bat");
 									request.Method = WebRequestMethods.Ftp.UploadFile;
 									request.Proxy = null;
+									strmlocal = File.Open(Path.Combine(Repository.InstallDirectory, "preboot.bat"), FileMode.Open, FileAccess.Read, FileShare.Read);
 									strmUpload = request.GetRequestStream(); 
-									strmlocal = File.Open(Path.Combine(Repository.InstallDirectory, "preboot.bat"), FileMode.Open);
 									byte[] buffer = new byte[1024]; 
 
-									// If cancellation stops the copy early, the partial
-									// preboot.bat is still closed and sent. The check after the
-									// upload then cancels.
+									// If cancellation stops the copy early, the upload is
+									// aborted instead of completed. The check after the upload
+									// then cancels.
 									while (!CancellationPending())
 									{
 										// read tarball/zip file
@@ -903,8 +903,15 @@ namespace ZenroLin.TorbetorXserver
 										// write tarball/zip file
 										strmUpload.Write(buffer,0,bytesRead); 
 									}
-									strmUpload.Close();
-									response = (FtpWebResponse) request.GetResponse ( );
+									if (CancellationPending())
+									{
+										request.Abort();
+									}
+									else
+									{
+										strmUpload.Close();
+										response = (FtpWebResponse) request.GetResponse ( );
+									}
 								}
 								catch (System.Exception ftp_excep)
 								{
@@ -947,10 +954,9 @@ namespace ZenroLin.TorbetorXserver
 									request = (FtpWebRequest) WebRequest.Create(UrlString + RemoteFilePath);
 									request.Method = WebRequestMethods.Ftp.UploadFile;
 									request.Proxy = null;
-									strmUpload = request.GetRequestStream(); 
-
 									// Open File    
-									strmlocal = File.Open(_VersionFullFileName_s, FileMode.Open);
+									strmlocal = File.Open(_VersionFullFileName_s, FileMode.Open, FileAccess.Read, FileShare.Read);
+									strmUpload = request.GetRequestStream(); 
 									long bytesTotal = strmlocal.Length; 
 									byte[] buffer = new byte[1024]; 
 									int bytesRead = 0;
@@ -985,8 +991,15 @@ namespace ZenroLin.TorbetorXserver
 											}
 										}
 									}
-									strmUpload.Close();
-									response = (FtpWebResponse) request.GetResponse ( );
+									if (CancellationPending())
+									{
+										request.Abort();
+									}
+									else
+									{
+										strmUpload.Close();
+										response = (FtpWebResponse) request.GetResponse ( );
+									}
 								}
 								catch (System.Exception ftp_excep)
 								{

@@ -236,10 +236,10 @@ namespace ZenroLin.TorbetorXserver
                             FtpWebRequest r3 = (FtpWebRequest)WebRequest.Create(ftpCredentials_s + "/" + dirName_s + file_name_s);
                             r3.Method = WebRequestMethods.Ftp.UploadFile;
                             r3.Proxy = null;
-                            st_1 = r3.GetRequestStream();
                             // FileMode.Open throws if the file is missing. The catch below then
                             // turns that into an upload failure that can be retried.
                             st_2 = File.Open(_KwdFullFileName_s, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                            st_1 = r3.GetRequestStream();
                             long filelen_i = st_2.Length;
 
                             byte[] buffer = new byte[1024];
