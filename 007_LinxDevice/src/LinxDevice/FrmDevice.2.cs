@@ -188,8 +188,8 @@ namespace LinxDevice
                     }
                     // Shift
                     {
-                        Int32 zone = 2;
-                        mpPanelLight_E[zone] = (PanelEnum.PANELLIGHTSTATE)(PanelEnum.PANELLIGHTSTATE.PANEL_LIGHT_OFF);
+                        Int32 zone = (Int32)PanelEnum.PANELZONEID.PANEL_ZONE_L2;
+                        mpPanelLight_E[zone] = PanelEnum.PANELLIGHTSTATE.PANEL_LIGHT_OFF;
                         SetKeyboardLight((PanelEnum.PANELZONEID)zone, false);
                     }
 
