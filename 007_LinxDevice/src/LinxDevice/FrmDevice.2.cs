@@ -1430,11 +1430,14 @@ namespace LinxDevice
 				case Keys.F10:
 					MouseEvent_O.ZoneId = (Int32)PanelEnum.PANELZONEID.PANEL_ZONE_F0;
 					break;
-				// F11 on key release quits the program.
+				// F11 on key release asks the device to send its full screen again.
 				case Keys.F11:
 					if(_ClickDown_B == false)
 					{
-						Application.Exit();
+						lock (PaintLock)
+						{
+							LinxCsApi.LinxCsApi.LINX_WriteDspPort(mDspChannelId_h, 1, new byte[] { LINX_DEVICE_PROTOCOL_CMD_REFRESH0 });
+						}
 					}
 					mustProcess_B = false;
 					mustWheel_B = false;

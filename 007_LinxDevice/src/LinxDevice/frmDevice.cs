@@ -1526,11 +1526,14 @@ namespace LinxDevice
                     _e_O.ZoneId = (int)PANELZONEID.PANEL_ZONE_F0;
                     break;
 
-                // F11 exits the application when the key is released.
+                // F11 asks the server to resend the whole panel state when the key is released.
                 case Keys.F11:
                     if (!_ClickDown_B)
                     {
-                        Application.Exit();
+                        lock (this.PaintLock)
+                        {
+                            LinxCsApi.LinxCsApi.LINX_WriteDspPort(mDspChannelId_h, 1, new byte[] { LINX_DEVICE_PROTOCOL_CMD_REFRESH0 });
+                        }
                     }
                     _IsKeyDown_B = false;
                     _IsJog_B = false;
