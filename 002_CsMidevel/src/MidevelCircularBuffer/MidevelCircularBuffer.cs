@@ -254,6 +254,8 @@ namespace CsMidevel.MidevelCircularBuffer
                 {
                     mNbElementInBuffer_U32 = mBufferCapacity_U32;
                     mOverflow_B = true;
+                    // the oldest element was overwritten: the next one to pop follows the newest
+                    mPopIndex_U32 = mPushIndex_U32;
                 }
                 //
                 // record peak event
@@ -448,9 +450,9 @@ namespace CsMidevel.MidevelCircularBuffer
                 mOverflow_B     = true;
             }
 
-            // The strict < means a trimmed request that exactly fills the buffer is rejected as
-            // BOFERR_FULL with nothing written, and so is any request once the buffer is full.
-            if( (mOverwrite_B==true) || ((mNbElementInBuffer_U32 + NbElement_U32) < mBufferCapacity_U32))
+            // A request, trimmed or not, is stored while the buffer is not full; once it is full,
+            // any request is rejected as BOFERR_FULL with nothing written.
+            if( (mOverwrite_B==true) || (mNbElementInBuffer_U32 < mBufferCapacity_U32))
             {
                 for (ElementIndex_U32 = 0; ElementIndex_U32 < NbElement_U32; ElementIndex_U32++)
                 {
@@ -478,6 +480,8 @@ namespace CsMidevel.MidevelCircularBuffer
                 {
                     mNbElementInBuffer_U32 = mBufferCapacity_U32;
                     mOverflow_B = true;
+                    // the oldest elements were overwritten: the next one to pop follows the newest
+                    mPopIndex_U32 = mPushIndex_U32;
                 }
                 //
                 // record level peak

@@ -50,6 +50,35 @@ namespace XNetMonitor.Tests.CsMidevelTests
         }
 
         [Fact]
+        public void CircularBufferOverwriteKeepsFifoOrderAndPushBufferStoresWhatFits()
+        {
+            UInt32 v;
+            UInt32* p = stackalloc UInt32[4];
+            UInt32 Nb_U32;
+            var Ring_O = NewRing(3, false, false, true);
+            foreach (UInt32 i in new UInt32[] { 1, 2, 3, 4 }) { v = i; Ring_O.Push((byte*)&v); }   // 4 overwrites 1
+            Ring_O.Pop((byte*)&v); Assert.Equal(2u, v);
+            p[0] = 5; p[1] = 6; Nb_U32 = 2;
+            Assert.Equal(MidevelCircularBuffer.BOFERR_NO_ERROR, Ring_O.PushBuffer(ref Nb_U32, (byte*)p));   // 6 overwrites 3
+            Nb_U32 = 0;
+            Ring_O.PopBuffer(ref Nb_U32, (byte*)p);
+            Assert.Equal(new UInt32[] { 4, 5, 6 }, new[] { p[0], p[1], p[2] });
+            Ring_O.Delete();
+
+            // Without overwrite, a request is cut to the free space and that much is stored
+            Ring_O = NewRing(3, false, false, false);
+            v = 1; Ring_O.Push((byte*)&v);
+            p[0] = 2; p[1] = 3; p[2] = 4; Nb_U32 = 3;
+            Assert.Equal(MidevelCircularBuffer.BOFERR_NO_ERROR, Ring_O.PushBuffer(ref Nb_U32, (byte*)p));
+            Assert.Equal(2u, Nb_U32);
+            Assert.Equal(MidevelCircularBuffer.BOFERR_FULL, Ring_O.PushBuffer(ref Nb_U32, (byte*)p));
+            Nb_U32 = 0;
+            Ring_O.PopBuffer(ref Nb_U32, (byte*)p);
+            Assert.Equal(new UInt32[] { 1, 2, 3 }, new[] { p[0], p[1], p[2] });
+            Ring_O.Delete();
+        }
+
+        [Fact]
         public void CircularBufferSnapshotResyncWithLock()
         {
             var Ring_O = NewRing(400, true, false, false);
