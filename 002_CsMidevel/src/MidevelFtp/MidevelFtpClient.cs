@@ -203,9 +203,9 @@ namespace CsMidevel.MidevelFtp
             {
                 mFtpRequest = this.CreateRequest(mFilePath_O);
                 mFtpRequest.Method = WebRequestMethods.Ftp.DownloadFile;
-                // UseBinary false asks for ASCII mode, and the server may translate line endings.
-                // Downloaded bytes then may not match the remote file.
-                mFtpRequest.UseBinary = false;
+                // Binary mode: the server translates no line endings, so the bytes match the
+                // remote file.
+                mFtpRequest.UseBinary = true;
                 mFtpRequest.Proxy = null;
 				
                 // GetResponse and the file open sit outside the try, so a server or local I/O
@@ -357,7 +357,7 @@ namespace CsMidevel.MidevelFtp
 
             mFtpRequest = this.CreateRequest(mFilePath_O);
             mFtpRequest.Method = WebRequestMethods.Ftp.UploadFile;
-            mFtpRequest.UseBinary = false;
+            mFtpRequest.UseBinary = true;
             mFtpRequest.Proxy = null;
             // ContentLength is taken from the local file before it is opened. If the file changes
             // in between, the sent length may differ.

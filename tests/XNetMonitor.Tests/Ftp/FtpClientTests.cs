@@ -21,20 +21,20 @@ namespace XNetMonitor.Tests.Ftp
         public void MidevelFtpClientWorksFilesAndFolders()
         {
             string local = TempDir(), file = Path.Combine(local, "a.kwd"), back = Path.Combine(local, "b.kwd");
-            File.WriteAllText(file, "KWD 1;KWD 2");
+            File.WriteAllText(file, "KWD 1\r\nKWD 2\n");   // sent and read back byte for byte
             string dir = "/kwd/m" + Guid.NewGuid().ToString("N").Substring(0, 8) + "/";
             MidevelFtpClient c = new MidevelFtpClient("127.0.0.2", "xnetmonitor", "PASSWORD_PLACEHOLDER");
 
             Assert.True(c.CreateDirectory(dir));
             Assert.True(c.Upload(file, dir + "a.kwd"));
             Assert.True(c.FtpFileExists(dir + "a.kwd"));
-            Assert.Equal(11, c.GetFileSize(dir + "a.kwd"));
+            Assert.Equal(13, c.GetFileSize(dir + "a.kwd"));
             Assert.True(c.Rename(dir + "a.kwd", dir + "b.kwd"));
             ArrayList lines = c.ListDirectory(dir);
             Assert.Single(lines);
             Assert.EndsWith(" b.kwd", (string)lines[0]);
             Assert.True(c.Download(dir + "b.kwd", back, false));
-            Assert.Equal("KWD 1;KWD 2", File.ReadAllText(back));
+            Assert.Equal("KWD 1\r\nKWD 2\n", File.ReadAllText(back));
             Assert.True(c.DeleteFile(dir + "b.kwd"));
             Assert.False(c.FtpFileExists(dir + "b.kwd"));
             Assert.True(c.DeleteDirectory(dir));
