@@ -316,7 +316,8 @@ namespace ZenroLin
 								// <Key_DownloadedLogDirectorySettings_s>
 								else if (node3.Name == Key_DownloadedLogDirectorySettings_s)
 								{
-									m_DownloadedLogsDirectory_s = node3.FirstChild.Value;
+									// InnerText, as the element is empty when the folder was set empty.
+									m_DownloadedLogsDirectory_s = node3.InnerText;
 								}
 								// <TemperatureInCelsius>
 								else if (node3.Name == Key_TemperatureInCelsius_s)

@@ -324,6 +324,14 @@ namespace XNetMonitor.Tests.CaldeVik
                         AppSettings.Key_SNMPPollingTimeOutInMilliSec_s, AppSettings.Key_ICMPPollingTimeOutInMilliSec_s, AppSettings.Key_ICMPPollingEnabled_s,
                         AppSettings.Key_XTRebootEnabled_s, AppSettings.Key_ServerExplorerEnabled_s, AppSettings.Key_LsmRemoteEnabled_s,
                         AppSettings.Key_TemperatureInCelsius_s, AppSettings.Key_SnmpLogEnabled_s, AppSettings.Key_DownloadedLogDirectorySettings_s }.Select(k => s[k]));
+
+                // An emptied logs folder is saved and read back empty
+                Mgr.SetSettings(string.Empty, AppSettings.Key_DownloadedLogDirectorySettings_s);
+                Mgr.SaveConfig();
+                Mgr.Reset();
+                Mgr.SetNetConfigFileName(string.Empty);
+                Mgr.LoadSettings();
+                Assert.Equal(string.Empty, Mgr.GetSetting(AppSettings.Key_DownloadedLogDirectorySettings_s));
             }
             finally
             {
