@@ -134,10 +134,11 @@ namespace ZenroLin
                         string v_AlertDescriptor_s;
                         while ((v_AlertDescriptor_s = v_FileLog_O.ReadLine()) != null)
                         {
-                            // Lines ParseAlert cannot split throw. The empty catch below then
-                            // drops the rest of that day's file, but the other days are still
-                            // read.
-                            ArrayList v_FieldValue_O = ParseAlert(v_AlertDescriptor_s);
+                            // A line ParseAlert cannot split is skipped; the rest of the file
+                            // is still read.
+                            ArrayList v_FieldValue_O;
+                            try { v_FieldValue_O = ParseAlert(v_AlertDescriptor_s); }
+                            catch (ArgumentOutOfRangeException) { continue; }
                             string v_Ack_s = (string)v_FieldValue_O[1];
                             bool v_Add = false;
                             switch (_AlertCriterion_e)
@@ -297,7 +298,14 @@ namespace ZenroLin
                             for (int v_Alert_i = 0; v_Alert_i < v_AlertsList_O.Count; v_Alert_i++)
                             {
                                 string v_AlertDescriptor_s = (string)v_AlertsList_O[v_Alert_i];
-                                ArrayList v_FieldValue_O = ParseAlert(v_AlertDescriptor_s);
+                                ArrayList v_FieldValue_O;
+                                try { v_FieldValue_O = ParseAlert(v_AlertDescriptor_s); }
+                                catch (ArgumentOutOfRangeException)
+                                {
+                                    // a line that can't be split is written back as it is
+                                    if (v_FileLog_X != null) v_FileLog_X.WriteLine(v_AlertDescriptor_s);
+                                    continue;
+                                }
                                 string v_hostNameOrIpAddress_s = (string)v_FieldValue_O[2];
                                 string v_Ack_s = (string)v_FieldValue_O[1];
                                 for (int v_Host_i = 0; v_Host_i < _Hosts_O.Count; v_Host_i++)

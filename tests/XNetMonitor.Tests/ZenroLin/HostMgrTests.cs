@@ -124,7 +124,7 @@ namespace XNetMonitor.Tests.ZenroLin
             ClearAlerts();
             DateTime yesterday = DateTime.Today.AddDays(-1);
             File.WriteAllText(Path.Combine(Repository.DataBaseDirectory, string.Format("Alerts_{0}_{1}_{2}.txt", yesterday.Day, yesterday.Month, yesterday.Year)),
-                yesterday + "\tN\t127.0.0.40\told alert\n");
+                yesterday + "\tN\t127.0.0.40\told alert\n\n" + yesterday + "\tN\t127.0.0.41\tb0\n");   // an empty line is passed over
 
             Mgr.UpdateDB(new ArrayList { "a1", "a2" }, "127.0.0.40");
             Mgr.UpdateDB(new ArrayList { "b1" }, "127.0.0.41");
@@ -139,13 +139,13 @@ namespace XNetMonitor.Tests.ZenroLin
             Mgr.SetDateInterval(DateTime.Today, yesterday);
             Assert.Equal(new[] { "old alert", "a1", "a2" }, Mgr.GetAlerts(first, CAlert.AlertCriterion_e.AlertCriterion_All).Cast<CAlert>().Select(a => a.m_msg_s));
             Mgr.UpdateNACK_Alert();
-            Assert.Equal(4u, Mgr.GetNbNACK_Alert());
+            Assert.Equal(5u, Mgr.GetNbNACK_Alert());
 
             Mgr.AckAlerts(first);
-            Assert.Equal(new[] { "b1" }, Mgr.GetAlerts(hosts, CAlert.AlertCriterion_e.AlertCriterion_NotAck).Cast<CAlert>().Select(a => a.m_msg_s));
+            Assert.Equal(new[] { "b0", "b1" }, Mgr.GetAlerts(hosts, CAlert.AlertCriterion_e.AlertCriterion_NotAck).Cast<CAlert>().Select(a => a.m_msg_s));
             Assert.Equal(3, Mgr.GetAlerts(hosts, CAlert.AlertCriterion_e.AlertCriterion_Ack).Count);
             Mgr.UpdateNACK_Alert();
-            Assert.Equal(1u, Mgr.GetNbNACK_Alert());
+            Assert.Equal(2u, Mgr.GetNbNACK_Alert());
         }
 
         // Runs MonitorXNet on a BackgroundWorker until `until` sees the wanted progress, answering each report with
