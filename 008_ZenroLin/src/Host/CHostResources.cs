@@ -38,6 +38,7 @@ namespace ZenroLin.Host
 		{
 			// Mettre à jour la liste des process contenus dans les tableaux 
 			mProcessInfo_O.Clear();
+			mProcessStatus_O.Clear();
 			// Entries are cast to string, so any other element type throws InvalidCastException; a
 			// duplicate name keeps one status entry but adds two info rows.
 			foreach ( string psName_c in _ProcessList_O )
@@ -45,8 +46,8 @@ namespace ZenroLin.Host
 				PROCESS_STATUS psStat;
 				psStat.Name_s		= psName_c;
 				psStat.AlertState_e = AlertState.Unknown;
-				// Status entries are only added or overwritten here, never removed, so a name
-				// dropped from the list stays watched.
+				// The status table is rebuilt from the list, so a name dropped from it is no longer
+				// watched.
 				mProcessStatus_O[psName_c] = psStat;
 
 				PROCESS_INFO psInfo;

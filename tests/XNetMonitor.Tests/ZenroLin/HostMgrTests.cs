@@ -212,6 +212,9 @@ namespace XNetMonitor.Tests.ZenroLin
             Assert.Matches(@"^\d+ / \d+ MB \(\d+ %\)$", pc.GetStateVar(CHostProperty.S_SystemPhysicalMemory_s).GetValue());
             Assert.True(pc.StateVariables_O.ContainsKey(CHostProperty.S_DeviceProcessorLoad_s));
             Assert.Equal("!xnet-absent-process", pc.GetStateVar(CHostProperty.S_RunningProcesses_s).GetValue());
+            pc.ProcessInfo_O = new ArrayList { "snmpd" };   // the absent process is no longer watched
+            pc.Update(Mgr.GetSettings(), new ArrayList(), null);
+            Assert.Equal("OK", pc.GetStateVar(CHostProperty.S_RunningProcesses_s).GetValue());
 
             IHost dead = Mgr.GetHostByIPAddress(IPAddress.Parse(DeadAddress));
             Assert.Equal(AlertState.NotResponding, dead.AlertState_e);
