@@ -807,7 +807,8 @@ namespace ZenroLin.TorbetorXserver
                         break;
                 }
                 Enclosure_X.Thermal_e = m_TorbetorXtMib_O.StrThermal_e;
-                m_Enclosures_O.Clear();
+                // a new list, so one handed out earlier through StorageInfo_X keeps its enclosure
+                m_Enclosures_O = new ArrayList();
                 m_Enclosures_O.Add(Enclosure_X);
 
                 _Results_X.StateVariables_O.Add(CTorbetorXsrvProperty.S_RaidType_s, new StateVariable("(4+1)", AlertState.Property));

@@ -1255,7 +1255,8 @@ namespace ZenroLin.TorbetorXserver
 						}
 						if (m_pStateThermalHDX_e[i] == AlertState.NotOK || m_pStateThermalHDX_e[i] == AlertState.Warning)
 						{
-							l_ThermalAlertState = m_pStateThermalHDX_e[i];
+							// a Warning enclosure does not lower an earlier NotOK one
+							if (l_ThermalAlertState != AlertState.NotOK) l_ThermalAlertState = m_pStateThermalHDX_e[i];
 							if (hdxThermal != string.Empty)
 							{
 								hdxThermal += ", ";
@@ -1531,9 +1532,8 @@ namespace ZenroLin.TorbetorXserver
 						l_DisksAlertState = m_StateDisk_e[i];
 					}
 				}
-				// A new table is swapped in; clearing the old one also empties any table handed
-				// out earlier through StorageInfo_X.
-				m_htDisks.Clear();
+				// A new table is swapped in; a table handed out earlier through StorageInfo_X
+				// keeps its disks.
 				m_htDisks = l_htList;
 				string l_DiskStatus_c = "OK";
 				if (l_DisksAlertState != AlertState.OK)

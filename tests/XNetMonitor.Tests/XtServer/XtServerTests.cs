@@ -87,22 +87,31 @@ namespace XNetMonitor.Tests.XtServer
             alerts.Clear();
             host.Update(Settings, alerts, null);
             Assert.Empty(alerts);
+            Assert.Equal(4, storage.Disks_O.Count);            // the disk table read before that poll keeps its disks
 
-            // 8 recorders and 8 players: all 16 channels are listed (a new host reads the counts, its next poll the channels)
-            const string AudioVideo = "1.3.6.1.4.1.5353.3.2.1.3.";
+            // 8 recorders and 8 players: all 16 channels are listed (a new host reads the counts, its next poll the channels);
+            // a second enclosure whose temperature is rising leaves the thermal state of an overheating first one NotOK
+            const string AudioVideo = "1.3.6.1.4.1.5353.3.2.1.3.", Storage = "1.3.6.1.4.1.5353.3.2.1.4.";
             try
             {
                 Set(AudioVideo + "1.0", SNMPOIDType.INTEGER, "8");
                 Set(AudioVideo + "2.0", SNMPOIDType.INTEGER, "8");
                 Set(AudioVideo + "4.1.2.16", SNMPOIDType.OctetString, "PLAY H");
+                Set(Storage + "7.0", SNMPOIDType.INTEGER, "2");
+                Set(Storage + "11.1.2.2", SNMPOIDType.INTEGER, "2");
+                Set(Storage + "11.1.7.1", SNMPOIDType.INTEGER, ((int)Thermal.Overheating).ToString());
+                Set(Storage + "11.1.7.2", SNMPOIDType.INTEGER, ((int)Thermal.Rising).ToString());
                 host = Poll(V2, HostType.Unknown, alerts);
                 host.Update(Settings, alerts, null);
                 Assert.Equal("PLAY H", host.TorbetorXServer_O.Channels_O.Cast<CHANNEL>().Last().Descr_s);
+                Assert.Equal(AlertState.NotOK, host.GetStateVar(CTorbetorXsrvProperty.S_StrThermal_s).GetState());
             }
             finally
             {
                 Set(AudioVideo + "1.0", SNMPOIDType.INTEGER, "2");
                 Set(AudioVideo + "2.0", SNMPOIDType.INTEGER, "2");
+                Set(Storage + "7.0", SNMPOIDType.INTEGER, "1");
+                Set(Storage + "11.1.7.1", SNMPOIDType.INTEGER, ((int)Thermal.TemperatureOk).ToString());
             }
         }
 
