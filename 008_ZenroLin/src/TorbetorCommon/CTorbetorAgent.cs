@@ -272,12 +272,16 @@ namespace ZenroLin.TorbetorCommon
 						Param_X.Value_s = _IPAddress_O.ToString();
 						SNMP_DATA sData = m_Snmp_O.SnmpSetRequest(Param_X);
 
-						// The community column always uses the current product MIB OID, whatever
-						// the agent revision.
-						Param_X.OIDs = S_OIDPrdtMib_TtCfgCommunity + m_TrapTargetConfig_X.m_TrapNextIndex_U32;
-						Param_X.Type_e = SNMPOIDType.OCTETSTRING;
-						Param_X.Value_s = "public";
-						SNMP_DATA sData2 = m_Snmp_O.SnmpSetRequest(Param_X);
+						// The community column is written on the current product MIB only; the
+						// older trap tables take the address and the entry state alone.
+						SNMP_DATA sData2 = sData;
+						if (OIDTtCfgIpAddress == S_OIDPrdtMib_TtCfgIpAddress)
+						{
+							Param_X.OIDs = S_OIDPrdtMib_TtCfgCommunity + m_TrapTargetConfig_X.m_TrapNextIndex_U32;
+							Param_X.Type_e = SNMPOIDType.OCTETSTRING;
+							Param_X.Value_s = "public";
+							sData2 = m_Snmp_O.SnmpSetRequest(Param_X);
+						}
 
 						m_Snmp_O.ToLogFile("ConfigureTrapTarget: activate entry");
 						Param_X.OIDs = OIDTtCfgEntryState + m_TrapTargetConfig_X.m_TrapNextIndex_U32;

@@ -129,6 +129,9 @@ namespace XNetMonitor.Tests.XtServer
             Assert.Equal(new[] { 0, 2 }, xt.StorageInfo_X.Raids_O.Keys.Cast<int>().OrderBy(k => k));   // RAID 2 absent
             Assert.Equal(10, xt.StorageInfo_X.Disks_O.Count);
             Assert.Equal("XNET-OLD", xt.GetStateVar(CTorbetorXsrvProperty.S_SDTINetName_s).GetValue());
+            // The poll made this machine a trap target (row 2) in the element MIB's table, writing nothing in the product MIB's
+            Assert.Equal("127.0.0.1", Snmpget(V1, "1.3.6.1.4.1.5353.2.1.3.6.1.2.2"));
+            Assert.DoesNotContain("public", Snmpget(V1, "1.3.6.1.4.1.5353.2.2.2.4.1.3.2"));
 
             // Commands of the product-MIB generation only
             string status;
