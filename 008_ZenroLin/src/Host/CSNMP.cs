@@ -49,6 +49,7 @@ namespace ZenroLin.Host
         private IPAddress       mIpAddress = IPAddress.None;
         private string          mHostNameOrAddress;
         private string          mCommunityRead_s;
+        private string          mCommunityReadSet_s;    // the read community given: built-in or set through CommunityRead
         private string          mCommunityWrite_s;
         private SNMP_STAT       m_Stat_X;
         private bool            internalRetry;
@@ -70,6 +71,7 @@ namespace ZenroLin.Host
 
             // Community for reading
             mCommunityRead_s            = "<SNMP_READ_COMMUNITY>";
+            mCommunityReadSet_s         = mCommunityRead_s;
             
             // Public Community for writing
             mCommunityWrite_s           = "public";
@@ -683,9 +685,9 @@ namespace ZenroLin.Host
 
         private void ChangeReadCommunity()
         {
-            // The two read communities switch back and forth, so each retry tries the one not just
-            // used, and that choice stays for later requests.
-            if (mCommunityRead_s == "public") mCommunityRead_s = "<SNMP_READ_COMMUNITY>";
+            // The read community given and "public" switch back and forth, so each retry tries the
+            // one not just used, and that choice stays for later requests.
+            if (mCommunityRead_s == "public") mCommunityRead_s = mCommunityReadSet_s;
             else                              mCommunityRead_s = "public";
         }
 
@@ -728,7 +730,7 @@ namespace ZenroLin.Host
         {
             set
             {
-                mCommunityRead_s = value;
+                mCommunityRead_s = mCommunityReadSet_s = value;
             }
         }
     }
