@@ -1183,6 +1183,11 @@ namespace ZenroLin.TorbetorXserver
 					{
 						return (int)ExitCode.UserCancel;
 					}
+					// skipped by the user while waiting for the halt: nothing is uploaded to it
+					if ( HostInstall_O.Skip_b )
+					{
+						continue;
+					}
 					if ( CancellationPending() )
 					{
 						Cancel();
