@@ -268,10 +268,9 @@ namespace ZenroLin
                 }
                 else
                 {
-                    // -1 is outside the IPStatus values tested in UpdateStatus, so with ICMP
-                    // polling off both ports map to NotOK. The cast keeps the value distinct from
-                    // IPStatus.Unknown.
-                    m_gbe1IPStatus_e = m_gbe2IPStatus_e = (IPStatus)(-1);
+                    // No ping was sent: Unknown, which UpdateStatus counts as reachable, so with
+                    // ICMP polling off no port is marked NotOK.
+                    m_gbe1IPStatus_e = m_gbe2IPStatus_e = IPStatus.Unknown;
                 }
             }
 
@@ -814,10 +813,9 @@ namespace ZenroLin
 
             // eth1
             AlertState OldGgbPort1_e = m_GgbPort1_e;
-            // Success, BadDestination and IPStatus.Unknown count as reachable and give 0, which is
-            // taken as the OK AlertState. Every other status, including the -1 used when ICMP is
-            // disabled, gives 1, which is taken as NotOK. The cast relies on those numeric values
-            // of AlertState.
+            // Success, BadDestination and IPStatus.Unknown (also when ICMP is disabled) count as
+            // reachable and give 0, which is taken as the OK AlertState. Every other status gives
+            // 1, which is taken as NotOK. The cast relies on those numeric values of AlertState.
             m_GgbPort1_e = (AlertState)((m_gbe1IPStatus_e == IPStatus.Success) ||
                                         (m_gbe1IPStatus_e == IPStatus.BadDestination) ||
                                         (m_gbe1IPStatus_e == IPStatus.Unknown) ? 0 : 1);
