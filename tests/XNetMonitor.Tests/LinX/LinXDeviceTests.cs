@@ -77,6 +77,11 @@ namespace XNetMonitor.Tests.LinX
                 Key_X = (Point)Form_O.Invoke(new Func<Point>(() => Form_O.PointToScreen(Key_X)));
                 XdoTool($"mousemove {Key_X.X} {Key_X.Y} click 1");
                 Assert.True(WaitFor(() => Lcd(Form_O).Contains("KEY   F2 (17)")), Lcd(Form_O));
+                // F11 asks for the whole screen again: the first LCD line, wiped here and not changed since, comes back
+                object State_O = typeof(FrmDevice).GetField("mRemoteProtocolState_X", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form_O);
+                Array.Clear((byte[])State_O.GetType().GetField("pDisplayLine_U8").GetValue(State_O), 0, 40);
+                XdoTool("key F11");
+                Assert.True(WaitFor(() => Lcd(Form_O).Contains("XT stand-in  remote port 0")), Lcd(Form_O));
                 XdoTool("key Escape");
                 Assert.True(Ui_O.Join(10000), "Esc closes the window");
             }
