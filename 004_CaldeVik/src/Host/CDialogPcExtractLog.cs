@@ -55,6 +55,9 @@ namespace CaldeVik.Host
             ArrayList arList = new ArrayList();
             arList.Add(m_XNetMgr_O.DownloadedLogsDirectory_s);
             arList.Add(m_Host_O);
+            // The handle is made here, on the UI thread, so that the worker's Invoke (the password
+            // prompt) always runs on this thread, even before Show.
+            CreateHandle();
             mBgWorker.RunWorkerAsync(arList);            
         }
         
